@@ -1,0 +1,45 @@
+using LANREVAN.ModularSetup;
+using UnityEngine;
+
+namespace LANREVAN.SaveLoad
+{
+    /// <summary>
+    /// Restores an asset reference by matching the saved instance ID against the assets in
+    /// possibleAssets. If nothing matches, it returns false and the target keeps its current value.
+    /// </summary>
+    public class AssetVariableValueLoadUtility<T, VarT, RunT, RefRunT> : VariableValueLoadUtility<T, VarT>
+        where T : Object
+        where VarT : Variable<T, VarT>
+        where RunT : RuntimeSet<T, VarT, RunT>
+        where RefRunT : RuntimeSetReference<T, VarT, RunT>
+    {
+        [Header("Profile Variable Value Copy Utility")]
+        [SerializeField] private RefRunT possibleAssets;
+
+        /// <inheritdoc/>
+        public override bool StoreLoadDataInTarget(object target, object copyData, string rawData)
+        {
+            try
+            {
+                // valueID is the instance ID that the save utility wrote. A null or wrongly typed
+                // copyData throws here, and the catch below logs it.
+                int guid = (copyData as VarT).valueID;
+
+                foreach (T obj in possibleAssets.value)
+                {
+                    if (obj.GetInstanceID() == guid)
+                    {
+                        (target as VarT).value = obj;
+                        return true;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                DebugMessage.LogError(debug, this, "Error in loading data. " + ex.ToString());
+            }
+            DebugMessage.LogError(debug, this, "No load possible load data found for profile");
+            return false;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using LANREVAN.ModularSetup;
+namespace LANREVAN.Utilities.Trigger
+{
+    /// <summary>
+    /// Non-generic subclass so the Transform version can be added as a component.
+    /// </summary>
+    public class TargetTransformsInTrigger : TargetsInTrigger<Transform, TransformVariable, TransformRuntimeSet, TransformRuntimeSetReference>
+    {
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace LANREVAN.ModularSetup.Switch
+{
+    [Serializable]
+    public abstract class Switch<T, VarT, RefT> : ClassBase
+        where T : class
+        where VarT : Variable<T, VarT>
+        where RefT : Reference<T, VarT>
+    {
+        [Header("Switch")]
+        [SerializeField] List<SwitchOption<RefT>> switchOptions = new List<SwitchOption<RefT>>();
+
+        public void RunSwitch(VarT input)
+        {
+            // A null input variable throws here.
+            RunSwitch(input.value);
+        }
+        public void RunSwitch(T input)
+        {
+            DebugMessage.Log(debug, this, "Run Switch, input = " + input);
+
+            foreach (SwitchOption<RefT> optionItem in switchOptions)
+            {
+                var option = optionItem.option.value;
+
+                // For class types this compares references, not overloaded equality, so two equal
+                // strings held separately do not match. The first match wins and the rest are
+                // skipped.
+                if (option == input)
+                {
+                    DebugMessage.Log(debug, this, "Run switch option for " + option);
+
+                    optionItem.onOption.OnInvoke(this);
+                    return;
+                }
+            }
+        }
+
+        [Serializable]
+        internal class SwitchOption<SwitchOptionRefT> : ClassBase
+        {
+            [Header("Switch Option")]
+            [SerializeField] internal SwitchOptionRefT option = default;
+            [SerializeField] internal UnityEvent onOption;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace LANREVAN.ModularSetup.Utilities
+{
+    public class MultiplyFloat : MonoBehaviourBase
+    {
+        [Header("Multiply Float")]
+        [HeaderInfo("DEPRICATED use float variable instead")]
+        [SerializeField] FloatReference startValue = default;
+        [SerializeField] FloatReference multiplyValue = default;
+        [SerializeField] FloatReference endValue = default;
+
+        public void Multiply()
+        {
+            DebugMessage.Log(debug, this, "Multiply");
+
+            // Large products overflow to infinity rather than throwing.
+            float targetValue = startValue.value * multiplyValue.value;
+
+            endValue.value = targetValue;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using LANREVAN.ModularSetup;
+
+namespace LANREVAN.GameModes.Campaign
+{
+    /// <summary>
+    /// A scriptableobject to reference or asign campaign mission types
+    /// </summary>
+    [CreateAssetMenu(menuName = SONames.CAMPAIGNMISSION_VARIABLES + "CampaignMissionType")]
+    public class CampaignMissionTypeVariable : Variable<CampaignMissionType, CampaignMissionTypeVariable>
+    {
+    }
+}

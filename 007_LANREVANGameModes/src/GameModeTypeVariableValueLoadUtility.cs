@@ -1,0 +1,15 @@
+using LANREVAN.ModularSetup;
+using LANREVAN.SaveLoad;
+using UnityEngine;
+
+namespace LANREVAN.GameModes
+{
+    /// <summary>
+    /// Load counterpart for GameModeType variables; the body is empty, so all behaviour comes from
+    /// the generic base.
+    /// </summary>
+    [CreateAssetMenu(menuName = "ScriptableObjects/GameModes/SaveLoad/LoadUtilities/GameModeTypeVariableValue")]
+    public class GameModeTypeVariableValueLoadUtility : VariableValueLoadUtility<GameModeType, GameModeTypeVariable>
+    {
+    }
+}

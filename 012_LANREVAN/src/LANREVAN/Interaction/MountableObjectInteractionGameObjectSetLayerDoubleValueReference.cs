@@ -1,0 +1,11 @@
+using LANREVAN.ModularSetup;
+using UnityEngine;
+
+namespace LANREVAN.Interaction
+{
+    /// <summary>
+    /// Reference extension for a <see cref="MountableObjectInteractionGameObjectSetLayerDoubleValue"/>
+    /// </summary>
+    public class MountableObjectInteractionGameObjectSetLayerDoubleValueReference : Reference<MountableObjectInteractionGameObjectSetLayerDoubleValue, MountableObjectInteractionGameObjectSetLayerDoubleValueVariable>
+    {}
+}

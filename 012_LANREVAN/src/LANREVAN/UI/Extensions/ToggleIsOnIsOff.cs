@@ -1,0 +1,47 @@
+using LANREVAN.ModularSetup;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace LANREVAN.UI.Extensions
+{
+    /// <summary>
+    /// RequireComponent guarantees that the Toggle fetched in Awake exists.
+    /// </summary>
+    [RequireComponent(typeof(Toggle))]
+    public class ToggleIsOnIsOff : MonoBehaviourBase
+    {
+        [Header("Toggle Is On Is Off", order = 0)]
+        [HeaderInfo("This component responds to the onValueChanged event in the Toggle with either onToggleIsOn or onToggleIsOff", order = 1)]
+        [ReadOnly, Tooltip("Target toggle for the isOn and isOff events, is set automatically on awake")]
+        public Toggle targetToggle = default;
+
+        [SerializeField] private UnityEvent onToggleIsOn = default;
+        [SerializeField] private UnityEvent onToggleIsOff = default;
+
+        /// <summary>
+        /// The listener is added at runtime, so it does not appear in the Toggle's Inspector event
+        /// list.
+        /// </summary>
+        void Awake()
+        { 
+            DebugMessage.Log(debug, this, "Get target toggle and add listener to Toggle's onValueChanged event");
+            targetToggle = GetComponent<Toggle>();
+            targetToggle.onValueChanged.AddListener((bool value) => { CheckIsOn(value); });
+        }
+
+        void CheckIsOn(bool value)
+        { 
+            DebugMessage.Log(debug, this, "Check is on " + value);
+
+            // Branches on the toggle's current isOn state; the event argument is only logged.
+            if (targetToggle.isOn)
+            {
+                onToggleIsOn.OnInvoke(this);
+            }
+            else
+            {
+                onToggleIsOff.OnInvoke(this);
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using LANREVAN.ModularSetup.ForEach;
+
+namespace LANREVAN.UI
+{
+	/// <summary>
+	/// Concrete component closing the ForEach base over incident element types.
+	/// </summary>
+	public class ForEachIncidentElement : ForEachRuntimeSetComponent<ForEachIncidentElementClas, UIMenuIncidentElement, UIMenuIncidentElementVariable, UIMenuIncidentElementRefrence, UIMenuIncidentElementRuntimeSet, UIMenuIncidentElementRuntimeSetReference>
+	{
+	}
+}

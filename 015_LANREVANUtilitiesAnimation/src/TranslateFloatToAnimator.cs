@@ -1,0 +1,23 @@
+using LANREVAN.ModularSetup;
+
+namespace LANREVAN.Utilities.Animation
+{
+    /// <summary>
+    /// Float version. SetParameter writes targetValue every frame while translating, and
+    /// ResetParameter writes resetValue when stopping with resetOnStop set.
+    /// </summary>
+    public class TranslateFloatToAnimator : TranslateToAnimator<float, FloatVariable, FloatReference>
+    {
+        public override void SetParameter()
+        {
+            DebugMessage.Log(debug, this, "Set parameter " + targetParameter.value + " to " + targetValue.value);
+            targetAnimator.SetFloat(targetParameter.value, targetValue.value);
+        }
+
+        public override void ResetParameter()
+        {
+            DebugMessage.Log(debug, this, "Reset parameter " + targetParameter.value + " to " + resetValue.value);
+            targetAnimator.SetFloat(targetParameter.value, resetValue.value);
+        }
+    }
+}

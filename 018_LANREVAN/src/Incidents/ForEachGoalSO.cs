@@ -1,0 +1,17 @@
+using LANREVAN.ModularSetup;
+using LANREVAN.ModularSetup.ForEach;
+using LANREVAN.ModularSetup.Variables;
+using UnityEngine;
+
+
+namespace LANREVAN.Incidents
+{
+    /// <summary>
+    /// Iterates over a runtimeset of incident goals
+    /// </summary>
+    [CreateAssetMenu(menuName = "ScriptableObjects/Incidents/ForEaches/ForEachGoal")]
+    public class ForEachGoalSO :
+        ForEachRuntimeSetSO<ForEachGoal, IncidentGoal, IncidentGoalVariable, IncidentGoalReference, IncidentGoalRuntimeSet, IncidentGoalRuntimeSetReference>
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using LANREVAN.ModularSetup;
+using LANREVAN.ModularSetup.ForEach;
+using LANREVAN.ModularSetup.Variables;
+using UnityEngine;
+
+
+namespace LANREVAN.Incidents {
+    /// <summary>
+    /// Iterates over a runtimeset of incidents
+    /// </summary>
+    [CreateAssetMenu(menuName = "ScriptableObjects/Incidents/ForEaches/ForEachIncident")]
+    public class ForEachIncidentSO :
+        ForEachRuntimeSetSO<ForEachIncident, Incident, IncidentVariable, IncidentReference, IncidentRuntimeSet, IncidentRuntimeSetReference>
+    {
+    }
+}

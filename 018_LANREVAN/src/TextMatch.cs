@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using System.Text.RegularExpressions;
+
+
+public class TextMatch : MonoBehaviour
+{
+
+
+
+    /// <summary>
+    /// True when every entry in a.words is found in b, either by its word or by one of its
+    /// synonyms, as a whole word and ignoring case. An empty list always passes.
+    /// </summary>
+    public static bool CheckTextMatch(CheckText a, string b)
+    {
+        var toHit = a.words.Count;
+        var hit = 0;
+
+        foreach (var word in a.words)
+        {
+            var match = word.word;
+
+            //check for the main words
+            if (Regex.Match(b, @"\b" + match + @"\b", RegexOptions.IgnoreCase).Success)
+            {
+                hit++;
+                continue;
+            }
+
+            //if we still havent hit the main word, check all synonims
+            foreach (var syn in word.synonims)
+            {
+                // Break stops at the first matching synonym, so each entry adds at most one hit.
+                if (Regex.Match(b, @"\b" + syn + @"\b", RegexOptions.IgnoreCase).Success)
+                {
+                    hit++;
+                    break;
+                }
+                        
+            }
+        }
+
+        if (hit >= toHit)
+        {
+            return true;
+        }
+
+        return false;
+    }
+
+
+
+
+
+
+
+
+
+    [System.Serializable]
+    public class CheckText
+    {
+        public bool complete;
+
+
+        [Tooltip("Gewenste eerste input van de speler")]
+        [TextArea]
+        public string desiredText = "placeholder text";
+
+
+
+        [Tooltip("Woorden die in de eerste input van de speler moeten zitten")]
+        public List<Words> words = new List<Words>();
+
+
+
+
+
+        /// <summary>
+        /// Copies the list but not the Words objects in it. The complete flag is not copied and
+        /// starts false.
+        /// </summary>
+        public CheckText(CheckText input)
+        {
+            desiredText = input.desiredText;
+            words = new List<Words>(input.words);
+        }
+
+        public CheckText()
+        {
+        }
+    }
+
+
+    [System.Serializable]
+    public class Words
+    {
+        [Tooltip("Controle woord dat bij de te checken tekst hoort")]
+        public string word;
+        [Tooltip("Synoniemen voor het woord dat bij de te checken tekst hoort")]
+        public List<string> synonims = new List<string>();
+
+        public Words(string newWord)
+        {
+            word = newWord;
+        }
+    }
+}
