@@ -1,0 +1,97 @@
+// Stand-in for the Unity engine (not Unity itself): audio as data. There is no sound device: an
+// AudioSource records what it was asked to play and plays for its clip's length of game time.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
+
+    public class AudioClip : Object
+    {
+        public float length { get; private set; }
+        public int samples { get; private set; }
+        public int channels { get; private set; } = 1;
+        public int frequency { get; private set; } = 44100;
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
+    }
+
+    public class AudioSource : Behaviour
+    {
+        internal readonly List<AudioClip> played = new List<AudioClip>();
+        double startedAt = double.NaN;
+
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public float spatialBlend { get; set; }
+        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
+
+        public float time => double.IsNaN(startedAt) ? 0f : (float)(Time.timeAsDouble - startedAt);
+
+        public bool isPlaying =>
+            !double.IsNaN(startedAt) && clip != null && isActiveAndEnabled && (loop || Time.timeAsDouble - startedAt < clip.length);
+
+        public void Play()
+        {
+            if (clip == null) return;
+            startedAt = Time.timeAsDouble;
+            played.Add(clip);
+        }
+
+        public void Stop() => startedAt = double.NaN;
+        public void Pause() => startedAt = double.NaN;
+
+        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
+
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+            if (clip == null) { Debug.LogWarning("PlayOneShot was called with a null AudioClip."); return; }
+            played.Add(clip);
+        }
+
+        public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+    }
+}
+
+namespace UnityEngine.Audio
+{
+    /// <summary>A mixer's exposed float parameters.</summary>
+    public class AudioMixer : Object
+    {
+        readonly Dictionary<string, float> exposed = new Dictionary<string, float>();
+
+        /// <summary>Exposes a parameter, as the mixer asset would.</summary>
+        public AudioMixer(params string[] exposedParameters)
+        {
+            foreach (var p in exposedParameters) exposed[p] = 0f;
+        }
+
+        public bool SetFloat(string name, float value)
+        {
+            if (!exposed.ContainsKey(name)) return false;
+            exposed[name] = value;
+            return true;
+        }
+
+        public bool GetFloat(string name, out float value) => exposed.TryGetValue(name, out value);
+
+        public bool ClearFloat(string name) => exposed.ContainsKey(name);
+    }
+
+    public class AudioMixerGroup : Object
+    {
+        public AudioMixerGroup(AudioMixer audioMixer) { this.audioMixer = audioMixer; }
+        public AudioMixer audioMixer { get; }
+    }
+}

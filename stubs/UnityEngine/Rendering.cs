@@ -1,0 +1,252 @@
+// Stand-in for the Unity engine (not Unity itself): cameras, lights, renderers, meshes, materials,
+// textures, sprites, canvases and particle systems as plain data. Nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Rect
+    {
+        public float x, y, width, height;
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Vector2 position { get => new Vector2(x, y); set { x = value.x; y = value.y; } }
+        public Vector2 size { get => new Vector2(width, height); set { width = value.x; height = value.y; } }
+        public float xMin => x;
+        public float yMin => y;
+        public float xMax => x + width;
+        public float yMax => y + height;
+        public bool Contains(Vector2 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
+    }
+
+    public enum LightShadows { None, Hard, Soft }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
+        public float fieldOfView { get; set; } = 60f;
+        public float focalLength { get; set; } = 50f;
+        public bool usePhysicalProperties { get; set; }
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public float depth { get; set; }
+        public int pixelWidth => Screen.width;
+        public int pixelHeight => Screen.height;
+
+        /// <summary>A perspective ray from the camera through a screen point (pixels, origin bottom left).</summary>
+        public Ray ScreenPointToRay(Vector3 pos)
+        {
+            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float aspect = (float)Screen.width / Screen.height;
+            float nx = (pos.x / Screen.width * 2f - 1f) * tan * aspect;
+            float ny = (pos.y / Screen.height * 2f - 1f) * tan;
+            return new Ray(transform.position, transform.TransformDirection(new Vector3(nx, ny, 1f)));
+        }
+
+        public Ray ViewportPointToRay(Vector3 pos) => ScreenPointToRay(new Vector3(pos.x * Screen.width, pos.y * Screen.height, pos.z));
+    }
+
+    public class Light : Behaviour
+    {
+        public LightShadows shadows { get; set; }
+        public float intensity { get; set; } = 1f;
+        public float range { get; set; } = 10f;
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class LensFlare : Behaviour
+    {
+        public float brightness { get; set; } = 1f;
+        public Color color { get; set; } = Color.white;
+        public float fadeSpeed { get; set; } = 3f;
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+        public static int PropertyToID(string name) => name.GetHashCode();
+    }
+
+    /// <summary>A material's shader properties, by name.</summary>
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            shader = source.shader;
+            foreach (var p in source.properties) properties[p.Key] = p.Value;
+            name = source.name;
+        }
+
+        public Shader shader { get; set; }
+        public int renderQueue { get; set; } = -1;
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+
+        T Get<T>(string name) => properties.TryGetValue(name, out var v) && v is T t ? t : default;
+
+        public bool HasProperty(string name) => properties.ContainsKey(name);
+        public void SetFloat(string name, float value) => properties[name] = value;
+        public float GetFloat(string name) => Get<float>(name);
+        public void SetInt(string name, int value) => properties[name] = (float)value;
+        public int GetInt(string name) => (int)Get<float>(name);
+        public void SetColor(string name, Color value) => properties[name] = value;
+        public Color GetColor(string name) => Get<Color>(name);
+        public void SetTexture(string name, Texture value) => properties[name] = value;
+        public Texture GetTexture(string name) => Get<Texture>(name);
+        public void EnableKeyword(string keyword) => properties["keyword:" + keyword] = true;
+        public void DisableKeyword(string keyword) => properties.Remove("keyword:" + keyword);
+        public bool IsKeywordEnabled(string keyword) => properties.ContainsKey("keyword:" + keyword);
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; internal set; }
+        public Rect rect { get; internal set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+    }
+
+    public class Mesh : Object
+    {
+        List<Vector2>[] uvs = Enumerable.Range(0, 8).Select(_ => new List<Vector2>()).ToArray();
+        List<int[]> submeshes = new List<int[]> { new int[0] };
+
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public int vertexCount => vertices.Length;
+        public Bounds bounds { get; set; }
+
+        public int[] triangles
+        {
+            get => submeshes.SelectMany(s => s).ToArray();
+            set => submeshes = new List<int[]> { value };
+        }
+
+        public int subMeshCount
+        {
+            get => submeshes.Count;
+            set { while (submeshes.Count < value) submeshes.Add(new int[0]); if (submeshes.Count > value) submeshes.RemoveRange(value, submeshes.Count - value); }
+        }
+
+        public Vector2[] uv { get => uvs[0].ToArray(); set => uvs[0] = value.ToList(); }
+        public Vector2[] uv4 { get => uvs[3].ToArray(); set => uvs[3] = value.ToList(); }
+
+        public void SetUVs(int channel, List<Vector2> list) => uvs[channel] = list.ToList();
+        public void SetUVs(int channel, List<Vector3> list) => uvs[channel] = list.Select(v => (Vector2)v).ToList();
+        public void SetTriangles(int[] tris, int submesh) => submeshes[submesh] = tris;
+        public int[] GetTriangles(int submesh) => submeshes[submesh];
+        public void RecalculateNormals() { }
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0) { bounds = default; return; }
+            var b = new Bounds(vertices[0], Vector3.zero);
+            foreach (var v in vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+        public Mesh mesh { get => sharedMesh; set => sharedMesh = value; }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] sharedMats = new Material[0];
+        bool instanced;
+
+        public bool enabled { get; set; } = true;
+        public bool isVisible => enabled && gameObject.activeInHierarchy;
+
+        public Material[] sharedMaterials { get => sharedMats.ToArray(); set => sharedMats = value?.ToArray() ?? new Material[0]; }
+        public Material sharedMaterial { get => sharedMats.FirstOrDefault(); set => sharedMats = new[] { value }; }
+
+        /// <summary>Like Unity, reading materials gives this renderer its own copies the first time.</summary>
+        public Material[] materials
+        {
+            get
+            {
+                if (!instanced)
+                {
+                    sharedMats = sharedMats.Select(m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }).ToArray();
+                    instanced = true;
+                }
+                return sharedMats.ToArray();
+            }
+            set { sharedMats = value?.ToArray() ?? new Material[0]; instanced = true; }
+        }
+
+        public Material material { get => materials.FirstOrDefault(); set => materials = new[] { value }; }
+
+        public Bounds bounds
+        {
+            get
+            {
+                var mesh = GetComponent<MeshFilter>()?.sharedMesh;
+                return mesh == null ? new Bounds(transform.position, Vector3.zero) : new Bounds(transform.TransformPoint(mesh.bounds.center), Vector3.Scale(mesh.bounds.size, transform.lossyScale));
+            }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Mesh sharedMesh { get; set; }
+    }
+
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; }
+        public Camera worldCamera { get; set; }
+        public int sortingOrder { get; set; }
+    }
+
+    public class ParticleSystem : Component
+    {
+        bool playing;
+
+        public bool isPlaying => playing;
+        public bool isStopped => !playing;
+        public float time { get; set; }
+        public MainModule main => new MainModule(this);
+
+        public void Play() => playing = true;
+        public void Play(bool withChildren) => playing = true;
+        public void Stop() => playing = false;
+        public void Stop(bool withChildren) => playing = false;
+        public void Pause() => playing = false;
+        public void Clear() { }
+
+        public struct MainModule
+        {
+            readonly ParticleSystem system;
+            internal MainModule(ParticleSystem system) { this.system = system; }
+            public float duration => 5f;
+            public bool loop { get; set; }
+        }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
+}

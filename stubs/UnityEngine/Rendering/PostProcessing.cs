@@ -1,0 +1,96 @@
+// Stand-in for the post-processing package (not the package itself): profiles hold effect settings
+// whose parameters can be overridden. Nothing is rendered.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Rendering.PostProcessing
+{
+    public enum KernelSize { Small, Medium, Large, VeryLarge }
+
+    [Serializable]
+    public class ParameterOverride<T>
+    {
+        public bool overrideState;
+        public T value;
+
+        public void Override(T x)
+        {
+            overrideState = true;
+            value = x;
+        }
+    }
+
+    [Serializable] public sealed class FloatParameter : ParameterOverride<float> { }
+    [Serializable] public sealed class KernelSizeParameter : ParameterOverride<KernelSize> { }
+
+    public class PostProcessEffectSettings : ScriptableObject
+    {
+        public bool active = true;
+    }
+
+    public sealed class ColorGrading : PostProcessEffectSettings
+    {
+        public FloatParameter postExposure;
+        public FloatParameter brightness;
+        public FloatParameter saturation;
+        public FloatParameter contrast;
+    }
+
+    public sealed class DepthOfField : PostProcessEffectSettings
+    {
+        public FloatParameter focusDistance;
+        public FloatParameter aperture;
+        public FloatParameter focalLength;
+        public KernelSizeParameter kernelSize;
+    }
+
+    public sealed class PostProcessProfile : ScriptableObject
+    {
+        public List<PostProcessEffectSettings> settings = new List<PostProcessEffectSettings>();
+
+        public T AddSettings<T>() where T : PostProcessEffectSettings
+        {
+            var effect = CreateInstance<T>();
+            settings.Add(effect);
+            return effect;
+        }
+
+        public bool HasSettings<T>() where T : PostProcessEffectSettings => settings.OfType<T>().Any();
+
+        public bool TryGetSettings<T>(out T outSetting) where T : PostProcessEffectSettings
+        {
+            outSetting = settings.OfType<T>().FirstOrDefault();
+            return outSetting != null;
+        }
+    }
+
+    public sealed class PostProcessVolume : MonoBehaviour
+    {
+        PostProcessProfile instance;
+        PostProcessProfile shared;
+
+        public bool isGlobal;
+        public float weight = 1f;
+        public float priority;
+
+        public PostProcessProfile sharedProfile { get => shared; set { shared = value; instance = null; } }
+
+        /// <summary>Reading it gives this volume its own copy of the shared profile, as Unity does.</summary>
+        public PostProcessProfile profile
+        {
+            get
+            {
+                if (instance == null && shared != null)
+                {
+                    instance = Instantiate(shared);
+                    instance.settings = shared.settings.Select(s => Instantiate(s)).ToList();
+                }
+                return instance;
+            }
+            set => instance = value;
+        }
+
+        public bool HasInstantiatedProfile() => instance != null;
+    }
+}

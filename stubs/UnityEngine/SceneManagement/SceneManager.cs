@@ -1,0 +1,97 @@
+// Stand-in for the Unity engine (not Unity itself): scenes by name over a scene list the host sets.
+// A load runs over frames; its progress stops at 0.9 while allowSceneActivation is false; on activation
+// the old scene's objects (all but DontDestroyOnLoad ones) are destroyed and the loaded scene becomes active.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene : IEquatable<Scene>
+    {
+        internal int handle;
+        public string name => SceneManager.NameOf(handle);
+        public int buildIndex => handle - 1;
+        public bool isLoaded => handle != 0 && SceneManager.GetActiveScene().handle == handle;
+        public string path => name == null ? "" : "Assets/Scenes/" + name + ".unity";
+        public bool IsValid() => handle != 0;
+        public GameObject[] GetRootGameObjects()
+        {
+            int h = handle;
+            return Object.Live().OfType<GameObject>().Where(g => g.scene.handle == h && g.transform.parent == null).ToArray();
+        }
+        public bool Equals(Scene other) => handle == other.handle;
+        public override bool Equals(object other) => other is Scene s && Equals(s);
+        public override int GetHashCode() => handle;
+        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
+        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
+    }
+
+    public class SceneManager
+    {
+        internal static List<string> buildScenes = new List<string> { "Main" };
+        static int active = 1;
+
+        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        public static event UnityEngine.Events.UnityAction<Scene, Scene> activeSceneChanged;
+
+        internal static string NameOf(int handle) => handle >= 1 && handle <= buildScenes.Count ? buildScenes[handle - 1] : null;
+
+        internal static void Reset(IEnumerable<string> scenes)
+        {
+            buildScenes = scenes.ToList();
+            active = buildScenes.Count > 0 ? 1 : 0;
+        }
+
+        public static int sceneCount => 1;
+        public static int sceneCountInBuildSettings => buildScenes.Count;
+        public static Scene GetActiveScene() => new Scene { handle = active };
+        public static Scene GetSceneByName(string name) => new Scene { handle = buildScenes.IndexOf(name) + 1 };
+        public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene { handle = buildIndex >= 0 && buildIndex < buildScenes.Count ? buildIndex + 1 : 0 };
+
+        public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
+        public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex);
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) =>
+            sceneBuildIndex >= 0 && sceneBuildIndex < buildScenes.Count ? LoadSceneAsync(buildScenes[sceneBuildIndex]) : Fail("#" + sceneBuildIndex);
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            int handle = buildScenes.IndexOf(sceneName) + 1;
+            if (handle == 0) return Fail(sceneName);
+            var op = new AsyncOperation();
+            int frames = 0;
+            PlayerLoop.Run(op, () =>
+            {
+                op.progressField = Math.Min(0.9f, 0.45f * ++frames);
+                if (op.progressField < 0.9f || !op.allowSceneActivation) return false;
+                Activate(handle, mode);
+                op.Complete();
+                return true;
+            });
+            return op;
+        }
+
+        static AsyncOperation Fail(string scene)
+        {
+            Debug.LogError($"Scene '{scene}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+            return null;
+        }
+
+        static void Activate(int handle, LoadSceneMode mode)
+        {
+            var old = GetActiveScene();
+            if (mode == LoadSceneMode.Single)
+                foreach (var go in old.GetRootGameObjects())
+                    if (!go.dontDestroyOnLoad) go.DestroyNow();
+            active = handle;
+            Time.LevelLoaded();
+            sceneLoaded?.Invoke(GetActiveScene(), mode);
+            activeSceneChanged?.Invoke(old, GetActiveScene());
+        }
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the Unity engine (not Unity itself): Time, advanced by the player loop one frame at a time.
+namespace UnityEngine
+{
+    public class Time
+    {
+        static double gameTime, unscaledGameTime, realTime, levelLoadTime;
+        static float delta, unscaledDelta;
+
+        public static float time => (float)gameTime;
+        public static double timeAsDouble => gameTime;
+        public static float unscaledTime => (float)unscaledGameTime;
+        public static double unscaledTimeAsDouble => unscaledGameTime;
+        public static float realtimeSinceStartup => (float)realTime;
+        public static double realtimeSinceStartupAsDouble => realTime;
+        public static float deltaTime => delta;
+        public static float unscaledDeltaTime => unscaledDelta;
+        public static float smoothDeltaTime => delta;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedTime => (float)gameTime;
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
+        public static float timeSinceLevelLoad => (float)(gameTime - levelLoadTime);
+
+        internal static void Reset()
+        {
+            gameTime = unscaledGameTime = realTime = levelLoadTime = 0;
+            delta = unscaledDelta = 0;
+            timeScale = 1f;
+            frameCount = 0;
+        }
+
+        internal static void Advance(float seconds)
+        {
+            frameCount++;
+            unscaledDelta = seconds;
+            delta = seconds * timeScale;
+            unscaledGameTime += seconds;
+            realTime += seconds;
+            gameTime += delta;
+        }
+
+        internal static void LevelLoaded() => levelLoadTime = gameTime;
+    }
+}

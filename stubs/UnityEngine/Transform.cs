@@ -1,0 +1,214 @@
+// Stand-in for the Unity engine (not Unity itself): Transform, a hierarchy with local and world
+// position, rotation and scale. Setting the parent keeps the world pose; children follow their parent.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum Space { World, Self }
+
+    public class Transform : Component, IEnumerable
+    {
+        Vector3 localPos;
+        Quaternion localRot = Quaternion.identity;
+        Vector3 localScl = Vector3.one;
+        Transform parentField;
+        internal readonly List<Transform> children = new List<Transform>();
+
+        internal Transform() { }
+
+        internal void SetLocal(Vector3 position, Quaternion rotation, Vector3 scale)
+        {
+            localPos = position;
+            localRot = rotation;
+            localScl = scale;
+        }
+
+        public bool hasChanged { get; set; }
+
+        public Vector3 localPosition { get => localPos; set { localPos = value; hasChanged = true; } }
+        public Quaternion localRotation { get => localRot; set { localRot = Quaternion.Normalize(value); hasChanged = true; } }
+        public Vector3 localScale { get => localScl; set { localScl = value; hasChanged = true; } }
+        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+
+        public Vector3 position
+        {
+            get => parentField == null ? localPos : parentField.TransformPoint(localPos);
+            set => localPosition = parentField == null ? value : parentField.InverseTransformPoint(value);
+        }
+
+        public Quaternion rotation
+        {
+            get => parentField == null ? localRot : parentField.rotation * localRot;
+            set => localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value;
+        }
+
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+
+        public Vector3 lossyScale => parentField == null ? localScl : Vector3.Scale(parentField.lossyScale, localScl);
+
+        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+
+        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
+        {
+            this.position = position;
+            this.rotation = rotation;
+        }
+
+        // ---- hierarchy ----
+
+        public Transform parent { get => parentField; set => SetParent(value, true); }
+
+        public Transform root { get { var t = this; while (t.parentField != null) t = t.parentField; return t; } }
+
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
+
+        public void SetParent(Transform p) => SetParent(p, true);
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == parentField) return;
+            for (var t = p; t != null; t = t.parentField)
+                if (t == this) { Debug.LogError("Cannot set the parent of the GameObject to itself or a child of it."); return; }
+            var pos = position;
+            var rot = rotation;
+            var scale = lossyScale;
+            SetParentRaw(p);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                var ps = p == null ? Vector3.one : p.lossyScale;
+                localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            if (gameObject != null) Lifecycle.Refresh(gameObject);
+        }
+
+        internal void SetParentRaw(Transform p)
+        {
+            parentField?.children.Remove(this);
+            parentField = p;
+            p?.children.Add(this);
+            hasChanged = true;
+        }
+
+        public Transform Find(string n)
+        {
+            var parts = n.Split('/');
+            var t = this;
+            foreach (var part in parts)
+            {
+                t = t.children.FirstOrDefault(c => c.name == part);
+                if (t == null) return null;
+            }
+            return t;
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (var t = this; t != null; t = t.parentField) if (t == p) return true;
+            return false;
+        }
+
+        public int GetSiblingIndex() => parentField == null ? 0 : parentField.children.IndexOf(this);
+
+        public void SetSiblingIndex(int index)
+        {
+            if (parentField == null) return;
+            var list = parentField.children;
+            list.Remove(this);
+            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+        }
+
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+
+        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+
+        public void DetachChildren()
+        {
+            foreach (var c in children.ToList()) c.SetParent(null, true);
+        }
+
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+
+        // ---- space conversions ----
+
+        static float Div(float a, float b) => b == 0f ? 0f : a / b;
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            var local = localPos + localRot * Vector3.Scale(localScl, p);
+            return parentField == null ? local : parentField.TransformPoint(local);
+        }
+
+        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
+
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            var inParent = parentField == null ? p : parentField.InverseTransformPoint(p);
+            var v = Quaternion.Inverse(localRot) * (inParent - localPos);
+            return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
+        }
+
+        public Vector3 TransformDirection(Vector3 d) => rotation * d;
+        public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
+        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
+        public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
+
+        // ---- movement ----
+
+        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
+
+        public void Translate(Vector3 translation, Space relativeTo) =>
+            position += relativeTo == Space.World ? translation : TransformDirection(translation);
+
+        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
+
+        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
+
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            var q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = localRot * q;
+            else rotation = q * rotation;
+        }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
+
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) => Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+
+        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
+
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) localRotation = localRot * Quaternion.AngleAxis(angle, axis);
+            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+        }
+
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+
+        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
+
+        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
+
+        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            var d = worldPosition - position;
+            if (d.sqrMagnitude > Vector3.kEpsilon) rotation = Quaternion.LookRotation(d, worldUp);
+        }
+    }
+}
