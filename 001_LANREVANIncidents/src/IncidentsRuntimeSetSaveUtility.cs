@@ -1,6 +1,6 @@
 using LANREVAN.ModularSetup;
 using LANREVAN.SaveLoad;
-using LANREVAN.SaveLoad.SaveSystem;
+using static LANREVAN.SaveLoad.SaveSystem;
 using System;
 using UnityEngine;
 

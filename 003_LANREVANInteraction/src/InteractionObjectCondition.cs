@@ -19,9 +19,9 @@ namespace LANREVAN.Interaction
         {
             switch (checkType)
             {
-                case CheckType.IsEqual:
+                case CheckType.Equals:
                     return conditionReference == conditionValue;
-                case CheckType.IsNotEqual:
+                case CheckType.Unequal:
                     return conditionReference != conditionValue;
                 default:
                     Debug.LogError("Condition uses not implemented CheckType " + checkType.ToString());

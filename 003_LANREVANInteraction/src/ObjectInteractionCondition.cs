@@ -21,9 +21,9 @@ namespace LANREVAN.Interaction
             DebugMessage.Log(debug, this, "Is object interaction " + checkType.ToString() + "?");
             switch (checkType)
             {
-                case CheckType.IsEqual:
+                case CheckType.Equals:
                     return conditionReference == conditionValue;
-                case CheckType.IsNotEqual:
+                case CheckType.Unequal:
                     return conditionReference != conditionValue;
                 default:
                     throw new NotImplementedException();

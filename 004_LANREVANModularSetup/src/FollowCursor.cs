@@ -68,7 +68,7 @@ namespace LANREVAN.ModularSetup
                 // Screen pixel coordinates are written unchanged. The target lines up with the
                 // cursor only where world units equal pixels, such as on a Screen Space - Overlay
                 // canvas.
-                target.value.transform.position = Input.mousePosition;
+                target.value.transform.position = UnityEngine.Input.mousePosition;
                 yield return null;
             }
         }

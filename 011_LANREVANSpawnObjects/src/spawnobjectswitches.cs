@@ -9,7 +9,7 @@ namespace LANREVAN.SpawnObjects
     /// SpawnLocationTypeSwitch object that is serialized in the inspector.
     /// </summary>
     [System.Serializable]
-    public class SpawnLocationTypeSwitch : Switch<SpawnLocationType, SpawnLocationTypeVariable, SpawnLocationTypeReference>
+    public class SpawnLocationTypeSwitch : LANREVAN.ModularSetup.Switch.Switch<SpawnLocationType, SpawnLocationTypeVariable, SpawnLocationTypeReference>
     {}
     
     /// <summary>

@@ -82,7 +82,7 @@ namespace LANREVAN.Interaction
                         yield return new WaitUntil(() => Camera.main != null);
                     }
                     
-                    ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+                    ray = Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
                     if (debug) { Debug.DrawLine(ray.origin, ray.origin + ray.direction * rayDistance, Color.red, 0.25f); }
 
                     // A mask of 0 covers no layers, so nothing is hit until rayCastMask is set.

@@ -9,6 +9,7 @@ namespace AlreRel
 		/// </summary>
 		public static void SetYZero(GameObject target)
 		{
+			// Works in world space: x and z are kept and y becomes 0.
 			target.transform.position = new Vector3(target.transform.position.x, 0f, target.transform.position.z);
 		}
 	}

@@ -1,6 +1,5 @@
 using LANREVAN.ModularSetup;
 using LANREVAN.ModularSetup.ForEach;
-using LANREVAN.ModularSetup.Variables;
 using UnityEngine;
 
 

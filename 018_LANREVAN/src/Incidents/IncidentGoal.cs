@@ -1,6 +1,5 @@
 using LANREVAN.ModularSetup;
 using LANREVAN.ModularSetup.Conditions;
-using LANREVAN.ModularSetup.DataSet;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,12 @@ namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour
     {
-        public bool IsActive() => isActiveAndEnabled;
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
+        public virtual bool IsActive() => isActiveAndEnabled;
     }
 
     public class EventSystem : UIBehaviour
@@ -19,12 +24,12 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get; private set; }
         public GameObject firstSelectedGameObject { get; set; }
 
-        void OnEnable()
+        protected override void OnEnable()
         {
             if (!currentSystem) currentSystem = this;
         }
 
-        void OnDisable()
+        protected override void OnDisable()
         {
             if (currentSystem == this) currentSystem = null;
         }

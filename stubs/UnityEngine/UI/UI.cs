@@ -127,12 +127,15 @@ namespace UnityEngine.UI
     {
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
 
         string textField = "";
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public bool isFocused { get; private set; }
         public int characterLimit { get; set; }
+        public ContentType contentType { get; set; }
+        public int caretPosition { get; set; }
 
         public string text
         {
@@ -149,6 +152,7 @@ namespace UnityEngine.UI
 
         public void SetTextWithoutNotify(string input) => textField = input ?? "";
         public void ActivateInputField() => isFocused = true;
+        public void MoveTextEnd(bool shift) => caretPosition = textField.Length;
 
         public void DeactivateInputField()
         {

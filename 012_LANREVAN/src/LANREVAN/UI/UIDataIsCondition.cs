@@ -2,7 +2,7 @@ using LANREVAN.ModularSetup.Conditions;
 using LANREVAN.ModularSetup;
 using UnityEngine;
 using LANREVAN.Interaction.UI;
-using LANREVAN.ModularSetup.Networking;
+using LANREVAN.Network;
 
 namespace LANREVAN.UI
 {

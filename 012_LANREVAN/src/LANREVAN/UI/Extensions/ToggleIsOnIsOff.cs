@@ -11,6 +11,7 @@ namespace LANREVAN.UI.Extensions
     public class ToggleIsOnIsOff : MonoBehaviourBase
     {
         [Header("Toggle Is On Is Off", order = 0)]
+        [Depricated("Depricated use ToggleExtended instead")]
         [HeaderInfo("This component responds to the onValueChanged event in the Toggle with either onToggleIsOn or onToggleIsOff", order = 1)]
         [ReadOnly, Tooltip("Target toggle for the isOn and isOff events, is set automatically on awake")]
         public Toggle targetToggle = default;
@@ -25,7 +26,11 @@ namespace LANREVAN.UI.Extensions
         void Awake()
         { 
             DebugMessage.Log(debug, this, "Get target toggle and add listener to Toggle's onValueChanged event");
+            // Fetched at runtime, so the inspector value is overwritten. RequireComponent keeps a
+            // Toggle on this object.
             targetToggle = GetComponent<Toggle>();
+            // The listener exists only from Awake on, so isOn changes made before that raise
+            // neither event.
             targetToggle.onValueChanged.AddListener((bool value) => { CheckIsOn(value); });
         }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LANREVAN.ModularSetup;
 using LANREVAN.Incidents;
-using LANREVAN.ModularSetup.Networking;
+using LANREVAN.Network;
 
 namespace LANREVAN.UI.Score
 {

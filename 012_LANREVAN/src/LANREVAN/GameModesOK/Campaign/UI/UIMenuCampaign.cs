@@ -4,7 +4,7 @@ using UnityEngine;
 using LANREVAN.ModularSetup;
 using LANREVAN.GameModes;
 using LANREVAN.GameModes.Campaign;
-using LANREVAN.Explain;
+using Explain;
 using LANREVAN.UI;
 
 namespace LANREVAN.GameModesOK.Campaign.UI

@@ -4,7 +4,7 @@ using System.Collections;
 
 using LANREVAN.GameModes.Campaign;
 using LANREVAN.ModularSetup;
-using LANREVAN.Explain;
+using Explain;
 
 
 namespace LANREVAN.GameModesOK.Campaign.UI

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using LANREVAN.Explain;
+using Explain;
 using LANREVAN.UI;
 using LANREVAN.Incidents;
+using LANREVAN.GameModes;
 using LANREVAN.GameModes.CustomPlay;
 using LANREVAN.ModularSetup;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using LANREVAN.Incidents;
 using LANREVAN.ModularSetup;
-using LANREVAN.Explain;
+using Explain;
 
 namespace LANREVAN.GameModesOK.CustomPlay.UI
 {
