@@ -75,8 +75,12 @@ namespace UnityEngine
     /// <summary>Quality levels by name (the host sets the list); the current level is an index into it.</summary>
     public sealed class QualitySettings
     {
-        static string[] levels = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
-        static int current = 3;
+        static string[] levels;
+        static int current;
+
+        static QualitySettings() => Reset();
+
+        internal static void Reset() => SetLevels(new[] { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" }, 3);
 
         public static string[] names => levels.ToArray();
         public static int vSyncCount { get; set; } = 1;

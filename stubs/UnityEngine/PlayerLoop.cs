@@ -16,10 +16,6 @@ namespace UnityEngine
         static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         static readonly Dictionary<Coroutine, int> yieldFrames = new Dictionary<Coroutine, int>();
 
-        /// <summary>Called each frame after OnGUI, before the end-of-frame coroutines (the host side's input bookkeeping).</summary>
-        internal static event Action afterGUI;
-        internal static event Action endOfFrame;
-
         public static void Clear()
         {
             behaviours.Clear();
@@ -175,11 +171,12 @@ namespace UnityEngine
                 if (op.tick()) operations.Remove(op);
 
             Call("LateUpdate", b => b.started);
+            GUI.labels.Clear();
             Call("OnGUI", b => b.started);
-            afterGUI?.Invoke();
+            GUI.EndFrame();
 
             Resume(c => c.waitingOn is WaitForEndOfFrame);
-            endOfFrame?.Invoke();
+            Input.EndFrame();
 
             foreach (var entry in destroyQueue.ToList())
                 if (Time.timeAsDouble >= entry.at)
