@@ -7,7 +7,7 @@ namespace Tests
     public class ExampleTests
     {
         [Fact]
-        public void ExampleRunsTheSceneToTheGamesQuit()
+        public void ExampleRunsEverySection()
         {
             var output = new StringWriter();
             var console = Console.Out;
@@ -21,7 +21,7 @@ namespace Tests
             Assert.Contains("Start: raising 'Game Started'", text);
             Assert.Contains("heard by 'Score Keeper': score is 3", text);
             Assert.Contains("condition 'Score reached three' is met (score 3)", text);
-            Assert.Contains("system running: False", text);
+            Assert.Contains("'Score System' running: False", text);
         }
     }
 }
