@@ -456,7 +456,6 @@ namespace LANREVAN.Network
 					{
 						ModularSetup.DebugMessage.Log(debug, this, $"Heartbeat EXPIRED");
 						sessionActive.value = false;
-						onHeartBeatExpired.OnInvoke(this);
 					}
 					else
 					{
