@@ -26,9 +26,6 @@ namespace LANREVAN.ModularSetup
             yield return new WaitUntil(() => inverse.value? !targetValue.value : targetValue.value);
 
             Raise();
-            // Destroying the shared runner ends every coroutine on it. The next coroutineRunner
-            // access builds a new one.
-            Destroy(coroutineRunner.gameObject);
         }
     }
 }

@@ -73,6 +73,7 @@ namespace LANREVAN.ModularSetup
         {
             DebugMessage.Log(debug, this, $"Set Get Item Result Target");
             getItemResult.variable = target;
+            getItemResult.useConstant = false;
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace LANREVAN.ModularSetup
         {
             foreach (var item in GetItems())
             {               
-                if (item.value1 as Object == target as Object)
+                if (EqualityComparer<V1>.Default.Equals(item.value1, target))
                 {
                     Remove(item);
                     return;
@@ -94,7 +95,7 @@ namespace LANREVAN.ModularSetup
         {
             foreach (var item in GetItems())
             {
-                if (item.value2 as Object == target as Object)
+                if (EqualityComparer<V2>.Default.Equals(item.value2, target))
                 {
                     Remove(item);
                     return;
@@ -110,7 +111,7 @@ namespace LANREVAN.ModularSetup
 
             foreach (var item in GetItems())
             {
-                if (item.value1 as Object == target as Object)
+                if (EqualityComparer<V1>.Default.Equals(item.value1, target))
                 {
                     result.Add(item);
                 }
@@ -123,7 +124,7 @@ namespace LANREVAN.ModularSetup
 
             foreach (var item in GetItems())
             {
-                if (item.value2 as Object == target as Object)
+                if (EqualityComparer<V2>.Default.Equals(item.value2, target))
                 {
                     result.Add(item);
                 }
