@@ -267,11 +267,13 @@ namespace LANREVAN.SaveLoad
                 saveFileListEntryString.list = new List<string>();
                 saveFileListEntryStringJsons = new StringListContainer();
 
-                string saveUtilitySaveStringOut = null;
-
                 //object serialzation
                 foreach (ModularSetup.ScriptableObjectBase objectToSave in saveDataList.dataList)
                 {
+                    // Each object starts from no output, so a utility that throws for this object
+                    // leaves null and never the previous object's text.
+                    string saveUtilitySaveStringOut = null;
+
                     // Every save utility runs for every object, and the out value of the last call
                     // is what gets used. Utilities that reject the object set it to null.
                     foreach (SaveUtility saveUtility in saveUtilities)
