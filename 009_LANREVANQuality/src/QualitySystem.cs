@@ -203,7 +203,6 @@ namespace LANREVAN.Quality
                         
                     DebugMessage.Log(debug, this, "Scaling down quality to " + qualityProfiles.value[quality] + " profile");
                     SetCurrentProfile(quality);
-                    qualityProfiles.value[quality].SetProfile();
                 }
                 else DebugMessage.LogWarning(debug, this, "Allready in lowest quality scale");
             }
@@ -219,7 +218,6 @@ namespace LANREVAN.Quality
                         
                     DebugMessage.Log(debug, this, "Scaling up quality to " + qualityProfiles.value[quality] + " profile");
                     SetCurrentProfile(quality);
-                    qualityProfiles.value[quality].SetProfile();
                 }
                 else DebugMessage.Log(debug, this, "Allready in highest quality scale");
             }
