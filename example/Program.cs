@@ -13,10 +13,12 @@ namespace Example
         public static int Main()
         {
             EngineHost.Play();
+            EngineHost.PersistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lanrevan-example");
+            bool loaded = SaveLoadScene.Run();
             bool ok = ModularSetupScene.Run();
             Console.WriteLine($"[{Time.time:0.00}s] The example ends after {Time.frameCount} frames");
             EngineHost.Quit();
-            return ok ? 0 : 1;
+            return ok && loaded && SaveLoadScene.Saved ? 0 : 1;
         }
 
         internal static T Asset<T>(string name) where T : ScriptableObject
