@@ -139,9 +139,11 @@ namespace Tests.SaveLoad
             // An object without a GUID cannot be matched on load, so its file is not saved.
             var broken = File("broken", new ScriptableObjectBase[] { name, loose });
             var onSave = Count(Get<UnityEvent>(broken, "onSave"));
-            Assert.Null(broken.Save());
+            var whole = System<SaveSystem>(kept, broken);
+            whole.SaveGame();
             Assert.Contains(EngineHost.Errors, e => e.Contains("Can't save file loose, no GUID assigned"));
             Assert.Equal(0, onSave());
+            Assert.Equal("kept", List(List(Get<StringReference>(whole, "saveGameData").value)[0])[0]);
         }
 
         [Fact]
@@ -173,7 +175,7 @@ namespace Tests.SaveLoad
         }
 
         [Fact]
-        public void EachObjectGetsItsOwnUtilityOutputAndTheFirstFittingLoadUtilityWins()
+        public void EachObjectGetsItsOwnUtilityOutputAndLoadTriesUtilitiesUntilOneFits()
         {
             var high = Saved<QualityProfile>("high");
             var low = Saved<QualityProfile>("low");
