@@ -57,7 +57,7 @@ namespace LANREVAN.Incidents
 
             scenarioIsSetup.value = true;
             onScenarioIsSetup.OnInvoke(this);
-            if (checkIncidentsCoroutine == null) StopCheckingIncidents();
+            if (checkIncidentsCoroutine != null) StopCheckingIncidents();
 
             DebugMessage.Log(debug, this, "Start checking incidents");
             checkIncidentsCoroutine = coroutineRunner.StartCoroutine(CheckIncidents());

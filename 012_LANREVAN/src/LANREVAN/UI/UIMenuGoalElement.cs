@@ -85,7 +85,7 @@ namespace LANREVAN.UI
 		}
 		/// <summary>
 		/// The index is zero-based and shown one-based, so 0 becomes 1. Completed and failed flags
-		/// are captured only once, here.
+		/// are captured here, and again only by CheckChange.
 		/// </summary>
 		public void Setup(IncidentGoal item, int index)
 		{
@@ -128,6 +128,20 @@ namespace LANREVAN.UI
 		{
 			DebugMessage.Log(debug, this, "OnHide");
 			onHide.OnInvoke(this);
+		}
+		/// <summary>
+		/// Re-reads the goal's completed and failed flags; when either differs from the cached one,
+		/// the cache takes the new flags and OnChange is called.
+		/// </summary>
+		public void CheckChange()
+		{
+			DebugMessage.Log(debug, this, "CheckChange");
+			if (goalCompleted != elementGoal.IsCompleted || goalFailed != elementGoal.IsFailed)
+			{
+				goalCompleted = elementGoal.IsCompleted;
+				goalFailed = elementGoal.IsFailed;
+				OnChange();
+			}
 		}
 		/// <summary>
 		/// Republishes the cached flags before onChange. Completed and failed are not re-read from
