@@ -1,0 +1,145 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LANREVAN.Depricated;
+using LANREVAN.Incidents;
+using LANREVAN.ModularSetup;
+using LANREVAN.ModularSetup.ForEach;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Incidents
+{
+    public class LoopTests : IncidentScene
+    {
+        /// <summary>Wires a ForEach's targets and currentItem to assets and records the current item on each onItem.</summary>
+        static List<string> Loop<T, VarT>(ForEach loop, ScriptableObject targets) where T : ScriptableObject where VarT : Variable<T, VarT>
+        {
+            Set(Get<object>(loop, "targets"), "useConstant", false);
+            Set(Get<object>(loop, "targets"), "variable", targets);
+            var current = Shared<T, VarT>(loop, "currentItem");
+            var seen = new List<string>();
+            Get<UnityEvent>(loop, "onItem").AddListener(() => seen.Add(current.value.name));
+            return seen;
+        }
+
+        [Fact]
+        public void ForEachComponentsAndAssetsVisitEveryItemInTheFirstFrame()
+        {
+            var fire = Incident("fire", Goal("raise"), Goal("call"));
+            var incidents = Incidents(fire, Incident("flood"));
+            var component = Add<ForEachIncidentComponent>("loop");
+            var seenIncidents = Loop<Incident, IncidentVariable>(Get<ForEachIncident>(component, "forEach"), incidents);
+            var asset = Asset<ForEachGoalSO>();
+            var seenGoals = Loop<IncidentGoal, IncidentGoalVariable>(Get<LANREVAN.Incidents.ForEachGoal>(asset, "forEach"), Goals(Goal("pump")));
+
+            component.OnForEach();
+            asset.OnForEach();
+            component.OnForEach(Incidents(fire));
+            var goals = Goals(fire.Goals.ToArray());
+            asset.OnForEach(goals);
+
+            Assert.Equal(new[] { "fire", "flood", "fire" }, seenIncidents);
+            Assert.Equal(new[] { "pump", "raise", "call" }, seenGoals);
+        }
+
+        [Fact]
+        public void DeprecatedIncidentLoopCopiesEachIncidentsData()
+        {
+            var done = Goal("raise");
+            done.IsCompleted = true;
+            var failed = Goal("call");
+            failed.IsFailed = true;
+            var type = Asset<IncidentType>("kitchen");
+            var fire = Incident("fire", done, failed, Goal("leave"));
+            Get<IncidentTypeReference>(fire, "type").value = type;
+            var goalSet = Asset<IncidentGoalRuntimeSet>();
+            var names = new List<string>();
+            var loop = Add<ForEachIncidentRuntimeSet>("loop", l =>
+            {
+                Set(l, "targetRuntimeSet", Incidents(Incident("flood"), fire));
+                Set(l, "currentIncidentGoalsRuntimeSet", goalSet);
+                Get<UnityEvent>(l, "onItem").AddListener(() => names.Add(Get<StringReference>(l, "currentIncidentName").value));
+            });
+
+            loop.OnForEach();
+
+            Assert.Equal(new[] { "flood", "fire" }, names);
+            Assert.Same(type, Get<IncidentTypeReference>(loop, "currentIncidentType").value);
+            Assert.Equal(fire.Goals, goalSet.GetItems());
+            Assert.Equal((3, 1, 1), (Get<IntReference>(loop, "currentIncidentGoalsAmount").value,
+                Get<IntReference>(loop, "currentIncidentCompletedGoalsAmount").value, Get<IntReference>(loop, "currentIncidentFailedGoalsAmount").value));
+            Assert.True(Logged("[DEPRICATED use component version]On For Each"));
+        }
+
+        [Fact]
+        public void VariableGettersCopyIncidentAndGoalData()
+        {
+            var sub = Goal("sub");
+            sub.IsCompleted = true;
+            var goalType = Asset<IncidentGoalType>("primary");
+            var raise = Goal("raise", sub, Goal("other"));
+            Get<IncidentGoalTypeReference>(raise, "type").value = goalType;
+            var type = Asset<IncidentType>("kitchen");
+            var fire = Incident("fire", raise, sub);
+            Get<IncidentTypeReference>(fire, "type").value = type;
+            var incident = Asset<IncidentVariable>();
+            incident.value = fire;
+            var goal = Asset<IncidentGoalVariable>();
+            goal.value = raise;
+            var number = Asset<IntVariable>();
+            var flag = Asset<BoolVariable>();
+            var text = Asset<StringVariable>();
+            var goals = Asset<IncidentGoalRuntimeSet>();
+            var typeVariable = Asset<IncidentTypeVariable>();
+            var goalTypeVariable = Asset<IncidentGoalTypeVariable>();
+            var results = new List<object>();
+            void Read(Action call, Func<object> result) { call(); results.Add(result()); }
+
+            Read(() => incident.GetType(typeVariable), () => typeVariable.value.name);
+            Read(() => incident.GetGoalsAmount(number), () => number.value);
+            Read(() => incident.GetGoalsCompleteAmount(number), () => number.value);
+            Read(() => incident.GetGoals(goals), () => goals.itemsCount);
+            Read(() => goal.GetGoalType(goalTypeVariable), () => goalTypeVariable.value.name);
+            Read(() => goal.GetSubGoalAmount(number), () => number.value);
+            Read(() => goal.GetSubGoalsCompletedAmount(number), () => number.value);
+            Read(() => goal.GetGoalTitle(text), () => text.value);
+            Read(() => goal.GetSubGoals(goals), () => goals.GetItems()[0].name);
+            Read(() => goal.GetGoalChanged(flag), () => flag.value);
+            sub.IsChanged = true;
+            Read(() => goal.GetSubGoalChanged(flag), () => flag.value);
+
+            Assert.Equal(new object[] { "kitchen", 2, 1, 2, "primary", 2, 1, "raise", "sub", false, true }, results);
+        }
+
+        [Fact]
+        public void ContainerAndSwitchHandOnTheIncident()
+        {
+            var fire = Incident("fire");
+            var flood = Incident("flood");
+            var container = Add<IncidentContainer>("container");
+            var variable = Asset<IncidentVariable>();
+            variable.value = fire;
+            container.SetTarget(variable);
+            variable.value = flood;
+            container.GetTarget(variable);
+            Assert.Same(fire, variable.value);
+
+            var chosen = new List<string>();
+            var component = Add<IncidentSwitchComponent>("switch");
+            var options = Get<IList>(Get<IncidentSwitch>(component, "switch"), "switchOptions");
+            foreach (var incident in new[] { fire, flood })
+            {
+                var option = typeof(EngineHost).GetMethod("Create").MakeGenericMethod(options.GetType().GetGenericArguments()[0]).Invoke(null, null);
+                Get<IncidentReference>(option, "option").value = incident;
+                Get<UnityEvent>(option, "onOption").AddListener(() => chosen.Add(incident.name));
+                options.Add(option);
+            }
+
+            component.RunSwitch(flood);
+            component.RunSwitch(variable);
+            component.RunSwitch(Incident("other"));
+            Assert.Equal(new[] { "flood", "fire" }, chosen);
+        }
+    }
+}
