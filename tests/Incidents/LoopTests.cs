@@ -12,17 +12,6 @@ namespace Tests.Incidents
 {
     public class LoopTests : IncidentScene
     {
-        /// <summary>Wires a ForEach's targets and currentItem to assets and records the current item on each onItem.</summary>
-        static List<string> Loop<T, VarT>(ForEach loop, ScriptableObject targets) where T : ScriptableObject where VarT : Variable<T, VarT>
-        {
-            Set(Get<object>(loop, "targets"), "useConstant", false);
-            Set(Get<object>(loop, "targets"), "variable", targets);
-            var current = Shared<T, VarT>(loop, "currentItem");
-            var seen = new List<string>();
-            Get<UnityEvent>(loop, "onItem").AddListener(() => seen.Add(current.value.name));
-            return seen;
-        }
-
         [Fact]
         public void ForEachComponentsAndAssetsVisitEveryItemInTheFirstFrame()
         {

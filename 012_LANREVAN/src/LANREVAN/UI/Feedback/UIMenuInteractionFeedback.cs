@@ -80,13 +80,13 @@ namespace LANREVAN.UI.Feedback
             {
                 if (currentInteractionUIData.NeutralInteractionState.value == currentInteractionState.value)
                 {
-                    if (currentInteractionUIData.ToNeutralStatePrefixText != null)
+                    if (currentInteractionUIData.ToNeutralStatePrefixText.value != "")
                     {
                         DebugMessage.Log(debug, this, "Add prefix to feedback text");
                         text = currentInteractionUIData.ToNeutralStatePrefixText.value + " ";
                     }
                     text += interactionObjectNameText;
-                    if (currentInteractionUIData.ToNeutralStateSuffixText.value != null)
+                    if (currentInteractionUIData.ToNeutralStateSuffixText.value != "")
                     {
                         DebugMessage.Log(debug, this, "Add suffix to feedback text");
                         text += " " + currentInteractionUIData.ToNeutralStateSuffixText.value;
@@ -121,7 +121,7 @@ namespace LANREVAN.UI.Feedback
                         text = currentInteractionUIData.CantInteractToOtherPrefixText.value + " ";
                     }
                     text += interactionObjectNameText;
-                    if (currentInteractionUIData.CantInteractToOtherSuffixText.value != null)
+                    if (currentInteractionUIData.CantInteractToOtherSuffixText.value != "")
                     {
                         DebugMessage.Log(debug, this, "Add suffix to feedback text");
                         text += " " + currentInteractionUIData.CantInteractToOtherSuffixText.value;
@@ -135,7 +135,7 @@ namespace LANREVAN.UI.Feedback
                         text = currentInteractionUIData.CantInteractToNeutralPrefixText.value + " ";
                     }
                     text += interactionObjectNameText;
-                    if (currentInteractionUIData.CantInteractToNeutralSuffixText.value != null)
+                    if (currentInteractionUIData.CantInteractToNeutralSuffixText.value != "")
                     {
                         DebugMessage.Log(debug, this, "Add suffix to feedback text");
                         text += " " + currentInteractionUIData.CantInteractToNeutralSuffixText.value;
