@@ -70,8 +70,9 @@ namespace Example
 
         /// <summary>
         /// Builds and runs an IncidentSystem over the given scenario incident set (as a game mode fills it), calls
-        /// <paramref name="onSetup"/> once the scenario is set up, runs until every incident is complete or
-        /// <paramref name="maxSeconds"/> pass, stops the system and grades the scenario out of 10.
+        /// <paramref name="onSetup"/> once the scenario is set up, runs until a check round finds every incident
+        /// complete or <paramref name="maxSeconds"/> pass, stops the system and grades the scenario out of 10.
+        /// Returns whether every incident was completed.
         /// </summary>
         public static bool RunScenario(IncidentRuntimeSet scenario, Action onSetup = null, float maxSeconds = 10f)
         {
@@ -98,10 +99,13 @@ namespace Example
             }
             Event(system, "onScenarioIsSetup").AddListener(() => Console.WriteLine($"[{Time.time:0.00}s] '{system.name}': scenario is set up ({scenario.itemsCount} incidents, '{scenarioIsSetup.name}' {scenarioIsSetup.value})"));
             if (onSetup != null) Event(system, "onScenarioIsSetup").AddListener(() => onSetup());
+            int rounds = 0;
+            Event(system, "OnEndCheckIncidents").AddListener(() => rounds++);
 
             Console.WriteLine($"[{Time.time:0.00}s] Starting '{system.name}' with '{scenario.name}'");
             system.StartSystem();
-            bool done = EngineHost.RunUntil(() => scenarioIsSetup.value && scenario.GetItems().All(i => i.IsComplete), maxSeconds);
+            // An incident keeps isComplete from an earlier run until it is checked again, so one check round must pass.
+            bool done = EngineHost.RunUntil(() => rounds > 0 && scenario.GetItems().All(i => i.IsComplete), maxSeconds);
             system.StopSystem();
 
             gradeCalculator.CalculateGrade(grade);
