@@ -31,8 +31,8 @@ namespace LANREVAN.SpawnObjects
         #region Hidden Fields
 
         /// <summary>
-        /// Cleared at the start of every private SpawnObject call. FixedAmountErrorMessages
-        /// compares against this list's count.
+        /// Cleared at the start of every private SpawnObject call, whose fixed amount is checked
+        /// against this list's count.
         /// </summary>
         List<SpawnLocation> currentSpawnObjectSpawnLocations = new List<SpawnLocation>();
         private List<SpawnArea> _spawnAreas = new List<SpawnArea>();
@@ -68,13 +68,13 @@ namespace LANREVAN.SpawnObjects
                 positions.Add(position.value);
             }
 
-            // Stays 0 when the fixed-amount check fails, so nothing spawns but OnSpawn still
-            // fires.
+            // Stays 0 when the fixed-amount check against the positions fails, so nothing spawns
+            // but OnSpawn still fires.
             int spawnAmount = 0;
             switch (target.spawnType)
             {
                 case SpawnType.FixedAmount:
-                    if (FixedAmountErrorMessages(target)) break;
+                    if (FixedAmountErrorMessages(target, positions.Count)) break;
                     spawnAmount = target.SpawnAmount.value;
                     break;
                 case SpawnType.PercentageRoundDown:
@@ -192,7 +192,7 @@ namespace LANREVAN.SpawnObjects
             if (target.spawnType == SpawnType.FixedAmount)
             {
                 // Stops without OnSpawn when the amount is not positive or exceeds the candidates.
-                if (FixedAmountErrorMessages(target)) return;
+                if (FixedAmountErrorMessages(target, currentSpawnObjectSpawnLocations.Count)) return;
                 
                 DebugMessage.Log(debug, this, $"Fill {target.SpawnAmount.value} spawnpositions with {target}");
 
@@ -272,10 +272,10 @@ namespace LANREVAN.SpawnObjects
         /// <summary>
         /// Returns true when spawning must stop, after logging the reason.
         /// </summary>
-        private bool FixedAmountErrorMessages(SpawnObject target)
+        private bool FixedAmountErrorMessages(SpawnObject target, int available)
         {
             // Check for sufficient SpawnLocations and positive spawn Amount
-            if (target.SpawnAmount.value > currentSpawnObjectSpawnLocations.Count)
+            if (target.SpawnAmount.value > available)
             {
                 DebugMessage.LogError(true, this,
                     $"Not enough spawn locations found for spawnObject: {target}" + ". ABORT SPAWNING");
