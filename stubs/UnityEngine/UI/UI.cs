@@ -100,10 +100,11 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
 
-        float current;
+        float current, min, max = 1f;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
+        /// <summary>A new bound clamps the current value at once, raising onValueChanged when it moves.</summary>
+        public float minValue { get => min; set { min = value; this.value = current; } }
+        public float maxValue { get => max; set { max = value; this.value = current; } }
         public bool wholeNumbers { get; set; }
         public float normalizedValue => Mathf.InverseLerp(minValue, maxValue, current);
 
