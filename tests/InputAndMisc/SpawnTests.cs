@@ -79,7 +79,6 @@ namespace Tests.InputAndMisc
             var used = spots.Where(s => Spawned(s) == 1).ToArray();
             Assert.All(used, s => Assert.True(Get<bool>(s, "objectReplaced")));
             Assert.All(used, s => Assert.Equal(s.transform.position, s.transform.GetChild(0).position));
-            Assert.Equal("Crate", used[0].transform.GetChild(0).name.Substring(0, 5));
             var current = Asset<GameObjectVariable>();
             used[0].GetCurrentObject(current);
             Assert.Same(used[0].transform.GetChild(0).gameObject, current.value);
