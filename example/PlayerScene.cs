@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using LANREVAN.Input;
 using LANREVAN.ModularSetup;
 using LANREVAN.PlayerController;
@@ -17,7 +18,7 @@ namespace Example
             ((FloatReference)EngineHost.GetField(input, "inputUpdateDelayInSeconds")).value = 0f;
             var interact = Asset<KeyInputAction>("Interact");
             ((Reference<KeyCode, KeyCodeVariable>)EngineHost.GetField(interact, "inputAxisName")).value = KeyCode.E;
-            var inputActions = (System.Collections.Generic.List<InputAction>)EngineHost.GetField(input, "inputActions");
+            var inputActions = (List<InputAction>)EngineHost.GetField(input, "inputActions");
             inputActions.Add(interact);
             FloatVariable Axis(string axisName)
             {
