@@ -16,6 +16,7 @@ namespace Example
             EngineHost.PersistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lanrevan-example");
             bool loaded = SaveLoadScene.Run();
             bool ok = ModularSetupScene.Run();
+            ok &= PlayerScene.Run();
             ok &= IncidentsScene.Run();
             ok &= NetworkScene.Run();
             Console.WriteLine($"[{Time.time:0.00}s] The example ends after {Time.frameCount} frames");
