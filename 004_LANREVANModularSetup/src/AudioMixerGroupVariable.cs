@@ -13,8 +13,8 @@ namespace LANREVAN.ModularSetup
 		{
             DebugMessage.Log(debug, this, "Get Volume in " + target);
             float tempFloat = 0;
-            // Reads the exposed mixer parameter named exactly Volume.
-            value.audioMixer.GetFloat("Volume", out tempFloat);
+            // Reads the same exposed parameter SetVolume writes, the lowercased mixer name plus Volume.
+            value.audioMixer.GetFloat(audioMixerName.value.ToLower() + "Volume", out tempFloat);
             target.value = tempFloat;
 		}
 

@@ -8,8 +8,13 @@ namespace UnityEngine.Rendering.PostProcessing
 {
     public enum KernelSize { Small, Medium, Large, VeryLarge }
 
+    public abstract class ParameterOverride
+    {
+        internal ParameterOverride Copy() => (ParameterOverride)MemberwiseClone();
+    }
+
     [Serializable]
-    public class ParameterOverride<T>
+    public class ParameterOverride<T> : ParameterOverride
     {
         public bool overrideState;
         public T value;
@@ -31,18 +36,18 @@ namespace UnityEngine.Rendering.PostProcessing
 
     public sealed class ColorGrading : PostProcessEffectSettings
     {
-        public FloatParameter postExposure;
-        public FloatParameter brightness;
-        public FloatParameter saturation;
-        public FloatParameter contrast;
+        public FloatParameter postExposure = new FloatParameter();
+        public FloatParameter brightness = new FloatParameter();
+        public FloatParameter saturation = new FloatParameter();
+        public FloatParameter contrast = new FloatParameter();
     }
 
     public sealed class DepthOfField : PostProcessEffectSettings
     {
-        public FloatParameter focusDistance;
-        public FloatParameter aperture;
-        public FloatParameter focalLength;
-        public KernelSizeParameter kernelSize;
+        public FloatParameter focusDistance = new FloatParameter();
+        public FloatParameter aperture = new FloatParameter();
+        public FloatParameter focalLength = new FloatParameter();
+        public KernelSizeParameter kernelSize = new KernelSizeParameter();
     }
 
     public sealed class PostProcessProfile : ScriptableObject
@@ -84,7 +89,7 @@ namespace UnityEngine.Rendering.PostProcessing
                 if (instance == null && shared != null)
                 {
                     instance = Instantiate(shared);
-                    instance.settings = shared.settings.Select(s => Instantiate(s)).ToList();
+                    instance.settings = shared.settings.Select(Copy).ToList();
                 }
                 return instance;
             }
@@ -92,5 +97,14 @@ namespace UnityEngine.Rendering.PostProcessing
         }
 
         public bool HasInstantiatedProfile() => instance != null;
+
+        /// <summary>An effect with its own copy of each parameter, as Instantiate gives.</summary>
+        static PostProcessEffectSettings Copy(PostProcessEffectSettings effect)
+        {
+            var copy = Instantiate(effect);
+            foreach (var f in effect.GetType().GetFields())
+                f.SetValue(copy, f.GetValue(effect) is ParameterOverride p ? p.Copy() : f.GetValue(effect));
+            return copy;
+        }
     }
 }
