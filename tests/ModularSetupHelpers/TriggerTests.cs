@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using LANREVAN.ModularSetup;
+using LANREVAN.Utilities.Trigger;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.ModularSetupHelpers
+{
+    /// <summary>IsTypeInTriggers closed for transforms, as a project subclass would close it.</summary>
+    public class TransformsInTriggers : IsTypeInTriggers<Transform>
+    {
+        public override void SetVariableTarget(ScriptableObject targetVariable, Transform target) => ((TransformVariable)targetVariable).value = target;
+    }
+
+    public class TriggerTests : Scene
+    {
+        static BoxCollider Body(string name, Vector3 position, int layer = 0)
+        {
+            var go = new GameObject(name) { layer = layer };
+            go.transform.position = position;
+            return go.AddComponent<BoxCollider>();
+        }
+
+        static GameObject Volume()
+        {
+            var go = Body("volume", Vector3.zero).gameObject;
+            go.GetComponent<BoxCollider>().isTrigger = true;
+            go.AddComponent<Rigidbody>();
+            return go;
+        }
+
+        [Fact]
+        public void TriggerMessagesRaiseEventsForTheTargetOnly()
+        {
+            var player = Body("player", Vector3.zero);
+            var other = Body("other", Vector3.zero);
+            var trigger = Add<TargetTransformInTrigger>(Volume(), t => Get<TransformReference>(t, "target").value = player.transform);
+            var entered = Count(Get<UnityEvent>(trigger, "onTargetEnterTrigger"));
+            var exited = Count(Get<UnityEvent>(trigger, "onTargetExitTrigger"));
+
+            trigger.SendMessage("OnTriggerEnter", other);
+            trigger.SendMessage("OnTriggerEnter", player);
+            trigger.SendMessage("OnTriggerExit", other);
+            trigger.SendMessage("OnTriggerExit", player);
+
+            Assert.Equal(1, entered());
+            Assert.Equal(1, exited());
+        }
+
+        [Fact]
+        public void MembersOfTheSetAreKeptWhileInside()
+        {
+            var a = Body("a", Vector3.zero);
+            var b = Body("b", Vector3.zero);
+            var stranger = Body("stranger", Vector3.zero);
+            var trigger = Add<TargetTransformsInTrigger>(Volume(), t => Get<TransformRuntimeSetReference>(t, "targets").value = new List<Transform> { a.transform, b.transform });
+            var inside = Get<TransformRuntimeSetReference>(trigger, "targetsInTrigger");
+            var entered = Count(Get<UnityEvent>(trigger, "onTargetEnterTrigger"));
+
+            trigger.SendMessage("OnTriggerEnter", a);
+            trigger.SendMessage("OnTriggerEnter", stranger);
+            trigger.SendMessage("OnTriggerEnter", b);
+            trigger.SendMessage("OnTriggerExit", a);
+
+            Assert.Equal(2, entered());
+            Assert.Equal(new[] { b.transform }, inside.value);
+        }
+
+        [Fact]
+        public void PollingFindsObjectsOnTheLayersEnteringAndLeaving()
+        {
+            var volume = Volume().GetComponent<BoxCollider>();
+            var visitor = Body("visitor", new Vector3(10, 0, 0), 8);
+            var second = Body("second", new Vector3(10, 0, 0), 8);
+            Body("bystander", Vector3.zero);
+            var entering = Asset<TransformVariable>();
+            var exiting = Asset<TransformVariable>();
+            var checker = Add<TransformsInTriggers>("checker", c =>
+            {
+                Get<BoolReference>(c, "checkOnAwake").value = true;
+                Get<FloatReference>(c, "checkDelay").value = 0.5f;
+                Set(c, "targetLayers", (LayerMask)(1 << 8));
+                Set(c, "targetTriggers", new Collider[] { volume });
+                Set(c, "enteringTargetVariable", entering);
+                Set(c, "exitingTargetVariable", exiting);
+            });
+            var entered = Count(Get<UnityEvent>(checker, "onObjectEntersTrigger"));
+            var exited = Count(Get<UnityEvent>(checker, "onObjectExitsTrigger"));
+            var stopped = Count(Get<UnityEvent>(checker, "onStopChecking"));
+
+            EngineHost.Frame();
+            visitor.transform.position = second.transform.position = Vector3.zero;
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(1, entered());
+            EngineHost.Frame();
+            Assert.Equal(2, entered());
+            Assert.Same(second.transform, entering.value);
+
+            visitor.transform.position = new Vector3(10, 0, 0);
+            EngineHost.RunFor(0.6f);
+            Assert.Equal(1, exited());
+            Assert.Equal(2, entered());
+            Assert.Same(visitor.transform, exiting.value);
+
+            checker.StopChecking();
+            visitor.transform.position = Vector3.zero;
+            EngineHost.RunFor(1.5f);
+            Assert.Equal(2, entered());
+            Assert.Equal(1, stopped());
+        }
+    }
+}
