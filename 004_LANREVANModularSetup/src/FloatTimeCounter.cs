@@ -87,11 +87,13 @@ namespace LANREVAN.ModularSetup
 		{
 			bool hasStopped = false;
 
-			// Walks from the newest counter backwards. A counter whose stop throws is dropped, and
-			// the walk moves on to the next one.
+			// Walks from the newest counter of target backwards. A counter whose stop throws is
+			// dropped, and the walk moves on to the next one.
 			for (int i = counterCollection.Count - 1; i > -1; i--)
 			{
 				Counter targetCounter = counterCollection[i];
+				if (targetCounter.target != target)
+					continue;
 				try
 				{
                     coroutineRunner.StopCoroutine(targetCounter.countCoroutine);
