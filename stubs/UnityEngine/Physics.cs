@@ -224,7 +224,7 @@ namespace UnityEngine
         public static bool queriesHitTriggers { get; set; } = true;
 
         static IEnumerable<Collider> Candidates(int layerMask, QueryTriggerInteraction triggers) =>
-            Object.Live().OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy
+            Object.Live().OfType<Collider>().Where(c => c.gameObject != null && c.enabled && c.gameObject.activeInHierarchy
                 && (layerMask & (1 << c.gameObject.layer)) != 0
                 && (!c.isTrigger || triggers == QueryTriggerInteraction.Collide || triggers == QueryTriggerInteraction.UseGlobal && queriesHitTriggers));
 
