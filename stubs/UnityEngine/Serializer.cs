@@ -124,7 +124,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Instantiate: clones an asset, or a GameObject with its whole hierarchy.</summary>
+    /// <summary>Instantiate: clones an asset (a ScriptableObject or a Material), or a GameObject with its whole hierarchy.</summary>
     internal static class Cloner
     {
         public static Object Instantiate(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
@@ -138,6 +138,7 @@ namespace UnityEngine
                 ScriptableObject.Created(copy);
                 return copy;
             }
+            if (original is Material material) return new Material(material) { name = material.name + "(Clone)" };
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var clone = CloneStructure(source, map);

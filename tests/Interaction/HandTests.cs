@@ -52,8 +52,8 @@ namespace Tests.Interaction
             Assert.Equal(Other, cup.CurrentState);
             EngineHost.RunFor(0.6f);
 
-            Assert.Equal(hand, cup.transform.parent);
-            Assert.Equal(cup.transform, holdSocket.parent);
+            Assert.Same(hand, cup.transform.parent);
+            Assert.Same(cup.transform, holdSocket.parent);
             Near(hand.position, holdSocket.position);
             Near(Vector3.left, cup.transform.up);
             Assert.Equal(cup.GetComponent<InteractionObject>(), Held.value);
@@ -67,7 +67,7 @@ namespace Tests.Interaction
             EngineHost.RunFor(0.2f);
 
             Assert.Equal(Neutral, cup.CurrentState);
-            Assert.Equal(table.transform, cup.transform.parent);
+            Assert.Same(table.transform, cup.transform.parent);
             Near(new Vector3(0, -1.5f, 0), cup.transform.position);
             Near(Vector3.up, cup.transform.up);
             Assert.Null(Held.value);
@@ -131,8 +131,8 @@ namespace Tests.Interaction
             EngineHost.RunFor(0.6f);
             Assert.True(isUsing.value);
             Assert.Equal(Other, drill.CurrentState);
-            Assert.Equal(usePosition, drill.transform.parent);
-            Assert.Equal(drill.transform, tip.parent);
+            Assert.Same(usePosition, drill.transform.parent);
+            Assert.Same(drill.transform, tip.parent);
             Near(usePosition.position, tip.position);
             Near(usePosition.forward, tip.forward);
 
@@ -140,7 +140,7 @@ namespace Tests.Interaction
             EngineHost.RunFor(0.6f);
             Assert.False(isUsing.value);
             Assert.Equal(Neutral, drill.CurrentState);
-            Assert.Equal(hand, drill.transform.parent);
+            Assert.Same(hand, drill.transform.parent);
             Near(hand.position, grip.position);
 
             drill.InteractionType = null;

@@ -58,6 +58,9 @@ namespace Tests.Interaction
         protected static void Const(object owner, string field, object value) =>
             EngineHost.GetField(owner, field).GetType().GetField("constantValue").SetValue(EngineHost.GetField(owner, field), value);
 
+        protected static void SetEnum(object owner, string field, int value) =>
+            Set(owner, field, Enum.ToObject(EngineHost.GetField(owner, field).GetType(), value));
+
         protected static Func<int> Count(object owner, string unityEvent) => Count(Get<UnityEvent>(owner, unityEvent));
 
         /// <summary>The ray system with its outputs shared with the interactions, casting along the eye.</summary>

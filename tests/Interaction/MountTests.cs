@@ -1,0 +1,183 @@
+using System.Collections.Generic;
+using LANREVAN.Interaction;
+using LANREVAN.ModularSetup;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Interaction
+{
+    public class MountTests : Interactions
+    {
+        T MountInteraction<T>(string name) where T : MountInteraction
+        {
+            var mount = Interaction<T>(name);
+            Share(mount, "objectToMount", Held);
+            Share(mount, "objectInteractionTarget", TargetInteraction);
+            return mount;
+        }
+
+        MountObjectInteraction Rail(string name, Vector3 position, MountInteraction mount, MountType type) =>
+            Thing<MountObjectInteraction>(name, position, mount, m =>
+            {
+                Set(m, "type", type);
+                Const(m, "mountSocket", Socket(name + " Socket", position + Vector3.up, m.transform));
+                Const(m, "targetMountInteraction", mount);
+            });
+
+        MountableObjectInteraction Lamp(string name, MountInteraction mount, params MountType[] types) =>
+            Thing<MountableObjectInteraction>(name, new Vector3(5, 0, 0), mount, l =>
+            {
+                l.MountTypes.AddRange(types);
+                Const(l, "mountSocket", Socket(name + " Base", new Vector3(5, -0.5f, 0), l.transform));
+                Const(l, "targetMountInteraction", mount);
+            });
+
+        [Fact]
+        public void MountInteractionMountsTheHeldLampOnTheAimedRailAndCheckUnMountReleasesIt()
+        {
+            var rails = Asset<MountType>();
+            var mount = MountInteraction<MountInteraction>("Mount");
+            var rail = Rail("Rail", new Vector3(0, 0, 2), mount, rails);
+            var lamp = Lamp("Lamp", mount, rails);
+            var lampMounted = Count(lamp, "onOtherState");
+            var lampReleased = Count(lamp, "onNeutralState");
+            var railReleased = Count(rail, "onNeutralState");
+            var refused = Count(mount, "onCantInteractEvent");
+            RaySystem().StartSystem();
+            EngineHost.Frame();
+            Held.value = lamp.GetComponent<InteractionObject>();
+
+            Aimed.OnInteract();
+
+            Assert.Same(rail.MountSocket.value, lamp.transform.parent);
+            Assert.Same(lamp.transform, lamp.MountSocket.value.parent);
+            Near(rail.MountSocket.value.position, lamp.MountSocket.value.position);
+            Assert.True(lamp.IsMounted.value && rail.IsObjectMounted.value);
+            Assert.Equal(lamp, rail.MountedObject);
+            Assert.Equal((Other, Other, 1), (rail.CurrentState, lamp.CurrentState, lampMounted()));
+            var mountedOn = Asset<ObjectInteractionVariable>();
+            lamp.GetMountedOnObjectInteraction(mountedOn);
+            Assert.Equal(rail, mountedOn.value);
+
+            EngineHost.RunFor(0.6f);
+            Aimed.OnInteract();
+            Assert.Equal(1, refused());
+
+            lamp.CheckUnMount();
+            Assert.False(lamp.IsMounted.value || rail.IsObjectMounted.value);
+            Assert.Null(rail.MountedObject);
+            Assert.Equal((Neutral, Neutral, 1, 1), (rail.CurrentState, lamp.CurrentState, lampReleased(), railReleased()));
+
+            var unmounter = Add<CheckUnMountMountableObjectInteractions>("Unmounter", u => Set(u, "unMountableObjectInteractions", new List<MountableObjectInteraction> { lamp }));
+            rail.SetMountedObject(lamp);
+            Assert.True(lamp.IsMounted.value && rail.IsObjectMounted.value);
+            unmounter.CheckUnMount();
+            Assert.False(lamp.IsMounted.value || rail.IsObjectMounted.value);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
+        public void MountTypesDecideWhatMountsAndTheMountConditionsAnswer()
+        {
+            var rails = Asset<MountType>();
+            var hooks = Asset<MountType>();
+            var mount = MountInteraction<MountInteraction>("Mount");
+            var rail = Rail("Rail", new Vector3(0, 0, 2), mount, rails);
+            var hook = Rail("Hook", new Vector3(0, 9, 9), mount, hooks);
+            var lamp = Lamp("Lamp", mount, rails);
+            var coat = Lamp("Coat", mount, hooks);
+            var refused = Count(mount, "onCantInteractEvent");
+            RaySystem().StartSystem();
+            EngineHost.Frame();
+            Held.value = coat.GetComponent<InteractionObject>();
+
+            Aimed.OnInteract();
+            Assert.Equal(1, refused());
+            Assert.False(rail.IsObjectMounted.value);
+            Assert.True(mount.CanObjectBeMountedOn(lamp.GetComponent<InteractionObject>(), rail));
+            Assert.False(mount.CanObjectBeMountedOn(coat.GetComponent<InteractionObject>(), rail));
+
+            var accepts = Asset<MountInteractionAcceptsInteractionObjectCondition>();
+            Set(accepts, "refrence", rail.GetComponent<InteractionObject>());
+            Set(accepts, "value", lamp.GetComponent<InteractionObject>());
+            var railIsRail = Asset<MountObjectInteractionIsOfTypeCondition>();
+            Set(railIsRail, "checkType", rails);
+            Set(railIsRail, "refrence", rail);
+            var lampFitsHooks = Asset<MountableObjectInteractionIsOfTypeCondition>();
+            Set(lampFitsHooks, "checkType", hooks);
+            Set(lampFitsHooks, "refrence", lamp);
+            Assert.True(accepts.IsMet() && railIsRail.IsMet());
+            Assert.False(lampFitsHooks.IsMet());
+            Set(railIsRail, "refrence", hook);
+            Assert.False(railIsRail.IsMet());
+
+            var mounts = Asset<ObjectInteractionRuntimeSet>();
+            mounts.SetItems(new List<ObjectInteraction> { rail, hook });
+            var ofType = Asset<ObjectMountRuntimeSetObjectsOfTypeRuntimeSetCondition>();
+            Set(ofType, "variableRefrence", mounts);
+            Const(ofType, "checkObjectType", ObjectKind);
+            Assert.False(ofType.IsMet());
+            SetEnum(ofType, "checkType", 1);
+            Assert.True(ofType.IsMet());
+            rail.SetMountedObject(lamp);
+            SetEnum(ofType, "checkType", 2);
+            Assert.True(ofType.IsMet());
+            SetEnum(ofType, "checkType", 0);
+            Assert.False(ofType.IsMet());
+            hook.SetMountedObject(coat);
+            Assert.True(ofType.IsMet());
+
+            hook.SetMountedObject(lamp);
+            Assert.Equal(coat, hook.MountedObject);
+            coat.CheckUnMount();
+            lamp.MountTypes.Add(hooks);
+            hook.SetMountedObject(lamp);
+            Assert.Equal(lamp, hook.MountedObject);
+            Assert.False(rail.IsObjectMounted.value);
+            Assert.Null(rail.MountedObject);
+        }
+
+        [Fact]
+        public void ObjectOnObjectAppliesTheKeyForItsDurationThenReturnsIt()
+        {
+            var locks = Asset<MountType>();
+            var useKey = MountInteraction<ObjectOnObjectInteraction>("Use Key");
+            var hand = Socket("Hand", new Vector3(3, 0, 0));
+            Const(useKey, "ObjectUsableOnObjectStartPosition", hand);
+            var padlock = Thing<ObjectOnObjectObjectInteraction>("Lock", new Vector3(0, 0, 2), useKey, m =>
+            {
+                Set(m, "type", locks);
+                Const(m, "mountSocket", Socket("Keyhole", new Vector3(0, 0.2f, 1.5f), m.transform));
+            });
+            Transform grip = null;
+            var key = Thing<ObjectUsableOnObjectObjectInteraction>("Key", new Vector3(3, 0, 0), useKey, k =>
+            {
+                k.MountTypes.Add(locks);
+                Const(k, "mountSocket", Socket("Bit", new Vector3(3, 0, 0.1f), k.transform));
+                Const(k, "holdSocket", grip = Socket("Bow", new Vector3(3, 0, -0.1f), k.transform));
+                Const(k, "interactionDuration", 1f);
+            });
+            key.transform.parent = hand;
+            var returned = Count(useKey, "onNeutralStateEvent");
+            var ended = Count(useKey, "onEndOtherStateInteraction");
+            RaySystem().StartSystem();
+            EngineHost.Frame();
+            Held.value = key.GetComponent<InteractionObject>();
+
+            Aimed.OnInteract();
+            EngineHost.RunFor(0.8f);
+            Assert.Same(padlock.MountSocket.value, key.transform.parent);
+            Assert.True(key.IsMounted.value && padlock.IsObjectMounted.value);
+            Assert.Equal(0, ended());
+
+            EngineHost.RunFor(0.3f);
+            Assert.Same(hand, key.transform.parent);
+            Near(hand.position, grip.position);
+            Assert.False(key.IsMounted.value || padlock.IsObjectMounted.value);
+            Assert.Equal((Neutral, Neutral), (key.CurrentState, padlock.CurrentState));
+            Assert.True(returned() >= 1);
+            Assert.Equal(1, ended());
+            Assert.Empty(EngineHost.Errors);
+        }
+    }
+}
