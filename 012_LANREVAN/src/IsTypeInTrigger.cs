@@ -101,6 +101,8 @@ public abstract class IsTypeInTrigger<T> : MonoBehaviourBase
                         // An object that overlaps several colliders or triggers is recorded once.
                         if (inTriggerObjects.Contains(target))
                             continue;
+                        // An object already inside at the previous pass stays listed without entering again.
+                        if (lastInTriggerObjects.Contains(target)) { inTriggerObjects.Add(target); continue; }
 
                         DebugMessage.Log(debug, this, "Object " + target + " enters trigger");
                         enteringTarget = target;

@@ -101,6 +101,8 @@ namespace LANREVAN.Utilities.Trigger
                             // if newly found raise objects enters callback
                             if (!inTriggerObjects.Contains(target))
                             {
+                                // An object already inside at the previous pass stays listed without entering again.
+                                if (lastInTriggerObjects.Contains(target)) { inTriggerObjects.Add(target); continue; }
                                 DebugMessage.Log(debug, this, "Object " + target + " enters trigger");
                                 enteringTarget = target;
                                 SetVariableTarget(enteringTargetVariable, target);

@@ -1,0 +1,184 @@
+using System.Collections.Generic;
+using System.Linq;
+using LANREVAN.Interaction;
+using LANREVAN.Misc;
+using LANREVAN.ModularSetup;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Interaction
+{
+    public class PresentationTests : Interactions
+    {
+        T Detector<T>(Collider zone, InteractionObjectVariable entering, InteractionObjectVariable exiting) where T : MonoBehaviourBase =>
+            Add<T>(zone.gameObject, d =>
+            {
+                Const(d, "checkOnAwake", true);
+                Const(d, "checkDelay", 0.1f);
+                Set(d, "targetLayers", (LayerMask)~0);
+                Set(d, "targetTriggers", new[] { zone });
+                Set(d, "enteringTargetVariable", entering);
+                Set(d, "exitingTargetVariable", exiting);
+            });
+
+        [Fact]
+        public void BothInteractionObjectTriggersReportObjectsEnteringAndLeaving()
+        {
+            var crate = Thing<RayCastObjectInteraction>("Crate", new Vector3(10, 0, 0), null).GetComponent<InteractionObject>();
+            var zone = new GameObject("Zone").AddComponent<BoxCollider>();
+            zone.size = Vector3.one * 4;
+            zone.isTrigger = true;
+            var entering = Asset<InteractionObjectVariable>();
+            var exiting = Asset<InteractionObjectVariable>();
+            var namespaced = Detector<LANREVAN.Interaction.IsInteractionObjectInTrigger>(zone, entering, exiting);
+            var global = Detector<global::IsInteractionObjectInTrigger>(zone, entering, exiting);
+            var entered = new[] { Count(namespaced, "onObjectEntersTrigger"), Count(global, "onObjectEntersTrigger") };
+            var left = new[] { Count(namespaced, "onObjectExitsTrigger"), Count(global, "onObjectExitsTrigger") };
+            EngineHost.RunFor(0.3f);
+            Assert.Null(entering.value);
+
+            crate.transform.position = Vector3.zero;
+            EngineHost.RunFor(0.3f);
+            Assert.Same(crate, entering.value);
+            Assert.Equal(new[] { 1, 1 }, entered.Select(n => n()));
+            Assert.Contains(crate, global.inTriggerObjects);
+
+            crate.transform.position = new Vector3(10, 0, 0);
+            EngineHost.RunFor(0.3f);
+            Assert.Same(crate, exiting.value);
+            Assert.Equal(new[] { 1, 1 }, left.Select(n => n()));
+            Assert.Empty(global.inTriggerObjects);
+        }
+
+        [Fact]
+        public void TargetInTriggerFollowsThePlayerInAndOut()
+        {
+            var zone = new GameObject("Zone").AddComponent<BoxCollider>();
+            zone.size = Vector3.one * 4;
+            var player = new GameObject("Player").transform;
+            player.position = new Vector3(20, 0, 0);
+            var inside = Asset<BoolVariable>();
+            var detector = Add<IsTargetInTrigger>(zone.gameObject, d =>
+            {
+                Share(d, "isTargetInTrigger", inside);
+                Const(d, "target", player);
+                Set(d, "trigger", zone);
+                Const(d, "checkOnAwake", true);
+                Const(d, "checkingDistance", 5f);
+                Const(d, "checkDelayForDistance", 0.1f);
+                Const(d, "checkDelayForIsInTrigger", 0.1f);
+            });
+            var started = Count(detector, "onStartChecking");
+            var entered = Count(detector, "onEnterTrigger");
+            var left = Count(detector, "onExitTrigger");
+            EngineHost.RunFor(0.3f);
+            Assert.Equal((1, false, 0), (started(), inside.value, entered()));
+
+            player.position = Vector3.zero;
+            EngineHost.RunFor(0.3f);
+            Assert.Equal((true, 1), (inside.value, entered()));
+
+            player.position = new Vector3(3, 0, 0);
+            EngineHost.RunFor(0.3f);
+            Assert.Equal((false, 1, 1), (inside.value, entered(), left()));
+        }
+
+        [Fact]
+        public void OutlineAddsTwoColouredMaterialInstancesAndTakesThemOffAgain()
+        {
+            var mesh = new Mesh { vertices = new Vector3[3], normals = new[] { Vector3.right, Vector3.up, Vector3.forward }, triangles = new[] { 0, 1, 2 } };
+            var crate = new GameObject("Crate");
+            crate.AddComponent<MeshFilter>().sharedMesh = mesh;
+            var renderer = crate.AddComponent<MeshRenderer>();
+            var wood = new Material((Shader)null) { name = "Wood" };
+            renderer.sharedMaterials = new[] { wood };
+            var outline = Add<Outline>(crate, o =>
+            {
+                Set(o, "renderers", new List<Renderer> { renderer });
+                Set(o, "defaultOutlineMaskMaterial", new Material((Shader)null) { name = "OutlineMask" });
+                Set(o, "defaultOutlineFillMaterial", new Material((Shader)null) { name = "OutlineFill" });
+                Const(o, "startOnAwake", true);
+                Const(o, "outlineColor", Color.red);
+                Const(o, "outlineWidth", 4f);
+            });
+
+            var materials = renderer.sharedMaterials;
+            Assert.Equal(new[] { "Wood", "OutlineMask (Instance)", "OutlineFill (Instance)" }, materials.Select(m => m.name));
+            Assert.Equal((Color.red, 4f), (materials[2].GetColor("_OutlineColor"), materials[2].GetFloat("_OutlineWidth")));
+            Assert.Equal((float)UnityEngine.Rendering.CompareFunction.Always, materials[2].GetFloat("_ZTest"));
+            Assert.All(mesh.uv4, uv => Assert.Equal(0.577f, uv.x, 3));
+
+            outline.OutlineColor = Color.blue;
+            outline.OutlineMode = Outline.Mode.SilhouetteOnly;
+            Assert.Equal((Color.blue, 0f), (materials[2].GetColor("_OutlineColor"), materials[2].GetFloat("_OutlineWidth")));
+            Assert.Equal((float)UnityEngine.Rendering.CompareFunction.Greater, materials[2].GetFloat("_ZTest"));
+
+            outline.StopOutlining();
+            Assert.Equal(new[] { wood }, renderer.sharedMaterials);
+        }
+
+        [Fact]
+        public void MountsThatAcceptTheTargetedMountableAreSwitchedOn()
+        {
+            var rails = Asset<MountType>();
+            var hooks = Asset<MountType>();
+            var collection = Asset<MountObjectInteractionTargetMountableActiveDoubleValueRuntimeSet>();
+            var system = Asset<TargetMountableActiveSystem>();
+            Set(system, "collection", collection);
+            var actives = new List<TargetMountableActive>();
+            foreach (var type in new[] { rails, hooks })
+            {
+                var mount = Thing<MountObjectInteraction>(type.name, Vector3.zero, null, m => Set(m, "type", type));
+                actives.Add(Add<TargetMountableActive>(mount.gameObject, t =>
+                {
+                    Set(t, "collectionRuntimeSet", collection);
+                    Const(t, "addToCollectionOnEnable", true);
+                    Set(t, "targetMountObjectInteractions", new List<MountObjectInteraction> { mount });
+                }));
+            }
+            var lamp = Thing<MountableObjectInteraction>("Lamp", Vector3.zero, null, l => l.MountTypes.Add(rails));
+            var coat = Thing<MountableObjectInteraction>("Coat", Vector3.zero, null, l => l.MountTypes.Add(hooks));
+            var railOn = Count(actives[0], "onSetActive");
+            var railOff = Count(actives[0], "onSetInactive");
+
+            system.StartSystem();
+            system.ActivateMountObjectInteractions(lamp);
+            Assert.Equal((true, false, 1), (actives[0].TargetMountableIsActive, actives[1].TargetMountableIsActive, railOn()));
+            system.ActivateMountObjectInteractions(coat);
+            Assert.Equal((false, true, 1), (actives[0].TargetMountableIsActive, actives[1].TargetMountableIsActive, railOff()));
+            system.DeactivateMountObjectInteractions(coat);
+            Assert.False(actives[1].TargetMountableIsActive);
+
+            collection.GetItem(actives[1].GetComponent<MountObjectInteraction>());
+            Assert.Same(actives[1], Get<MountObjectInteractionTargetMountableActiveDoubleValueReference>(collection, "getItemResult").value.value2);
+        }
+
+        [Fact]
+        public void MountedObjectsPairedLayerSettersChangeTheirObjectsLayers()
+        {
+            EngineHost.SetLayer(9, "Mounted");
+            var lamp = Thing<MountableObjectInteraction>("Lamp", Vector3.zero, null);
+            var bulb = new GameObject("Bulb");
+            var setter = Add<GameObjectsSetLayer>(lamp.gameObject, s => Set(s, "targets", new List<GameObject> { bulb }));
+            var pairs = Asset<MountableObjectInteractionGameObjectSetLayerDoubleValueRuntimeSet>();
+            var pairing = Add<ChangeMountableObjectInteractionGameObjectSetLayerDoubleValueRuntimeSet>(lamp.gameObject, c => Set(c, "runtimeSet", pairs));
+            Get<MountableObjectInteractionGameObjectSetLayerDoubleValue>(pairing, "changeValue").Setup(lamp, setter);
+            pairing.AddToRuntimeSet();
+            var layers = Add<SetMountedObjectsGameObjectsSetLayer>("Mounted Layers", s => Set(s, "targets", pairs));
+
+            layers.AddMountedObject(lamp);
+            layers.SetLayerByName("Mounted");
+            Assert.Equal(9, bulb.layer);
+            layers.RemoveMountedObject(lamp);
+            layers.SetLayerByIndex(0);
+            Assert.Equal(9, bulb.layer);
+
+            var found = Asset<MountableObjectInteractionVariableStub>();
+            found.value = lamp;
+            pairs.GetItem(found);
+            Assert.Same(setter, Get<MountableObjectInteractionGameObjectSetLayerDoubleValueReference>(pairs, "getItemResult").value.value2);
+            pairing.RemoveFromRuntimeSet();
+            Assert.Empty(pairs.GetItems());
+        }
+    }
+}
