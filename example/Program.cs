@@ -14,6 +14,7 @@ namespace Example
         {
             EngineHost.Play();
             bool ok = ModularSetupScene.Run();
+            ok &= InteractionScene.Run();
             Console.WriteLine($"[{Time.time:0.00}s] The example ends after {Time.frameCount} frames");
             EngineHost.Quit();
             return ok ? 0 : 1;

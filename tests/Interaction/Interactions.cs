@@ -5,43 +5,29 @@ using UnityEngine;
 
 namespace Tests.Interaction
 {
-    /// <summary>
-    /// A player's interaction assets as the project window holds them: two states, an object type, the
-    /// shared variables the ray system writes and the interactions read, and the player's eye.
-    /// </summary>
+    /// <summary>A player's interaction assets: states, types, the variables the ray writes and the interactions read, the eye.</summary>
     public abstract class Interactions : Scene
     {
-        protected readonly InteractionState Neutral;
-        protected readonly InteractionState Other;
+        protected readonly InteractionState Neutral, Other;
         protected readonly InteractionType Kind;
         protected readonly InteractionObjectType ObjectKind;
-        protected readonly InteractionObjectVariable Target;
+        protected readonly InteractionObjectVariable Target, Held;
         protected readonly ObjectInteractionVariable TargetInteraction;
         protected readonly InteractionVariable Aimed;
         protected readonly FloatVariable Distance;
         protected readonly BoolVariable CanInteract;
         protected readonly GameObjectVariable HitObject;
-        protected readonly Vector3Variable HitPoint;
-        protected readonly Vector3Variable HitNormal;
-        protected readonly InteractionObjectVariable Held;
+        protected readonly Vector3Variable HitPoint, HitNormal;
         protected readonly GameObject Eye;
 
-        // Assigned in the constructor: the base constructor starts the player first.
+        // Made in the constructor: the base constructor starts the player first.
         protected Interactions()
         {
-            Neutral = Asset<InteractionState>("Closed");
-            Other = Asset<InteractionState>("Open");
-            Kind = Asset<InteractionType>("Door Type");
-            ObjectKind = Asset<InteractionObjectType>("Door Object");
-            Target = Asset<InteractionObjectVariable>("Target");
-            TargetInteraction = Asset<ObjectInteractionVariable>("Target Interaction");
-            Aimed = Asset<InteractionVariable>("Aimed Interaction");
-            Distance = Asset<FloatVariable>("Distance");
-            CanInteract = Asset<BoolVariable>("Can Interact");
-            HitObject = Asset<GameObjectVariable>("Hit Object");
-            HitPoint = Asset<Vector3Variable>("Hit Point");
-            HitNormal = Asset<Vector3Variable>("Hit Normal");
-            Held = Asset<InteractionObjectVariable>("Held");
+            (Neutral, Other) = (Asset<InteractionState>("Closed"), Asset<InteractionState>("Open"));
+            (Kind, ObjectKind) = (Asset<InteractionType>("Door Type"), Asset<InteractionObjectType>("Door Object"));
+            (Target, Held, TargetInteraction) = (Asset<InteractionObjectVariable>(), Asset<InteractionObjectVariable>(), Asset<ObjectInteractionVariable>());
+            (Aimed, Distance, CanInteract) = (Asset<InteractionVariable>(), Asset<FloatVariable>(), Asset<BoolVariable>());
+            (HitObject, HitPoint, HitNormal) = (Asset<GameObjectVariable>(), Asset<Vector3Variable>(), Asset<Vector3Variable>());
             Eye = new GameObject("Eye");
         }
 
@@ -54,9 +40,23 @@ namespace Tests.Interaction
             return variable;
         }
 
-        /// <summary>Types a constant into a Reference field.</summary>
-        protected static void Const(object owner, string field, object value) =>
-            EngineHost.GetField(owner, field).GetType().GetField("constantValue").SetValue(EngineHost.GetField(owner, field), value);
+        /// <summary>Types constants into Reference fields: field, value, field, value...</summary>
+        protected static void Const(object owner, params object[] fieldsAndValues)
+        {
+            for (int i = 0; i < fieldsAndValues.Length; i += 2)
+            {
+                var reference = EngineHost.GetField(owner, (string)fieldsAndValues[i]);
+                reference.GetType().GetField("constantValue").SetValue(reference, fieldsAndValues[i + 1]);
+            }
+        }
+
+        /// <summary>An asset with serialized fields set: field, value, field, value...</summary>
+        protected static T AssetWith<T>(params object[] fieldsAndValues) where T : ScriptableObject
+        {
+            var asset = Asset<T>();
+            for (int i = 0; i < fieldsAndValues.Length; i += 2) Set(asset, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
+            return asset;
+        }
 
         protected static void SetEnum(object owner, string field, int value) =>
             Set(owner, field, Enum.ToObject(EngineHost.GetField(owner, field).GetType(), value));
@@ -68,14 +68,10 @@ namespace Tests.Interaction
         {
             var system = Asset<RayCastInteractionSystem>();
             Share(system, "rayStartPosition", Asset<GameObjectVariable>("Eye")).value = Eye;
-            Share(system, "rayCastedInteractionTarget", Target);
-            Share(system, "rayCastedObjectInteraction", TargetInteraction);
-            Share(system, "rayCastedInteraction", Aimed);
-            Share(system, "raycastedObjectDistance", Distance);
-            Share(system, "canInteractRaycastedObjectInteraction", CanInteract);
-            Share(system, "rayHitGameObject", HitObject);
-            Share(system, "rayHitPosition", HitPoint);
-            Share(system, "rayHitNormal", HitNormal);
+            foreach (var (field, variable) in new (string, object)[] { ("rayCastedInteractionTarget", Target), ("rayCastedObjectInteraction", TargetInteraction),
+                ("rayCastedInteraction", Aimed), ("raycastedObjectDistance", Distance), ("canInteractRaycastedObjectInteraction", CanInteract),
+                ("rayHitGameObject", HitObject), ("rayHitPosition", HitPoint), ("rayHitNormal", HitNormal) })
+                Share(system, field, variable);
             Const(system, "rayDistance", 10f);
             Set(system, "rayCastMask", (LayerMask)~0);
             return system;
@@ -85,14 +81,9 @@ namespace Tests.Interaction
         protected T Interaction<T>(string name) where T : LANREVAN.Interaction.Interaction
         {
             var interaction = Asset<T>(name);
-            Const(interaction, "isInteractble", true);
-            Const(interaction, "interactionType", Kind);
-            Const(interaction, "neutralState", Neutral);
-            Const(interaction, "otherState", Other);
+            Const(interaction, "isInteractble", true, "interactionType", Kind, "neutralState", Neutral, "otherState", Other,
+                "toOtherStateDuration", 0.5f, "toNeutralStateDuration", 0.5f, "toCanInteractDuration", 0.5f);
             Share(interaction, "interactionTarget", Target);
-            Const(interaction, "toOtherStateDuration", 0.5f);
-            Const(interaction, "toNeutralStateDuration", 0.5f);
-            Const(interaction, "toCanInteractDuration", 0.5f);
             if (interaction is StandardInteraction)
                 Share(interaction, "interactionObjectDistance", Distance);
             // Pickup and use set their own target object interaction; the others act on the aimed one.
@@ -100,6 +91,9 @@ namespace Tests.Interaction
                 Share(interaction, "targetObjectInteraction", TargetInteraction);
             return interaction;
         }
+
+        protected RayCastObjectInteraction Door(string name, Vector3 position, LANREVAN.Interaction.Interaction interaction) =>
+            Thing<RayCastObjectInteraction>(name, position, interaction);
 
         /// <summary>A scene object with a box collider, an InteractionObject and one object interaction in the neutral state.</summary>
         protected T Thing<T>(string name, Vector3 position, LANREVAN.Interaction.Interaction interaction, Action<T> setup = null) where T : ObjectInteraction
@@ -128,9 +122,11 @@ namespace Tests.Interaction
         {
             var socket = new GameObject(name).transform;
             socket.position = position;
-            if (parent != null) socket.parent = parent;
+            socket.parent = parent;
             return socket;
         }
+
+        protected static InteractionObject Owner(Component objectInteraction) => objectInteraction.GetComponent<InteractionObject>();
 
         protected static void Near(Vector3 expected, Vector3 actual) => Xunit.Assert.True((expected - actual).magnitude < 1e-3f, $"{expected} != {actual}");
     }

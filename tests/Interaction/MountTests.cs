@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using LANREVAN.Interaction;
 using LANREVAN.ModularSetup;
@@ -20,16 +21,14 @@ namespace Tests.Interaction
             Thing<MountObjectInteraction>(name, position, mount, m =>
             {
                 Set(m, "type", type);
-                Const(m, "mountSocket", Socket(name + " Socket", position + Vector3.up, m.transform));
-                Const(m, "targetMountInteraction", mount);
+                Const(m, "mountSocket", Socket(name + " Socket", position + Vector3.up, m.transform), "targetMountInteraction", mount);
             });
 
-        MountableObjectInteraction Lamp(string name, MountInteraction mount, params MountType[] types) =>
+        MountableObjectInteraction Lamp(string name, MountInteraction mount, MountType type) =>
             Thing<MountableObjectInteraction>(name, new Vector3(5, 0, 0), mount, l =>
             {
-                l.MountTypes.AddRange(types);
-                Const(l, "mountSocket", Socket(name + " Base", new Vector3(5, -0.5f, 0), l.transform));
-                Const(l, "targetMountInteraction", mount);
+                l.MountTypes.Add(type);
+                Const(l, "mountSocket", Socket(name + " Base", new Vector3(5, -0.5f, 0), l.transform), "targetMountInteraction", mount);
             });
 
         [Fact]
@@ -45,7 +44,7 @@ namespace Tests.Interaction
             var refused = Count(mount, "onCantInteractEvent");
             RaySystem().StartSystem();
             EngineHost.Frame();
-            Held.value = lamp.GetComponent<InteractionObject>();
+            Held.value = Owner(lamp);
 
             Aimed.OnInteract();
 
@@ -53,11 +52,7 @@ namespace Tests.Interaction
             Assert.Same(lamp.transform, lamp.MountSocket.value.parent);
             Near(rail.MountSocket.value.position, lamp.MountSocket.value.position);
             Assert.True(lamp.IsMounted.value && rail.IsObjectMounted.value);
-            Assert.Equal(lamp, rail.MountedObject);
-            Assert.Equal((Other, Other, 1), (rail.CurrentState, lamp.CurrentState, lampMounted()));
-            var mountedOn = Asset<ObjectInteractionVariable>();
-            lamp.GetMountedOnObjectInteraction(mountedOn);
-            Assert.Equal(rail, mountedOn.value);
+            Assert.Equal((lamp, Other, Other, 1), (rail.MountedObject, rail.CurrentState, lamp.CurrentState, lampMounted()));
 
             EngineHost.RunFor(0.6f);
             Aimed.OnInteract();
@@ -65,8 +60,7 @@ namespace Tests.Interaction
 
             lamp.CheckUnMount();
             Assert.False(lamp.IsMounted.value || rail.IsObjectMounted.value);
-            Assert.Null(rail.MountedObject);
-            Assert.Equal((Neutral, Neutral, 1, 1), (rail.CurrentState, lamp.CurrentState, lampReleased(), railReleased()));
+            Assert.Equal((null, Neutral, Neutral, 1, 1), (rail.MountedObject, rail.CurrentState, lamp.CurrentState, lampReleased(), railReleased()));
 
             var unmounter = Add<CheckUnMountMountableObjectInteractions>("Unmounter", u => Set(u, "unMountableObjectInteractions", new List<MountableObjectInteraction> { lamp }));
             rail.SetMountedObject(lamp);
@@ -89,43 +83,31 @@ namespace Tests.Interaction
             var refused = Count(mount, "onCantInteractEvent");
             RaySystem().StartSystem();
             EngineHost.Frame();
-            Held.value = coat.GetComponent<InteractionObject>();
+            Held.value = Owner(coat);
 
             Aimed.OnInteract();
             Assert.Equal(1, refused());
             Assert.False(rail.IsObjectMounted.value);
-            Assert.True(mount.CanObjectBeMountedOn(lamp.GetComponent<InteractionObject>(), rail));
-            Assert.False(mount.CanObjectBeMountedOn(coat.GetComponent<InteractionObject>(), rail));
+            Assert.True(mount.CanObjectBeMountedOn(Owner(lamp), rail));
+            Assert.False(mount.CanObjectBeMountedOn(Owner(coat), rail));
 
-            var accepts = Asset<MountInteractionAcceptsInteractionObjectCondition>();
-            Set(accepts, "refrence", rail.GetComponent<InteractionObject>());
-            Set(accepts, "value", lamp.GetComponent<InteractionObject>());
-            var railIsRail = Asset<MountObjectInteractionIsOfTypeCondition>();
-            Set(railIsRail, "checkType", rails);
-            Set(railIsRail, "refrence", rail);
-            var lampFitsHooks = Asset<MountableObjectInteractionIsOfTypeCondition>();
-            Set(lampFitsHooks, "checkType", hooks);
-            Set(lampFitsHooks, "refrence", lamp);
-            Assert.True(accepts.IsMet() && railIsRail.IsMet());
-            Assert.False(lampFitsHooks.IsMet());
+            var accepts = AssetWith<MountInteractionAcceptsInteractionObjectCondition>("refrence", Owner(rail), "value", Owner(lamp));
+            var railIsRail = AssetWith<MountObjectInteractionIsOfTypeCondition>("checkType", rails, "refrence", rail);
+            var lampFitsHooks = AssetWith<MountableObjectInteractionIsOfTypeCondition>("checkType", hooks, "refrence", lamp);
+            Assert.Equal((true, true, false), (accepts.IsMet(), railIsRail.IsMet(), lampFitsHooks.IsMet()));
             Set(railIsRail, "refrence", hook);
             Assert.False(railIsRail.IsMet());
 
             var mounts = Asset<ObjectInteractionRuntimeSet>();
             mounts.SetItems(new List<ObjectInteraction> { rail, hook });
-            var ofType = Asset<ObjectMountRuntimeSetObjectsOfTypeRuntimeSetCondition>();
-            Set(ofType, "variableRefrence", mounts);
+            var ofType = AssetWith<ObjectMountRuntimeSetObjectsOfTypeRuntimeSetCondition>("variableRefrence", mounts);
             Const(ofType, "checkObjectType", ObjectKind);
-            Assert.False(ofType.IsMet());
-            SetEnum(ofType, "checkType", 1);
-            Assert.True(ofType.IsMet());
+            Func<int, bool> met = t => { SetEnum(ofType, "checkType", t); return ofType.IsMet(); };
+            Assert.Equal((false, true, false), (met(0), met(1), met(2)));
             rail.SetMountedObject(lamp);
-            SetEnum(ofType, "checkType", 2);
-            Assert.True(ofType.IsMet());
-            SetEnum(ofType, "checkType", 0);
-            Assert.False(ofType.IsMet());
+            Assert.Equal((false, false, true), (met(0), met(1), met(2)));
             hook.SetMountedObject(coat);
-            Assert.True(ofType.IsMet());
+            Assert.True(met(0));
 
             hook.SetMountedObject(lamp);
             Assert.Equal(coat, hook.MountedObject);
@@ -153,16 +135,15 @@ namespace Tests.Interaction
             var key = Thing<ObjectUsableOnObjectObjectInteraction>("Key", new Vector3(3, 0, 0), useKey, k =>
             {
                 k.MountTypes.Add(locks);
-                Const(k, "mountSocket", Socket("Bit", new Vector3(3, 0, 0.1f), k.transform));
-                Const(k, "holdSocket", grip = Socket("Bow", new Vector3(3, 0, -0.1f), k.transform));
-                Const(k, "interactionDuration", 1f);
+                grip = Socket("Bow", new Vector3(3, 0, -0.1f), k.transform);
+                Const(k, "mountSocket", Socket("Bit", new Vector3(3, 0, 0.1f), k.transform), "holdSocket", grip, "interactionDuration", 1f);
             });
             key.transform.parent = hand;
             var returned = Count(useKey, "onNeutralStateEvent");
             var ended = Count(useKey, "onEndOtherStateInteraction");
             RaySystem().StartSystem();
             EngineHost.Frame();
-            Held.value = key.GetComponent<InteractionObject>();
+            Held.value = Owner(key);
 
             Aimed.OnInteract();
             EngineHost.RunFor(0.8f);

@@ -13,8 +13,7 @@ namespace Tests.Interaction
         T Detector<T>(Collider zone, InteractionObjectVariable entering, InteractionObjectVariable exiting) where T : MonoBehaviourBase =>
             Add<T>(zone.gameObject, d =>
             {
-                Const(d, "checkOnAwake", true);
-                Const(d, "checkDelay", 0.1f);
+                Const(d, "checkOnAwake", true, "checkDelay", 0.1f);
                 Set(d, "targetLayers", (LayerMask)~0);
                 Set(d, "targetTriggers", new[] { zone });
                 Set(d, "enteringTargetVariable", entering);
@@ -24,7 +23,7 @@ namespace Tests.Interaction
         [Fact]
         public void BothInteractionObjectTriggersReportObjectsEnteringAndLeaving()
         {
-            var crate = Thing<RayCastObjectInteraction>("Crate", new Vector3(10, 0, 0), null).GetComponent<InteractionObject>();
+            var crate = Door("Crate", new Vector3(10, 0, 0), null).GetComponent<InteractionObject>();
             var zone = new GameObject("Zone").AddComponent<BoxCollider>();
             zone.size = Vector3.one * 4;
             zone.isTrigger = true;
@@ -61,12 +60,8 @@ namespace Tests.Interaction
             var detector = Add<IsTargetInTrigger>(zone.gameObject, d =>
             {
                 Share(d, "isTargetInTrigger", inside);
-                Const(d, "target", player);
                 Set(d, "trigger", zone);
-                Const(d, "checkOnAwake", true);
-                Const(d, "checkingDistance", 5f);
-                Const(d, "checkDelayForDistance", 0.1f);
-                Const(d, "checkDelayForIsInTrigger", 0.1f);
+                Const(d, "target", player, "checkOnAwake", true, "checkingDistance", 5f, "checkDelayForDistance", 0.1f, "checkDelayForIsInTrigger", 0.1f);
             });
             var started = Count(detector, "onStartChecking");
             var entered = Count(detector, "onEnterTrigger");
@@ -97,9 +92,7 @@ namespace Tests.Interaction
                 Set(o, "renderers", new List<Renderer> { renderer });
                 Set(o, "defaultOutlineMaskMaterial", new Material((Shader)null) { name = "OutlineMask" });
                 Set(o, "defaultOutlineFillMaterial", new Material((Shader)null) { name = "OutlineFill" });
-                Const(o, "startOnAwake", true);
-                Const(o, "outlineColor", Color.red);
-                Const(o, "outlineWidth", 4f);
+                Const(o, "startOnAwake", true, "outlineColor", Color.red, "outlineWidth", 4f);
             });
 
             var materials = renderer.sharedMaterials;
@@ -123,8 +116,7 @@ namespace Tests.Interaction
             var rails = Asset<MountType>();
             var hooks = Asset<MountType>();
             var collection = Asset<MountObjectInteractionTargetMountableActiveDoubleValueRuntimeSet>();
-            var system = Asset<TargetMountableActiveSystem>();
-            Set(system, "collection", collection);
+            var system = AssetWith<TargetMountableActiveSystem>("collection", collection);
             var actives = new List<TargetMountableActive>();
             foreach (var type in new[] { rails, hooks })
             {

@@ -10,72 +10,58 @@ namespace Tests.Interaction
 {
     public class UIDataTests : Interactions
     {
-        InteractionUIData Texts<T>(string name, InteractionType type) where T : InteractionUIData
+        T Texts<T>(string name) where T : InteractionUIData
         {
             var data = Asset<T>(name);
-            Const(data, "interactionType", type);
-            Const(data, "otherInteractionState", Other);
-            Const(data, "toOtherStateTitleText", name);
-            Const(data, "toOtherStatePrefixText", "Open");
-            Const(data, "toOtherStateImage", new Sprite { name = name + " icon" });
-            Const(data, "cantInteractToOtherPrefixText", "Can't open");
+            Const(data, "interactionType", Kind, "otherInteractionState", Other, "toOtherStateTitleText", name, "toOtherStatePrefixText", "Open",
+                "toOtherStateImage", new Sprite { name = name + " icon" }, "cantInteractToOtherPrefixText", "Can't open");
             return data;
         }
 
         [Fact]
         public void LookupsByTypeWriteThePromptTextsAndIconsAndAMissWritesTheFallback()
         {
-            var doorTexts = Texts<InteractionUIData>("Door texts", Kind);
-            var fridgeTexts = (ObjectInteractionUIData)Texts<ObjectInteractionUIData>("Fridge door texts", Kind);
+            var doorTexts = Texts<InteractionUIData>("Door texts");
+            var fridgeTexts = Texts<ObjectInteractionUIData>("Fridge door texts");
             Const(fridgeTexts, "objectType", ObjectKind);
             var set = Asset<UIDataRuntimeSet>();
             set.SetItems(new List<UIData> { Asset<UIData>(), doorTexts, fridgeTexts });
-
             var byType = Add<GetInteractionUIDataByType>("Prompt", g => { Set(g, "targetRuntimeSet", set); Const(g, "targetType", Kind); });
             var texts = Asset<InteractionUIDataVariable>();
+            var (text, state, icon) = (Asset<StringVariable>(), Asset<InteractionStateVariable>(), Asset<SpriteVariable>());
+
             byType.GetInteractionUIData(texts);
-            Assert.Same(doorTexts, texts.value);
-            var prefix = Asset<StringVariable>();
-            var state = Asset<InteractionStateVariable>();
-            var icon = Asset<SpriteVariable>();
-            texts.GetToOtherStatePrefixText(prefix);
+            texts.GetToOtherStatePrefixText(text);
             texts.GetOtherState(state);
             texts.GetToOtherStateImage(icon);
-            Assert.Equal(("Open", Other, "Door texts icon"), (prefix.value, state.value, icon.value.name));
-            texts.GetCantToOtherPrefixText(prefix);
-            Assert.Equal("Can't open", prefix.value);
+            Assert.Equal((doorTexts, "Open", Other, "Door texts icon"), (texts.value, text.value, state.value, icon.value.name));
+            texts.GetCantToOtherPrefixText(text);
+            Assert.Equal("Can't open", text.value);
 
             var byObject = Add<GetObjectInteractionUIDataByType>("Object Prompt", g =>
             {
                 Set(g, "targetRuntimeSet", set);
-                Const(g, "targetObjectType", ObjectKind);
-                Const(g, "targetInteractionType", Kind);
+                Const(g, "targetObjectType", ObjectKind, "targetInteractionType", Kind);
             });
             var objectTexts = Asset<ObjectInteractionUIDataVariable>();
             byObject.GetObjectInteractionUIData(objectTexts);
-            objectTexts.GetToOtherStateTitleText(prefix);
-            Assert.Equal("Fridge door texts", prefix.value);
-            var sameData = Asset<ObjectInteractionUIDataCondition>();
-            Set(sameData, "variableRefrence", objectTexts);
-            Set(sameData, "value", fridgeTexts);
-            Assert.True(sameData.IsMet());
+            objectTexts.GetToOtherStateTitleText(text);
+            Assert.Equal("Fridge door texts", text.value);
+            Assert.True(AssetWith<ObjectInteractionUIDataCondition>("variableRefrence", objectTexts, "value", fridgeTexts).IsMet());
 
             Const(byType, "targetType", Asset<InteractionType>());
             texts.value = null;
             byType.GetInteractionUIData(texts);
-            texts.GetToNeutralStateTitleText(prefix);
-            texts.GetToOtherStatePrefixText(prefix);
+            texts.GetToOtherStatePrefixText(text);
             texts.GetOtherState(state);
-            Assert.Equal(("Can't get to other state prefix text", null), (prefix.value, state.value));
+            Assert.Equal(("Can't get to other state prefix text", null), (text.value, state.value));
         }
 
         [Fact]
         public void ObjectNameAndImageComeFromTheEntryOfTheObjectsType()
         {
             var fridge = Asset<InteractionObjectUIData>("Fridge");
-            Const(fridge, "interactionObjectType", ObjectKind);
-            Const(fridge, "interactionObjectName", "Fridge");
-            Const(fridge, "interactionObjectImage", new Sprite { name = "Fridge icon" });
+            Const(fridge, "interactionObjectType", ObjectKind, "interactionObjectName", "Fridge", "interactionObjectImage", new Sprite { name = "Fridge icon" });
             var set = Asset<InteractionObjectUIDataRuntimeSet>();
             set.SetItems(new List<InteractionObjectUIData> { Asset<InteractionObjectUIData>(), fridge });
             var found = Asset<InteractionObjectUIDataVariable>();
@@ -85,10 +71,9 @@ namespace Tests.Interaction
                 Const(g, "targetInteractionObjectType", ObjectKind);
                 Share(g, "targetInteractionObjectUIData", found);
             });
+            var (name, image) = (Asset<StringVariable>(), Asset<SpriteVariable>());
 
             lookup.GetUIData();
-            var name = Asset<StringVariable>();
-            var image = Asset<SpriteVariable>();
             found.GetInteractionObjectName(name);
             found.GetInteractionObjectImage(image);
             Assert.Equal(("Fridge", "Fridge icon"), (name.value, image.value.name));

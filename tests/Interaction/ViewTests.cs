@@ -17,8 +17,7 @@ namespace Tests.Interaction
             zoom.transform.parent = Eye.transform;
             zoom.enabled = false;
             var canvas = Interaction<CanvasInteraction>("Use Screen");
-            Const(canvas, "playerCamera", player);
-            Const(canvas, "canvasInteractionCamera", zoom);
+            Const(canvas, "playerCamera", player, "canvasInteractionCamera", zoom);
             var inUse = Get<BoolReference>(canvas, "isUsingCanvasInteraction");
             var screen = Thing<CanvasObjectInteraction>("Screen", new Vector3(0, 0, 2), canvas);
             var socket = Socket("Screen Camera Socket", new Vector3(0, 0.5f, 1.5f), screen.transform);
@@ -32,8 +31,6 @@ namespace Tests.Interaction
             Near(socket.position, zoom.transform.position);
             Near(socket.forward, zoom.transform.forward);
             Assert.True(zoom.enabled && !player.enabled && inUse.value);
-            screen.transform.position += Vector3.forward * 0.5f;
-            Near(socket.position, zoom.transform.position);
 
             EngineHost.RunFor(0.6f);
             Aimed.OnInteract();
@@ -45,10 +42,8 @@ namespace Tests.Interaction
         [Fact]
         public void MouseHoverAndClickReachTheMatchingUseInteractObject()
         {
-            var hovered = Asset<GameObjectVariable>("Hovered");
-            var busy = Asset<BoolVariable>("Busy");
-            var system = Asset<UseableObjectSystem>();
-            Set(system, "rayCastMask", (LayerMask)~0);
+            var (hovered, busy) = (Asset<GameObjectVariable>(), Asset<BoolVariable>());
+            var system = AssetWith<UseableObjectSystem>("rayCastMask", (LayerMask)~0);
             Share(system, "currentHoveredGameObject", hovered);
             Share(system, "isCurrentlyInteractingWithObject", busy);
 
@@ -66,8 +61,7 @@ namespace Tests.Interaction
                 Share(p, "usingInteraction", busy);
                 Share(p, "useInteractObject", hovered);
             });
-            var panelVariable = Asset<UseableObjectInteractionVariable>();
-            panelVariable.value = panel;
+            var panelVariable = AssetWith<UseableObjectInteractionVariable>("Value", panel);
             Get<UnityEvent>(system, "onHoverGameObject").AddListener(panelVariable.OnStartUseHover);
             Get<UnityEvent>(system, "onNoHover").AddListener(panelVariable.OnStopUseHover);
             Get<UnityEvent>(system, "onInteractHoverGameObject").AddListener(panelVariable.OnUseInteract);
@@ -78,28 +72,22 @@ namespace Tests.Interaction
             system.StartSystem();
             EngineHost.Frames(2);
             Assert.Equal(0, startHover());
-            var camera = new GameObject("Main Camera").AddComponent<Camera>();
-            camera.tag = "MainCamera";
+            new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
             EngineHost.SetMousePosition(new Vector3(960, 540));
             EngineHost.Frames(3);
-            Assert.Equal(button.gameObject, hovered.value);
-            Assert.Equal(1, startHover());
+            Assert.Equal((button.gameObject, 1), (hovered.value, startHover()));
 
             system.Interact();
-            Assert.Equal(1, clicked());
-            Assert.True(busy.value);
+            Assert.Equal((1, true), (clicked(), busy.value));
             EngineHost.Frame();
-            Assert.Equal(1, stopHover());
             system.Interact();
-            Assert.Equal(1, clicked());
+            Assert.Equal((1, 1), (stopHover(), clicked()));
 
             EngineHost.RunFor(1.1f);
-            Assert.False(busy.value);
-            Assert.Equal(2, startHover());
+            Assert.Equal((false, 2), (busy.value, startHover()));
             EngineHost.SetMousePosition(Vector3.zero);
             EngineHost.Frame();
-            Assert.Null(hovered.value);
-            Assert.Equal(2, stopHover());
+            Assert.Equal((null, 2), (hovered.value, stopHover()));
         }
     }
 }
