@@ -155,8 +155,10 @@ namespace LANREVAN.Interaction
         /// </summary>
         private IEnumerator InteractionDelay(float delay)
         {
+            UseInteractObject interacted = targetedUseInteractObject;
             yield return new WaitForSeconds(delay);
             usingInteraction.value = false;
+            interacted.OnEndInteract.OnInvoke(this);
         }
     }
 }

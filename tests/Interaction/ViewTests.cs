@@ -68,6 +68,7 @@ namespace Tests.Interaction
             var startHover = Count(entry, "onStartHover");
             var stopHover = Count(entry, "onStopHover");
             var clicked = Count(entry, "onInteract");
+            var ended = Count(entry, "onEndInteract");
 
             system.StartSystem();
             EngineHost.Frames(2);
@@ -84,7 +85,7 @@ namespace Tests.Interaction
             Assert.Equal((1, 1), (stopHover(), clicked()));
 
             EngineHost.RunFor(1.1f);
-            Assert.Equal((false, 2), (busy.value, startHover()));
+            Assert.Equal((false, 1, 2), (busy.value, ended(), startHover()));
             EngineHost.SetMousePosition(Vector3.zero);
             EngineHost.Frame();
             Assert.Equal((null, 2), (hovered.value, stopHover()));
