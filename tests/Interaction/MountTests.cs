@@ -73,8 +73,7 @@ namespace Tests.Interaction
         [Fact]
         public void MountTypesDecideWhatMountsAndTheMountConditionsAnswer()
         {
-            var rails = Asset<MountType>();
-            var hooks = Asset<MountType>();
+            var (rails, hooks) = (Asset<MountType>(), Asset<MountType>());
             var mount = MountInteraction<MountInteraction>("Mount");
             var rail = Rail("Rail", new Vector3(0, 0, 2), mount, rails);
             var hook = Rail("Hook", new Vector3(0, 9, 9), mount, hooks);
@@ -86,10 +85,8 @@ namespace Tests.Interaction
             Held.value = Owner(coat);
 
             Aimed.OnInteract();
-            Assert.Equal(1, refused());
-            Assert.False(rail.IsObjectMounted.value);
-            Assert.True(mount.CanObjectBeMountedOn(Owner(lamp), rail));
-            Assert.False(mount.CanObjectBeMountedOn(Owner(coat), rail));
+            Assert.Equal((1, false), (refused(), rail.IsObjectMounted.value));
+            Assert.Equal((true, false), (mount.CanObjectBeMountedOn(Owner(lamp), rail), mount.CanObjectBeMountedOn(Owner(coat), rail)));
 
             var accepts = AssetWith<MountInteractionAcceptsInteractionObjectCondition>("refrence", Owner(rail), "value", Owner(lamp));
             var railIsRail = AssetWith<MountObjectInteractionIsOfTypeCondition>("checkType", rails, "refrence", rail);
@@ -114,9 +111,7 @@ namespace Tests.Interaction
             coat.CheckUnMount();
             lamp.MountTypes.Add(hooks);
             hook.SetMountedObject(lamp);
-            Assert.Equal(lamp, hook.MountedObject);
-            Assert.False(rail.IsObjectMounted.value);
-            Assert.Null(rail.MountedObject);
+            Assert.Equal((lamp, false, null), (hook.MountedObject, rail.IsObjectMounted.value, rail.MountedObject));
         }
 
         [Fact]

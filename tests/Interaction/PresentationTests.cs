@@ -21,61 +21,38 @@ namespace Tests.Interaction
             });
 
         [Fact]
-        public void BothInteractionObjectTriggersReportObjectsEnteringAndLeaving()
+        public void TriggersReportTheCrateEnteringAndLeaving()
         {
-            var crate = Door("Crate", new Vector3(10, 0, 0), null).GetComponent<InteractionObject>();
+            var crate = Owner(Door("Crate", new Vector3(10, 0, 0), null));
             var zone = new GameObject("Zone").AddComponent<BoxCollider>();
             zone.size = Vector3.one * 4;
             zone.isTrigger = true;
-            var entering = Asset<InteractionObjectVariable>();
-            var exiting = Asset<InteractionObjectVariable>();
+            var (entering, exiting, inside) = (Asset<InteractionObjectVariable>(), Asset<InteractionObjectVariable>(), Asset<BoolVariable>());
             var namespaced = Detector<LANREVAN.Interaction.IsInteractionObjectInTrigger>(zone, entering, exiting);
             var global = Detector<global::IsInteractionObjectInTrigger>(zone, entering, exiting);
-            var entered = new[] { Count(namespaced, "onObjectEntersTrigger"), Count(global, "onObjectEntersTrigger") };
-            var left = new[] { Count(namespaced, "onObjectExitsTrigger"), Count(global, "onObjectExitsTrigger") };
+            var target = Add<IsTargetInTrigger>(zone.gameObject, d =>
+            {
+                Share(d, "isTargetInTrigger", inside);
+                Set(d, "trigger", zone);
+                Const(d, "target", crate.transform, "checkOnAwake", true, "checkingDistance", 5f, "checkDelayForDistance", 0.1f, "checkDelayForIsInTrigger", 0.1f);
+            });
+            var started = Count(target, "onStartChecking");
+            var entered = new[] { Count(namespaced, "onObjectEntersTrigger"), Count(global, "onObjectEntersTrigger"), Count(target, "onEnterTrigger") };
+            var left = new[] { Count(namespaced, "onObjectExitsTrigger"), Count(global, "onObjectExitsTrigger"), Count(target, "onExitTrigger") };
             EngineHost.RunFor(0.3f);
-            Assert.Null(entering.value);
+            Assert.Equal((null, false, 1), (entering.value, inside.value, started()));
 
             crate.transform.position = Vector3.zero;
             EngineHost.RunFor(0.3f);
-            Assert.Same(crate, entering.value);
-            Assert.Equal(new[] { 1, 1 }, entered.Select(n => n()));
+            Assert.Equal((crate, true), (entering.value, inside.value));
+            Assert.Equal(new[] { 1, 1, 1 }, entered.Select(n => n()));
             Assert.Contains(crate, global.inTriggerObjects);
 
             crate.transform.position = new Vector3(10, 0, 0);
             EngineHost.RunFor(0.3f);
-            Assert.Same(crate, exiting.value);
-            Assert.Equal(new[] { 1, 1 }, left.Select(n => n()));
+            Assert.Equal((crate, false), (exiting.value, inside.value));
+            Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, entered.Concat(left).Select(n => n()));
             Assert.Empty(global.inTriggerObjects);
-        }
-
-        [Fact]
-        public void TargetInTriggerFollowsThePlayerInAndOut()
-        {
-            var zone = new GameObject("Zone").AddComponent<BoxCollider>();
-            zone.size = Vector3.one * 4;
-            var player = new GameObject("Player").transform;
-            player.position = new Vector3(20, 0, 0);
-            var inside = Asset<BoolVariable>();
-            var detector = Add<IsTargetInTrigger>(zone.gameObject, d =>
-            {
-                Share(d, "isTargetInTrigger", inside);
-                Set(d, "trigger", zone);
-                Const(d, "target", player, "checkOnAwake", true, "checkingDistance", 5f, "checkDelayForDistance", 0.1f, "checkDelayForIsInTrigger", 0.1f);
-            });
-            var started = Count(detector, "onStartChecking");
-            var entered = Count(detector, "onEnterTrigger");
-            var left = Count(detector, "onExitTrigger");
-            EngineHost.RunFor(0.3f);
-            Assert.Equal((1, false, 0), (started(), inside.value, entered()));
-
-            player.position = Vector3.zero;
-            EngineHost.RunFor(0.3f);
-            Assert.Equal((true, 1), (inside.value, entered()));
-
-            player.position = new Vector3(3, 0, 0);
-            EngineHost.RunFor(0.3f);
-            Assert.Equal((false, 1, 1), (inside.value, entered(), left()));
         }
 
         [Fact]
