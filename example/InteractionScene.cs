@@ -6,7 +6,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>A player's ray aimed at a door with a standard interaction, opened and closed with the interact key (003).</summary>
+    /// <summary>A player's ray aimed at a door with a standard interaction, opened and closed with the input section's interact key (003, 010).</summary>
     public static class InteractionScene
     {
         public static bool Run()
@@ -23,12 +23,12 @@ namespace Example
 
             // The ray system writes what the player aims at; the interaction reads the same variables.
             var ray = Asset<RayCastInteractionSystem>("Player Ray");
-            Use(ray, "rayStartPosition", eye);
-            Use(ray, "rayCastedInteractionTarget", target);
-            Use(ray, "rayCastedObjectInteraction", targetInteraction);
-            Use(ray, "rayCastedInteraction", aimed);
-            Use(ray, "raycastedObjectDistance", distance);
-            Use(ray, "canInteractRaycastedObjectInteraction", canInteract);
+            Link(ray, "rayStartPosition", eye);
+            Link(ray, "rayCastedInteractionTarget", target);
+            Link(ray, "rayCastedObjectInteraction", targetInteraction);
+            Link(ray, "rayCastedInteraction", aimed);
+            Link(ray, "raycastedObjectDistance", distance);
+            Link(ray, "canInteractRaycastedObjectInteraction", canInteract);
             ((FloatReference)EngineHost.GetField(ray, "rayDistance")).value = 5f;
             EngineHost.SetField(ray, "rayCastMask", (LayerMask)~0);
 
@@ -39,9 +39,9 @@ namespace Example
             ((InteractionStateReference)EngineHost.GetField(openDoor, "otherState")).value = open;
             ((FloatReference)EngineHost.GetField(openDoor, "toOtherStateDuration")).value = 0.5f;
             ((FloatReference)EngineHost.GetField(openDoor, "toNeutralStateDuration")).value = 0.5f;
-            Use(openDoor, "interactionTarget", target);
-            Use(openDoor, "targetObjectInteraction", targetInteraction);
-            Use(openDoor, "interactionObjectDistance", distance);
+            Link(openDoor, "interactionTarget", target);
+            Link(openDoor, "targetObjectInteraction", targetInteraction);
+            Link(openDoor, "interactionObjectDistance", distance);
             var isInteracting = (BoolReference)EngineHost.GetField(openDoor, "isInteracting");
 
             // The scene: the player's eye looks along +z at a door 2 m away. Built inactive, activated once set.
@@ -60,8 +60,11 @@ namespace Example
             doorInteraction.TargetColliders.Add(doorCollider);
             ((FloatReference)EngineHost.GetField(doorInteraction, "maxInteractionDistance")).value = 3f;
 
+            // The player's interact key (the input section's KeyInputAction) interacts with what the ray aims at.
             var onStart = Child(scene, "Player").AddComponent<OnStartGameEvent>();
             onStart.OnStart.AddListener(ray.StartSystem);
+            onStart.OnStart.AddListener(PlayerScene.Input.StartSystem);
+            Event(PlayerScene.Interact, "OnInputUsed").AddListener(aimed.OnInteract);
             Event(ray, "OnStarrtTargetingInteractable").AddListener(() =>
                 Console.WriteLine($"[{Time.time:0.00}s] '{ray.name}' aims at '{target.value.name}': '{aimed.value.name}', {distance.value:0.00} m, can interact: {canInteract.value}"));
             Event(openDoor, "onOtherStateEvent").AddListener(() => Console.WriteLine($"[{Time.time:0.00}s] '{openDoor.name}': '{door.name}' is now {doorInteraction.CurrentState.name}"));
@@ -70,27 +73,25 @@ namespace Example
             scene.SetActive(true);
             EngineHost.Frames(3);
 
-            // The interact key: the input part (010) raises this through an InputAction once it is wired;
-            // here the host presses it and calls what the key triggers.
-            Console.WriteLine($"[{Time.time:0.00}s] The player presses the interact key");
-            aimed.OnInteract();
+            PressInteract();
             bool opened = doorInteraction.CurrentState == open;
             EngineHost.RunUntil(() => !isInteracting.value, 2f);
-            Console.WriteLine($"[{Time.time:0.00}s] The player presses the interact key");
-            aimed.OnInteract();
+            PressInteract();
             bool done = opened && doorInteraction.CurrentState == closed;
             ray.StopSystem();
+            PlayerScene.Input.StopSystem();
             UnityEngine.Object.Destroy(scene);
             EngineHost.Frame();
             return done;
         }
 
-        /// <summary>Points a Reference field at a variable asset, as the inspector's variable slot does.</summary>
-        static void Use(object owner, string field, ScriptableObject variable)
+        static void PressInteract()
         {
-            var reference = EngineHost.GetField(owner, field);
-            reference.GetType().GetField("useConstant").SetValue(reference, false);
-            reference.GetType().GetField("variable").SetValue(reference, variable);
+            Console.WriteLine($"[{Time.time:0.00}s] The player presses the interact key");
+            EngineHost.PressKey(KeyCode.E);
+            EngineHost.Frames(2);
+            EngineHost.ReleaseKey(KeyCode.E);
+            EngineHost.Frames(2);
         }
     }
 }

@@ -11,12 +11,16 @@ namespace Example
     /// <summary>Player input (010) polled into shared variables that drive the player controller (019).</summary>
     public static class PlayerScene
     {
+        /// <summary>The player's input system and its interact key, which the interaction section uses too.</summary>
+        internal static PlayerInputSystem Input { get; private set; }
+        internal static KeyInputAction Interact { get; private set; }
+
         public static bool Run()
         {
             // Assets: the input system, its actions and the variables they write.
-            var input = Asset<PlayerInputSystem>("Player Input System");
+            var input = Input = Asset<PlayerInputSystem>("Player Input System");
             ((FloatReference)EngineHost.GetField(input, "inputUpdateDelayInSeconds")).value = 0f;
-            var interact = Asset<KeyInputAction>("Interact");
+            var interact = Interact = Asset<KeyInputAction>("Interact");
             ((Reference<KeyCode, KeyCodeVariable>)EngineHost.GetField(interact, "inputAxisName")).value = KeyCode.E;
             var inputActions = (List<InputAction>)EngineHost.GetField(input, "inputActions");
             inputActions.Add(interact);
@@ -91,13 +95,5 @@ namespace Example
         }
 
         static string Where(GameObject go) => $"({go.transform.position.x:0.0}, {go.transform.position.z:0.0})";
-
-        /// <summary>Points a reference field at a variable asset, as the inspector does with "use constant" off.</summary>
-        static void Link(object owner, string field, ScriptableObject variable)
-        {
-            var reference = EngineHost.GetField(owner, field);
-            EngineHost.SetField(reference, "useConstant", false);
-            EngineHost.SetField(reference, "variable", variable);
-        }
     }
 }

@@ -40,5 +40,13 @@ namespace Example
         }
 
         internal static UnityEvent Event(object owner, string field) => (UnityEvent)EngineHost.GetField(owner, field);
+
+        /// <summary>Points a reference field at a variable asset, as the inspector does with "use constant" off.</summary>
+        internal static void Link(object owner, string field, ScriptableObject variable)
+        {
+            var reference = EngineHost.GetField(owner, field);
+            EngineHost.SetField(reference, "useConstant", false);
+            EngineHost.SetField(reference, "variable", variable);
+        }
     }
 }
