@@ -49,7 +49,7 @@ namespace LANREVAN.GameModesOK.CustomPlay.UI
             {
                 // == on the two returned collections compares references rather than contents, so
                 // setup is skipped only when both give back the same object.
-                if (currentCustomPlayRuntimeSet.GetItems() == (currentCustomPlayGameMode.value as CustomPlayGameMode).CurrentSelectedCustomPlayIncidentsRuntimeSet.GetItems())
+                if (currentCustomPlayRuntimeSet.GetItems() == (currentCustomPlayGameMode.value as CustomPlayGameMode).CustomPlayIncidentsRuntimeSet.GetItems())
                 {
                     DebugMessage.Log(debug, this, "Stop setup, the custom play incidents list has not changed");
                     return;
