@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
 using LANREVAN.GameModes;
 using LANREVAN.GameModes.Campaign;
 using LANREVAN.GameModes.CustomPlay;
 using LANREVAN.GameModes.QuickPlay;
+using LANREVAN.GameModesOK.Campaign;
+using LANREVAN.GameModesOK.Campaign.UI;
 using LANREVAN.Incidents;
 using LANREVAN.ModularSetup;
 using LANREVAN.ModularSetup.Conditions;
@@ -161,6 +164,144 @@ namespace Tests.GameModes
             mode.Setup();
             Assert.Equal(5, scenario.itemsCount);
             Assert.Contains(EngineHost.Errors, e => e.Contains("Can't add more incidents from"));
+        }
+    
+        [Fact]
+        public void CampaignVariablesCopyTheirDataIntoVariables()
+        {
+            var harbour = Mission("harbour", 7);
+            harbour.MissionType.value = Asset<CampaignMissionType>("training");
+            var tower = Asset<CampaignVideoMission>("tower");
+            tower.CampaignMissionVideoClip.value = new UnityEngine.Video.VideoClip();
+            var item = Item(tower, (harbour, 8));
+            var text = Asset<StringVariable>();
+            var number = Asset<FloatVariable>();
+            var flag = Asset<BoolVariable>();
+            var type = Asset<CampaignMissionTypeVariable>();
+            var mission = Asset<CampaignMissionVariable>();
+
+            var missions = Asset<CampaignMissionVariable>();
+            missions.GetCampaignMissionTitle(text);
+            missions.value = harbour;
+            missions.GetCampaignMissionTitle(text);
+            missions.GetCampaignMissionScore(number);
+            missions.GetCampaignMissionType(type);
+            Assert.Equal(("harbour", 7f, harbour.MissionType.value), (text.value, number.value, type.value));
+
+            var items = Asset<CampaignSetItemVariable>();
+            items.value = item;
+            items.GetMission(mission);
+            items.GetUnlocked(flag);
+            var requirements = Asset<CampaignUnlockRequirementRuntimeSet>();
+            items.GetUnlockRequirements(requirements);
+            Assert.Equal((tower, false), ((CampaignVideoMission)mission.value, flag.value));
+            Assert.Equal(item.UnlockRequirements, requirements.GetItems());
+            Assert.NotSame(item.UnlockRequirements, requirements.GetItems());
+
+            var requirement = Asset<CampaignUnlockRequirementVariable>();
+            requirement.value = item.UnlockRequirements[0];
+            requirement.GetRequirementMission(mission);
+            requirement.GetRequirementScore(number);
+            harbour.Score.value = 8;
+            requirement.GetRequirementMet(flag);
+            Assert.Equal((harbour, 8f, true), (mission.value, number.value, flag.value));
+
+            var video = Asset<CampaignVideoMissionVariable>();
+            video.SetAsNormalMission(mission);
+            Assert.Null(video.value);
+            mission.value = tower;
+            video.SetAsNormalMission(mission);
+            var clip = Asset<VideoClipVariable>();
+            video.GetVideoClip(clip);
+            video.SetScore(9.5f);
+            items.GetScore(number);
+            Assert.Equal((tower, tower.CampaignMissionVideoClip.value, 9.5f, 0f), (video.value, clip.value, tower.Score.value, number.value));
+
+            var set = Asset<CampaignSetItemRuntimeSet>();
+            var campaign = Campaign("set", item, Item(harbour));
+            campaign.GetMissions(set);
+            Assert.Equal(campaign.Missions, set.GetItems());
+            Assert.NotSame(campaign.Missions, set.GetItems());
+        }
+
+        [Fact]
+        public void CampaignLoopsVisitEveryItemOfTheirSet()
+        {
+            var harbour = Mission("harbour");
+            var items = Asset<CampaignSetItemRuntimeSet>();
+            items.SetItems(new List<CampaignSetItem> { Item(harbour), Item(Mission("tower"), (harbour, 5)) });
+            var requirements = Asset<CampaignUnlockRequirementRuntimeSet>();
+            requirements.SetItems(items.GetItems()[1].UnlockRequirements);
+            var seen = new List<string>();
+            void Visit<T, VarT>(object loop, Func<T, string> name) where VarT : Variable<T, VarT>
+            {
+                var current = Shared<T, VarT>(loop, "currentItem");
+                Get<UnityEvent>(loop, "onItem").AddListener(() => seen.Add(name(current.value)));
+            }
+
+            var itemLoop = Add<ForEachCampaignSetItemComponent>("items");
+            var loop = Get<ForEachCampaignSetItem>(itemLoop, "forEach");
+            Visit<CampaignSetItem, CampaignSetItemVariable>(loop, i => i.Mission.value.name);
+            Set(Get<object>(loop, "targets"), "useConstant", false);
+            Set(Get<object>(loop, "targets"), "variable", items);
+            itemLoop.OnForEach();
+            var requirementLoop = Add<ForEachCampaignUnlockRequirementComponent>("requirements");
+            Visit<CampaignSetItemUnlockRequirement, CampaignUnlockRequirementVariable>(Get<object>(requirementLoop, "forEach"), r => "needs " + r.Mission.value.name);
+            requirementLoop.OnForEach(requirements);
+            var tiles = Asset<UIMenuCampaignElementRuntimeSet>();
+            tiles.Add(Add<UIMenuCampaignElement>("tile"));
+            var tileLoop = Add<ForEachUIMenuCampaignElement>("tiles");
+            Visit<UIMenuCampaignElement, UIMenuCampaignElementVariable>(Get<object>(tileLoop, "forEach"), t => t.name);
+            tileLoop.OnForEach(tiles);
+            Assert.Equal(new[] { "harbour", "tower", "needs harbour", "tile" }, seen);
+
+            // The deprecated loops run on their own component.
+            seen.Clear();
+            var old = Add<LANREVAN.Depricated.ForEachCampaignSetItem>("old items", l => Set(l, "targetRuntimeSet", items));
+            Visit<CampaignSetItem, CampaignSetItemVariable>(old, i => i.Mission.value.name);
+            old.OnForEach();
+            var oldRequirements = Add<LANREVAN.Depricated.ForEachCampaignUnlockRequirement>("old requirements");
+            Visit<CampaignSetItemUnlockRequirement, CampaignUnlockRequirementVariable>(oldRequirements, r => "needs " + r.Mission.value.name);
+            oldRequirements.OnForEach(requirements);
+            Assert.Equal(new[] { "harbour", "tower", "needs harbour" }, seen);
+        }
+
+        [Fact]
+        public void GameModeConditionsAreMetWhenReferenceAndValueAreTheSameAsset()
+        {
+            var chosen = Asset<GameModeTypeVariable>();
+            var campaign = Asset<GameModeType>("campaign");
+            var training = Asset<CampaignMissionType>("training");
+            var hard = Asset<QuickPlayDifficultyType>("hard");
+            var isCampaign = Asset<GameModeTypeCondition>();
+            Set(isCampaign, "variableRefrence", chosen);
+            Set(isCampaign, "value", campaign);
+            var isTraining = Asset<CampaignMissionTypeCondition>();
+            Set(isTraining, "refrence", training);
+            Set(isTraining, "value", training);
+            var isHard = Asset<QuickPlayDifficultyTypeCondition>();
+            Set(isHard, "refrence", Asset<QuickPlayDifficultyType>("easy"));
+            Set(isHard, "value", hard);
+            var raised = Asset<ConditionsGameEvent>();
+            var met = new List<string>();
+            foreach (var condition in new ConditionBase[] { isCampaign, isTraining, isHard })
+            {
+                var slot = EngineHost.Create<Condition>();
+                slot.conditionVariable = condition;
+                var e = EngineHost.Create<ConditionEvent>();
+                Get<List<Condition>>(e, "conditions").Add(slot);
+                Get<UnityEvent>(e, "OnConditionsAreMet").AddListener(() => met.Add(condition.GetType().Name));
+                Get<List<ConditionEvent>>(raised, "conditions").Add(e);
+            }
+
+            raised.Raise();
+            Assert.Equal(new[] { "CampaignMissionTypeCondition" }, met);
+            chosen.value = campaign;
+            Set(isHard, "variableRefrence", Asset<QuickPlayDifficultyTypeVariable>());
+            Get<QuickPlayDifficultyTypeVariable>(isHard, "variableRefrence").value = hard;
+            met.Clear();
+            raised.Raise();
+            Assert.Equal(new[] { "GameModeTypeCondition", "CampaignMissionTypeCondition", "QuickPlayDifficultyTypeCondition" }, met);
         }
     }
 }

@@ -50,7 +50,9 @@ namespace LANREVAN.GameModes.Campaign
                 }
             }
 
-            if (matches)
+            // The saved missions are read by the copy's indexes, so a set with more or fewer
+            // missions than the save does not match.
+            if (matches && saveCampaignSet.Missions.Count == copyCampaignSet.Missions.Count)
             {
                 //Copy the missions data to the copy compaignset
                 for (int i = 0; i < copyCampaignSet.Missions.Count; i++)
@@ -106,7 +108,8 @@ namespace LANREVAN.GameModes.Campaign
                 }
             }
 
-            // Reached both when the variable's set GUID has changed and when the missions differ.
+            // Reached when the variable's set GUID has changed, the mission count differs or the
+            // missions differ.
             DebugMessage.LogWarning(true, this, "Campaignset data from save file does not match current campaignset data, STOP LOAD");
             onMissmatch.OnInvoke(this);
             return false;
