@@ -17,6 +17,7 @@ namespace Example
             bool loaded = SaveLoadScene.Run();
             bool ok = ModularSetupScene.Run();
             ok &= IncidentsScene.Run();
+            ok &= GameModesScene.Run();
             ok &= NetworkScene.Run();
             Console.WriteLine($"[{Time.time:0.00}s] The example ends after {Time.frameCount} frames");
             EngineHost.Quit();

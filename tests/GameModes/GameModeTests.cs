@@ -53,8 +53,10 @@ namespace Tests.GameModes
             var flood = Incident("flood");
             current.value = Mission("harbour", 0, fire, flood);
             var setUp = Count(current.value.OnSetup);
+            var chosen = Asset<GameModeVariable>();
+            chosen.value = mode;
 
-            mode.Setup();
+            chosen.Setup();
 
             Assert.Equal(new[] { fire, flood }, scenario.GetItems());
             Assert.Equal(1, setUp());

@@ -131,6 +131,10 @@ namespace Tests.GameModes
             elements[1].OnClick(true);
             Assert.Equal((2, "2", 2, 3), (amount.value, amountText.value, added(), described.transform.childCount));
             Assert.Equal("fire", describedTitle.value);
+            var shown = Get<List<UIMenuCustomPlayDescriptionElement>>(description, "currentDescriptionElements").ConvertAll(e => Count(Get<UnityEvent>(e, "onShow")));
+            description.OnShowElement(clickedIncident);
+            description.OnShowElements();
+            Assert.Equal((2, 1), (shown[0](), shown[1]()));
             mode.Setup();
             Assert.Equal(new[] { flood, fire }, scenario.GetItems());
 
