@@ -129,13 +129,12 @@ namespace Tests.GameModes
                 list.amount.value = amount;
                 return list;
             }
-            QuickPlayDifficultySetting Setting(QuickPlayDifficultyType type, params QuickPlayListAmount[] lists)
+            void Setting(QuickPlayDifficultyType type, params QuickPlayListAmount[] lists)
             {
                 var setting = EngineHost.Create<QuickPlayDifficultySetting>();
                 setting.difficulty = type;
                 setting.quickPlayListAmounts.AddRange(lists);
                 quickPlay.Items.Add(setting);
-                return setting;
             }
             Setting(easy, List(fires, 1));
             Setting(hard, List(fires, 3), List(floods, 1));
@@ -145,9 +144,9 @@ namespace Tests.GameModes
             mode.Setup();
             Assert.Contains(Assert.Single(scenario.GetItems()), fires.GetItems());
 
+            difficulty.value = hard;
             for (int run = 0; run < 10; run++)
             {
-                difficulty.value = hard;
                 mode.Setup();
                 var picked = scenario.GetItems();
                 Assert.Equal(5, picked.Count);

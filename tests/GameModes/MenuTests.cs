@@ -163,7 +163,7 @@ namespace Tests.GameModes
             var mode = Mode<CampaignGameMode>(Asset<GameModeType>(), Incidents());
             mode.CampaignSet.value = set;
             var mission = Shared<CampaignMission, CampaignMissionVariable>(mode, "currentCampaignMission");
-            var template = Template<UIMenuCampaignElement>(out var tiles);
+            var template = Template<UIMenuCampaignElement>(out var list);
             Shared<CampaignMission, CampaignMissionVariable>(template, "currentCampaignMission", mission);
             var title = Shared<string, StringVariable>(template, "currentCampaignElementTitle");
             var scoreText = Shared<string, StringVariable>(template, "currentCampaignElementScoreText");
@@ -186,39 +186,39 @@ namespace Tests.GameModes
 
             menu.Setup();
 
-            var tiles_ = Get<List<UIMenuCampaignElement>>(menu, "currentCampaignElements");
+            var tiles = Get<List<UIMenuCampaignElement>>(menu, "currentCampaignElements");
             Assert.Equal(new[] { harbour, tower, attic }, started);
-            Assert.Equal((4, 3, false), (tiles.transform.childCount, ended(), template.gameObject.activeSelf));
-            Assert.Equal(("attic", "0", 3, tiles_[2]), (title.value, scoreText.value, index.value, element.value));
+            Assert.Equal((4, 3, false), (list.transform.childCount, ended(), template.gameObject.activeSelf));
+            Assert.Equal(("attic", "0", 3, tiles[2]), (title.value, scoreText.value, index.value, element.value));
 
             // Each tile's state: locked, or the score bands it is in (both ends inclusive).
             var states = new List<string>();
-            foreach (var tile in tiles_)
+            foreach (var tile in tiles)
             {
-                Get<UnityEvent>(tile, "onSetupLocked").AddListener(() => states.Add(tile.name + " locked"));
+                Get<UnityEvent>(tile, "onSetupLocked").AddListener(() => states.Add(title.value + " locked"));
                 foreach (var range in Get<List<OnValueRangeEvent>>(tile, "unlockedSetupEvents"))
                 {
-                    range.OnInRangeEvent.AddListener(() => states.Add($"{tile.name} in {range.startValue.value}-{range.endValue.value}"));
-                    range.OnNotInRangeEvent.AddListener(() => states.Add($"{tile.name} not in {range.startValue.value}-{range.endValue.value}"));
+                    range.OnInRangeEvent.AddListener(() => states.Add($"{title.value} in {range.startValue.value}-{range.endValue.value}"));
+                    range.OnNotInRangeEvent.AddListener(() => states.Add($"{title.value} not in {range.startValue.value}-{range.endValue.value}"));
                 }
                 element.value = tile;
                 element.OnRefreshCampaignElement();
             }
-            Assert.Equal(new[] { "template(Clone) not in 0-5", "template(Clone) in 5-10", "template(Clone) in 0-5", "template(Clone) not in 5-10", "template(Clone) locked" }, states);
+            Assert.Equal(new[] { "harbour not in 0-5", "harbour in 5-10", "tower in 0-5", "tower not in 5-10", "attic locked" }, states);
 
             var clicked = new List<string>();
-            foreach (var tile in tiles_)
+            foreach (var tile in tiles)
             {
                 Get<UnityEvent>(tile, "onClickOnEvent").AddListener(() => clicked.Add("on " + mission.value.name));
                 Get<UnityEvent>(tile, "onClickLocked").AddListener(() => clicked.Add("locked"));
                 Get<List<OnValueRangeEvent>>(tile, "onClickUnlocked")[0].OnInRangeEvent.AddListener(() => clicked.Add("top band"));
                 Get<List<OnValueRangeEvent>>(tile, "onClickUnlocked")[0].OnNotInRangeEvent.AddListener(() => clicked.Add("lower band"));
             }
-            tiles_[2].OnClick(true);
-            tiles_[1].OnClick(true);
-            tiles_[0].OnClick(true);
+            tiles[2].OnClick(true);
+            tiles[1].OnClick(true);
+            tiles[0].OnClick(true);
             Assert.Equal(new[] { "on attic", "locked", "on tower", "lower band", "on harbour", "top band" }, clicked);
-            Assert.Equal((harbour, set.Missions[0], tiles_[0]), (mission.value, item.value, element.value));
+            Assert.Equal((harbour, set.Missions[0], tiles[0]), (mission.value, item.value, element.value));
             Assert.Equal(("harbour", 8f.ToString("0.0")), (title.value, scoreText.value));
             mode.Setup();
             Assert.Equal(harbour.CampaignMissionIncidentRuntimeSet.GetItems(), mode.CurrentScenarioIncidentRuntimeSet.value);
@@ -229,7 +229,7 @@ namespace Tests.GameModes
             menu.SetResetCampaignMenuValue(true);
             menu.Setup();
             EngineHost.Frame();
-            Assert.Equal((6, 4, false), (ended(), tiles.transform.childCount, Get<BoolReference>(menu, "resetCampaignMenu").value));
+            Assert.Equal((6, 4, false), (ended(), list.transform.childCount, Get<BoolReference>(menu, "resetCampaignMenu").value));
         }
 
         [Fact]
