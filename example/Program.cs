@@ -19,6 +19,7 @@ namespace Example
             ok &= PlayerScene.Run();
             ok &= InteractionScene.Run();
             ok &= IncidentsScene.Run();
+            ok &= GameModesScene.Run();
             ok &= NetworkScene.Run();
             Console.WriteLine($"[{Time.time:0.00}s] The example ends after {Time.frameCount} frames");
             EngineHost.Quit();
