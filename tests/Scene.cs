@@ -48,6 +48,27 @@ namespace Tests
             return () => n;
         }
 
+        /// <summary>What a run of the example (or a section of it) printed.</summary>
+        protected static string Printed(Action run)
+        {
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try { run(); }
+            finally { Console.SetOut(console); }
+            return output.ToString();
+        }
+
+        /// <summary>An inactive template under a list object, as a menu's scene holds it.</summary>
+        protected static T Template<T>(out GameObject list) where T : Component
+        {
+            list = new GameObject("list");
+            var template = new GameObject("template");
+            template.transform.SetParent(list.transform);
+            template.SetActive(false);
+            return template.AddComponent<T>();
+        }
+
         protected static bool Logged(string part) => EngineHost.Logs.Any(l => l.message.Contains(part));
 
         protected static string TempFolder()

@@ -16,16 +16,6 @@ namespace Tests.GameModes
 {
     public class MenuTests : GameModeScene
     {
-        /// <summary>An inactive template under a list object, as the menu's scene holds it.</summary>
-        static T Template<T>(out GameObject list) where T : Component
-        {
-            list = new GameObject("list");
-            var template = new GameObject("template");
-            template.transform.SetParent(list.transform);
-            template.SetActive(false);
-            return template.AddComponent<T>();
-        }
-
         static GameModeReference ModeReference(GameMode mode) => new GameModeReference { constantValue = mode };
 
         static OnValueRangeEvent Range(List<OnValueRangeEvent> events, float start, float end)

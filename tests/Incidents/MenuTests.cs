@@ -10,16 +10,6 @@ namespace Tests.Incidents
 {
     public class MenuTests : IncidentScene
     {
-        /// <summary>An inactive template under a list object, as the menu's scene holds it.</summary>
-        static T Template<T>(out GameObject list) where T : Component
-        {
-            list = new GameObject("list");
-            var template = new GameObject("template");
-            template.transform.SetParent(list.transform);
-            template.SetActive(false);
-            return template.AddComponent<T>();
-        }
-
         [Fact]
         public void IncidentListClonesItsTemplatePerIncidentAndPublishesTheClickedOne()
         {

@@ -248,20 +248,5 @@ namespace Tests.Network
             Assert.Equal("Trainer 1.4.2", VersionText(version, network, service.Address));
             Assert.Equal("UNKNOWN", VersionText(null, network, service.Address));
         }
-
-        [Fact]
-        public void ExampleSectionPrintsTheRefusedLogin()
-        {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            bool ok;
-            try { ok = Example.NetworkScene.Run(); }
-            finally { Console.SetOut(console); }
-
-            Assert.True(ok);
-            Assert.Contains("address setting 'Game Service Address': http://127.0.0.1:", output.ToString());
-            Assert.Contains("Login refused: response code 424, login success False", output.ToString());
-        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Example;
 using UnityEngine;
@@ -8,19 +7,11 @@ namespace Tests.SaveLoad
 {
     public class SaveLoadSceneTests : Scene
     {
-        static string Session(bool quit = true)
+        static string Session(bool quit = true) => Printed(() =>
         {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try
-            {
-                Assert.True(SaveLoadScene.Run());
-                if (quit) EngineHost.Quit();
-            }
-            finally { Console.SetOut(console); }
-            return output.ToString();
-        }
+            Assert.True(SaveLoadScene.Run());
+            if (quit) EngineHost.Quit();
+        });
 
         [Fact]
         public void ExampleSectionKeepsTheStateBetweenSessionsAndSetsTheQualityProfile()
