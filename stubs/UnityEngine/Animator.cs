@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
-
     public struct AnimatorStateInfo
     {
         internal int hash;
@@ -13,9 +11,6 @@ namespace UnityEngine
         internal float normalized;
         public float normalizedTime => normalized;
         public float length => len;
-        public int shortNameHash => hash;
-        public int fullPathHash => hash;
-        public bool IsName(string name) => Animator.StringToHash(name) == hash;
     }
 
     public class Animator : Behaviour
@@ -37,20 +32,12 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => Get<bool>(name);
         public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters.Remove(name);
 
         public void Play(string stateName, int layer = 0, float normalizedTime = 0f) => Play(stateName, layer, normalizedTime, 1f);
 
         /// <summary>Starts a state of the given length in seconds on a layer.</summary>
         public void Play(string stateName, int layer, float normalizedTime, float length) =>
             states[layer] = (StringToHash(stateName), length, Time.timeAsDouble - normalizedTime * length, 0);
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = 0)
-        {
-            Play(stateName, layer);
-            var s = states[layer];
-            states[layer] = (s.hash, s.length, s.start, Time.timeAsDouble + normalizedTransitionDuration * s.length);
-        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {

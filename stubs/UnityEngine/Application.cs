@@ -4,23 +4,14 @@ using System;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, LinuxPlayer = 13 }
-
     public class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static bool isPlaying { get; internal set; }
-        public static bool isEditor => false;
         public static bool isFocused => true;
-        public static bool runInBackground { get; set; }
         public static string persistentDataPath { get; internal set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-persistent");
-        public static string dataPath => AppContext.BaseDirectory;
         public static string version { get; internal set; } = "1.0";
-        public static string productName { get; internal set; } = "Player";
-        public static string companyName { get; internal set; } = "DefaultCompany";
-        public static string unityVersion => "stand-in";
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static int targetFrameRate { get; set; } = -1;
         internal static bool quitRequested;
 

@@ -27,10 +27,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
-        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
 
         public float time => double.IsNaN(startedAt) ? 0f : (float)(Time.timeAsDouble - startedAt);
 
@@ -57,11 +54,6 @@ namespace UnityEngine
 
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
     }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-    }
 }
 
 namespace UnityEngine.Audio
@@ -86,7 +78,6 @@ namespace UnityEngine.Audio
 
         public bool GetFloat(string name, out float value) => exposed.TryGetValue(name, out value);
 
-        public bool ClearFloat(string name) => exposed.ContainsKey(name);
     }
 
     public class AudioMixerGroup : Object

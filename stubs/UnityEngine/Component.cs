@@ -92,8 +92,6 @@ namespace UnityEngine
     {
         internal bool awoken, enabledState, started;
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -127,31 +125,6 @@ namespace UnityEngine
 
         public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, null);
 
-        // Invoke by name, after a delay (scaled time).
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            IEnumerator Run()
-            {
-                yield return new WaitForSeconds(time);
-                do
-                {
-                    Messages.Send(this, methodName);
-                    if (repeatRate >= 0f) yield return new WaitForSeconds(repeatRate);
-                } while (repeatRate >= 0f);
-            }
-            var c = StartCoroutine(Run());
-            if (c != null) c.invokeName = methodName;
-        }
-
-        public void CancelInvoke() => PlayerLoop.StopCoroutines(this, c => c.invokeName != null);
-
-        public void CancelInvoke(string methodName) => PlayerLoop.StopCoroutines(this, c => c.invokeName == methodName);
-
-        public bool IsInvoking(string methodName) => PlayerLoop.Running(this).Any(c => c.invokeName == methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     /// <summary>Brings a component, or a whole hierarchy, to the state its active flags ask for (Awake, OnEnable, OnDisable).</summary>

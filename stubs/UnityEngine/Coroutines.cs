@@ -12,7 +12,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator root;
         internal IEnumerator routine;
-        internal string methodName, invokeName;
+        internal string methodName;
         internal object waitingOn;
         internal double resumeAt;
         internal bool done;
@@ -65,13 +65,6 @@ namespace UnityEngine
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
     }
 
     /// <summary>An operation the engine runs over frames (scene loads, web requests).</summary>

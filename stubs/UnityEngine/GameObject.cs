@@ -59,8 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isStatic { get; set; }
-
         public void SetActive(bool value)
         {
             if (activeSelfField == value) return;
@@ -192,13 +190,6 @@ namespace UnityEngine
                 .FirstOrDefault(g => name.Contains('/') ? PathOf(g) == name.TrimStart('/') || PathOf(g).EndsWith("/" + name) : g.name == name);
 
         static string PathOf(GameObject g) => g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Live().OfType<GameObject>().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 
         internal override void DestroyNow()
         {

@@ -38,13 +38,8 @@ namespace UnityEngine
         public static bool GetButton(string buttonName) => held.Contains(Button(buttonName));
         public static bool GetButtonDown(string buttonName) => down.Contains(Button(buttonName));
         public static bool GetButtonUp(string buttonName) => up.Contains(Button(buttonName));
-        public static bool GetMouseButton(int button) => held.Contains(Mouse(button));
-        public static bool GetMouseButtonDown(int button) => down.Contains(Mouse(button));
-        public static bool GetMouseButtonUp(int button) => up.Contains(Mouse(button));
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => Mathf.Sign(GetAxis(axisName)) * Mathf.Ceil(Mathf.Abs(GetAxis(axisName)));
         public static bool anyKey => held.Any(k => k.StartsWith("key:"));
-        public static bool anyKeyDown => down.Any(k => k.StartsWith("key:"));
         public static Vector3 mousePosition { get; internal set; }
 
         internal static string KeyName(KeyCode key) => Key(key);

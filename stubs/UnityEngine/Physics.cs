@@ -33,16 +33,6 @@ namespace UnityEngine
 
         public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
 
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (var n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
-        }
     }
 
     public struct Ray
@@ -65,7 +55,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider => colliderField;
         public Transform transform => colliderField != null ? colliderField.transform : null;
-        public Rigidbody rigidbody => colliderField != null ? colliderField.attachedRigidbody : null;
     }
 
     [Serializable]
@@ -123,7 +112,6 @@ namespace UnityEngine
         bool enabledField = true;
         public bool enabled { get => enabledField; set => enabledField = value; }
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 
         /// <summary>The collider's box in its transform's local space (a unit cube unless a subclass says otherwise).</summary>
         internal virtual Bounds LocalBox => new Bounds(Vector3.zero, Vector3.one);
@@ -143,11 +131,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 ClosestPoint(Vector3 position)
-        {
-            var b = bounds;
-            return Vector3.Min(Vector3.Max(position, b.min), b.max);
-        }
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
@@ -165,28 +148,7 @@ namespace UnityEngine
         internal override Bounds LocalBox => new Bounds(center, size);
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        internal override Bounds LocalBox => new Bounds(center, Vector3.one * radius * 2f);
-    }
-
-    public class MeshCollider : Collider { }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1f;
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public void MovePosition(Vector3 p) => transform.position = p;
-        public void MoveRotation(Quaternion r) => transform.rotation = r;
-        public void AddForce(Vector3 force) => velocity += force / mass;
-    }
+    public class Rigidbody : Component { }
 
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
@@ -196,8 +158,6 @@ namespace UnityEngine
         public float height { get; set; } = 2f;
         public float radius { get; set; } = 0.5f;
         public Vector3 center { get; set; }
-        public float slopeLimit { get; set; } = 45f;
-        public float stepOffset { get; set; } = 0.3f;
         public bool isGrounded { get; private set; } = true;
         public Vector3 velocity { get; private set; }
         internal override Bounds LocalBox => new Bounds(center, new Vector3(radius * 2f, height, radius * 2f));
@@ -279,8 +239,5 @@ namespace UnityEngine
 
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents) => OverlapBox(center, halfExtents, Quaternion.identity);
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers,
-            QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
-            Candidates(layerMask, queryTriggerInteraction).Where(c => (c.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
     }
 }

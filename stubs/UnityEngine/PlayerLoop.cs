@@ -111,8 +111,6 @@ namespace UnityEngine
             foreach (var c in coroutines.Where(c => c.owner == (object)owner && (which == null || which(c))).ToList()) Stop(c);
         }
 
-        public static IEnumerable<Coroutine> Running(MonoBehaviour owner) => coroutines.Where(c => c.owner == (object)owner && !c.done);
-
         static bool YieldedBefore(Coroutine c) => yieldFrames.TryGetValue(c, out var f) && f < Time.frameCount;
 
         static bool ReadyInUpdate(Coroutine c)

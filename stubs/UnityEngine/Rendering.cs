@@ -13,8 +13,6 @@ namespace UnityEngine
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
         public Vector2 position { get => new Vector2(x, y); set { x = value.x; y = value.y; } }
         public Vector2 size { get => new Vector2(width, height); set { width = value.x; height = value.y; } }
-        public float xMin => x;
-        public float yMin => y;
         public float xMax => x + width;
         public float yMax => y + height;
         public bool Contains(Vector2 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
@@ -27,12 +25,7 @@ namespace UnityEngine
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
         public float fieldOfView { get; set; } = 60f;
         public float focalLength { get; set; } = 50f;
-        public bool usePhysicalProperties { get; set; }
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         /// <summary>A perspective ray from the camera through a screen point (pixels, origin bottom left).</summary>
         public Ray ScreenPointToRay(Vector3 pos)
@@ -44,7 +37,6 @@ namespace UnityEngine
             return new Ray(transform.position, transform.TransformDirection(new Vector3(nx, ny, 1f)));
         }
 
-        public Ray ViewportPointToRay(Vector3 pos) => ScreenPointToRay(new Vector3(pos.x * Screen.width, pos.y * Screen.height, pos.z));
     }
 
     public class Light : Behaviour
@@ -59,13 +51,11 @@ namespace UnityEngine
     {
         public float brightness { get; set; } = 1f;
         public Color color { get; set; } = Color.white;
-        public float fadeSpeed { get; set; } = 3f;
     }
 
     public class Shader : Object
     {
         public static Shader Find(string name) => new Shader { name = name };
-        public static int PropertyToID(string name) => name.GetHashCode();
     }
 
     /// <summary>A material's shader properties, by name.</summary>
@@ -82,24 +72,17 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = -1;
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
         T Get<T>(string name) => properties.TryGetValue(name, out var v) && v is T t ? t : default;
 
-        public bool HasProperty(string name) => properties.ContainsKey(name);
         public void SetFloat(string name, float value) => properties[name] = value;
         public float GetFloat(string name) => Get<float>(name);
-        public void SetInt(string name, int value) => properties[name] = (float)value;
-        public int GetInt(string name) => (int)Get<float>(name);
         public void SetColor(string name, Color value) => properties[name] = value;
         public Color GetColor(string name) => Get<Color>(name);
         public void SetTexture(string name, Texture value) => properties[name] = value;
         public Texture GetTexture(string name) => Get<Texture>(name);
-        public void EnableKeyword(string keyword) => properties["keyword:" + keyword] = true;
-        public void DisableKeyword(string keyword) => properties.Remove("keyword:" + keyword);
-        public bool IsKeywordEnabled(string keyword) => properties.ContainsKey("keyword:" + keyword);
     }
 
     public class Texture : Object
@@ -149,15 +132,6 @@ namespace UnityEngine
         public void SetUVs(int channel, List<Vector2> list) => uvs[channel] = list.ToList();
         public void SetUVs(int channel, List<Vector3> list) => uvs[channel] = list.Select(v => (Vector2)v).ToList();
         public void SetTriangles(int[] tris, int submesh) => submeshes[submesh] = tris;
-        public int[] GetTriangles(int submesh) => submeshes[submesh];
-        public void RecalculateNormals() { }
-        public void RecalculateBounds()
-        {
-            if (vertices.Length == 0) { bounds = default; return; }
-            var b = new Bounds(vertices[0], Vector3.zero);
-            foreach (var v in vertices) b.Encapsulate(v);
-            bounds = b;
-        }
     }
 
     public class MeshFilter : Component
@@ -172,10 +146,8 @@ namespace UnityEngine
         bool instanced;
 
         public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
 
         public Material[] sharedMaterials { get => sharedMats.ToArray(); set => sharedMats = value?.ToArray() ?? new Material[0]; }
-        public Material sharedMaterial { get => sharedMats.FirstOrDefault(); set => sharedMats = new[] { value }; }
 
         /// <summary>Like Unity, reading materials gives this renderer its own copies the first time.</summary>
         public Material[] materials
@@ -211,13 +183,9 @@ namespace UnityEngine
         public Mesh sharedMesh { get; set; }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
     }
 
     public class ParticleSystem : Component
@@ -225,7 +193,6 @@ namespace UnityEngine
         bool playing;
 
         public bool isPlaying => playing;
-        public bool isStopped => !playing;
         public float time { get; set; }
         public MainModule main => new MainModule(this);
 

@@ -39,6 +39,5 @@ namespace UnityEngine
             base.DestroyNow();
         }
 
-        public void SetDirty() { }
     }
 }

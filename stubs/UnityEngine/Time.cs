@@ -8,18 +8,13 @@ namespace UnityEngine
 
         public static float time => (float)gameTime;
         public static double timeAsDouble => gameTime;
-        public static float unscaledTime => (float)unscaledGameTime;
         public static double unscaledTimeAsDouble => unscaledGameTime;
         public static float realtimeSinceStartup => (float)realTime;
         public static double realtimeSinceStartupAsDouble => realTime;
         public static float deltaTime => delta;
         public static float unscaledDeltaTime => unscaledDelta;
-        public static float smoothDeltaTime => delta;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => (float)gameTime;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float timeSinceLevelLoad => (float)(gameTime - levelLoadTime);
 
         internal static void Reset()
         {

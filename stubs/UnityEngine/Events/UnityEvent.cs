@@ -22,12 +22,10 @@ namespace UnityEngine.Events
         internal void Remove(Delegate d) => listeners.Remove(d);
         internal List<T> Calls<T>() where T : Delegate => listeners.OfType<T>().ToList();
 
-        public void RemoveAllListeners() => listeners.Clear();
         public int GetPersistentEventCount() => 0;
         public Object GetPersistentTarget(int index) => null;
         public string GetPersistentMethodName(int index) => "";
         public UnityEventCallState GetPersistentListenerState(int index) => UnityEventCallState.Off;
-        public void SetPersistentListenerState(int index, UnityEventCallState state) { }
         public override string ToString() => base.ToString() + " " + GetType().FullName;
     }
 
@@ -35,7 +33,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
         public void Invoke() { foreach (var call in Calls<UnityAction>()) call(); }
     }
 
@@ -43,7 +40,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 arg0) { foreach (var call in Calls<UnityAction<T0>>()) call(arg0); }
     }
 
@@ -51,7 +47,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) => Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
         public void Invoke(T0 arg0, T1 arg1) { foreach (var call in Calls<UnityAction<T0, T1>>()) call(arg0, arg1); }
     }
 }

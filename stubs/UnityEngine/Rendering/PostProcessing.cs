@@ -16,14 +16,7 @@ namespace UnityEngine.Rendering.PostProcessing
     [Serializable]
     public class ParameterOverride<T> : ParameterOverride
     {
-        public bool overrideState;
         public T value;
-
-        public void Override(T x)
-        {
-            overrideState = true;
-            value = x;
-        }
     }
 
     [Serializable] public sealed class FloatParameter : ParameterOverride<float> { }
@@ -44,8 +37,6 @@ namespace UnityEngine.Rendering.PostProcessing
 
     public sealed class DepthOfField : PostProcessEffectSettings
     {
-        public FloatParameter focusDistance = new FloatParameter();
-        public FloatParameter aperture = new FloatParameter();
         public FloatParameter focalLength = new FloatParameter();
         public KernelSizeParameter kernelSize = new KernelSizeParameter();
     }
@@ -75,8 +66,6 @@ namespace UnityEngine.Rendering.PostProcessing
         PostProcessProfile instance;
         PostProcessProfile shared;
 
-        public bool isGlobal;
-        public float weight = 1f;
         public float priority;
 
         public PostProcessProfile sharedProfile { get => shared; set { shared = value; instance = null; } }
@@ -95,8 +84,6 @@ namespace UnityEngine.Rendering.PostProcessing
             }
             set => instance = value;
         }
-
-        public bool HasInstantiatedProfile() => instance != null;
 
         /// <summary>An effect with its own copy of each parameter, as Instantiate gives.</summary>
         static PostProcessEffectSettings Copy(PostProcessEffectSettings effect)

@@ -13,10 +13,7 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
         public string name => SceneManager.NameOf(handle);
-        public int buildIndex => handle - 1;
-        public bool isLoaded => handle != 0 && SceneManager.GetActiveScene().handle == handle;
         public string path => name == null ? "" : "Assets/Scenes/" + name + ".unity";
-        public bool IsValid() => handle != 0;
         public GameObject[] GetRootGameObjects()
         {
             int h = handle;
@@ -45,11 +42,7 @@ namespace UnityEngine.SceneManagement
             active = buildScenes.Count > 0 ? 1 : 0;
         }
 
-        public static int sceneCount => 1;
-        public static int sceneCountInBuildSettings => buildScenes.Count;
         public static Scene GetActiveScene() => new Scene { handle = active };
-        public static Scene GetSceneByName(string name) => new Scene { handle = buildScenes.IndexOf(name) + 1 };
-        public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene { handle = buildIndex >= 0 && buildIndex < buildScenes.Count ? buildIndex + 1 : 0 };
 
         public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
         public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex);

@@ -10,7 +10,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
     }
 
     public class MaskableGraphic : Graphic { }
@@ -27,12 +26,6 @@ namespace UnityEngine.UI
         float fill = 1f;
         public Sprite sprite { get; set; }
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
-        public bool preserveAspect { get; set; }
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture { get; set; }
     }
 
     public struct Navigation
@@ -46,7 +39,6 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
         public Navigation navigation { get; set; } = Navigation.defaultNavigation;
-        public Graphic targetGraphic { get; set; }
         public bool IsInteractable() => interactable;
 
         public virtual void Select()
@@ -75,7 +67,6 @@ namespace UnityEngine.UI
         bool on;
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
         public ToggleGroup group { get; set; }
-        public Graphic graphic { get; set; }
 
         public bool isOn
         {
@@ -88,12 +79,10 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetIsOnWithoutNotify(bool value) => on = value;
     }
 
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff { get; set; }
     }
 
     public class Slider : Selectable
@@ -106,7 +95,6 @@ namespace UnityEngine.UI
         public float minValue { get => min; set { min = value; this.value = current; } }
         public float maxValue { get => max; set { max = value; this.value = current; } }
         public bool wholeNumbers { get; set; }
-        public float normalizedValue => Mathf.InverseLerp(minValue, maxValue, current);
 
         public float value
         {
@@ -121,7 +109,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetValueWithoutNotify(float input) => current = Mathf.Clamp(input, minValue, maxValue);
     }
 
     public class InputField : Selectable
@@ -151,7 +138,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetTextWithoutNotify(string input) => textField = input ?? "";
         public void ActivateInputField() => isFocused = true;
         public void MoveTextEnd(bool shift) => caretPosition = textField.Length;
 
