@@ -43,18 +43,14 @@ namespace Example
             var campaignType = Asset<GameModeType>("Campaign");
             var customPlayType = Asset<GameModeType>("Custom Play");
             var campaign = Mode<CampaignGameMode>("Campaign Game Mode", campaignType, scenario);
-            var missionReference = (CampaignMissionReference)EngineHost.GetField(campaign, "currentCampaignMission");
-            missionReference.useConstant = false;
-            missionReference.variable = currentMission;
+            Link(campaign, "currentCampaignMission", currentMission);
             var customPlay = Mode<CustomPlayGameMode>("Custom Play Game Mode", customPlayType, scenario);
             EngineHost.SetField(customPlay, "currentSelectedCustomPlayIncidentsRuntimeSet", Asset<IncidentRuntimeSet>("Selected Custom Play Incidents"));
             var system = Asset<GameModeSystem>("Game Mode System");
             var modes = (List<GameModeReference>)EngineHost.GetField(system, "gameModes");
             modes.Add(new GameModeReference { constantValue = customPlay });
             modes.Add(new GameModeReference { constantValue = campaign });
-            var current = (GameModeReference)EngineHost.GetField(system, "currentGameMode");
-            current.useConstant = false;
-            current.variable = currentGameMode;
+            Link(system, "currentGameMode", currentGameMode);
 
             // The player picks the mission in the campaign menu, then starts the campaign.
             Console.WriteLine($"[{Time.time:0.00}s] The player picks mission '{mission.Title.value}' and starts '{campaignType.name}'");

@@ -77,13 +77,9 @@ namespace Example
         public static bool RunScenario(IncidentRuntimeSet scenario, Action onSetup = null, float maxSeconds = 10f)
         {
             var system = Asset<IncidentSystem>("Incident System");
-            var collection = (IncidentRuntimeSetReference)EngineHost.GetField(system, "incidentCollection");
-            collection.useConstant = false;
-            collection.variable = scenario;
+            Link(system, "incidentCollection", scenario);
             var scenarioIsSetup = Asset<BoolVariable>("Scenario Is Setup");
-            var setupReference = (BoolReference)EngineHost.GetField(system, "scenarioIsSetup");
-            setupReference.useConstant = false;
-            setupReference.variable = scenarioIsSetup;
+            Link(system, "scenarioIsSetup", scenarioIsSetup);
             ((FloatReference)EngineHost.GetField(system, "incidentCheckWaitTime")).value = 0.5f;
 
             var grade = Asset<FloatVariable>("Grade");

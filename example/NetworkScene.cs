@@ -20,9 +20,7 @@ namespace Example
 
             var network = EngineHost.LoadAsset<NetworkDataSystem>("Game Service", system =>
             {
-                var addressReference = Field<StringReference>(system, "gameServiceAddress");
-                addressReference.useConstant = false;
-                addressReference.variable = address;
+                Link(system, "gameServiceAddress", address);
                 Field<StringReference>(system, "version").value = "1.0";
                 Field<StringReference>(system, "gameIdentifier").value = "LANREVAN";
                 Field<StringReference>(system, "userName").value = "trainee";

@@ -36,6 +36,15 @@ namespace Tests
 
         protected static T Add<T>(string name, Action<T> setup = null) where T : Component => Add(new GameObject(name), setup);
 
+        /// <summary>Points a Reference field at a variable asset, as the inspector does with "use constant" off.</summary>
+        internal static V Link<V>(object owner, string field, V variable)
+        {
+            var reference = EngineHost.GetField(owner, field);
+            EngineHost.SetField(reference, "useConstant", false);
+            EngineHost.SetField(reference, "variable", variable);
+            return variable;
+        }
+
         protected static void Set(object target, string field, object value) => EngineHost.SetField(target, field, value);
 
         protected static T Get<T>(object target, string field) => (T)EngineHost.GetField(target, field);

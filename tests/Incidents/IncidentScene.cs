@@ -41,12 +41,8 @@ namespace Tests.Incidents
         protected static IncidentGoalRuntimeSet Goals(params IncidentGoal[] items) => SetOf<IncidentGoalRuntimeSet, IncidentGoal, IncidentGoalVariable>(items);
 
         /// <summary>Points a Reference field at a variable asset, as the inspector does when "use constant" is off.</summary>
-        protected static VarT Shared<T, VarT>(object owner, string field, VarT variable = null) where VarT : Variable<T, VarT>
-        {
-            var reference = Get<Reference<T, VarT>>(owner, field);
-            reference.useConstant = false;
-            return reference.variable = variable ?? Asset<VarT>(field);
-        }
+        protected static VarT Shared<T, VarT>(object owner, string field, VarT variable = null) where VarT : Variable<T, VarT> =>
+            Link(owner, field, variable ?? Asset<VarT>(field));
 
         /// <summary>A condition event on the goal whose met event completes it, as the inspector wires it.</summary>
         protected static void CompleteWhen(IncidentGoal goal, BoolVariable flag)

@@ -7,14 +7,6 @@ namespace Tests.InputAndMisc
     /// <summary>What the inspector does for this area's fields whose types the scripts keep internal.</summary>
     static class Inspector
     {
-        /// <summary>Points a Reference field at a variable asset ("use constant" off).</summary>
-        public static void Link(object owner, string field, ScriptableObject variable)
-        {
-            var reference = EngineHost.GetField(owner, field);
-            EngineHost.SetField(reference, "useConstant", false);
-            EngineHost.SetField(reference, "variable", variable);
-        }
-
         /// <summary>Sets a Reference field's constant.</summary>
         public static void Constant(object owner, string field, object value) =>
             EngineHost.SetField(EngineHost.GetField(owner, field), "constantValue", value);

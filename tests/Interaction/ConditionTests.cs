@@ -106,7 +106,7 @@ namespace Tests.Interaction
             Assert.Equal(doors, set.GetItems());
             var forEach = Asset<ForEachObjectInteractionSO>();
             var each = EngineHost.GetField(forEach, "forEach");
-            var current = Share(each, "currentItem", Asset<ObjectInteractionVariable>());
+            var current = Link(each, "currentItem", Asset<ObjectInteractionVariable>());
             var visited = new List<ObjectInteraction>();
             Get<UnityEvent>(each, "onItem").AddListener(() => visited.Add(current.value));
             forEach.OnForEach(set);

@@ -11,13 +11,13 @@ namespace Tests.Interaction
         {
             var pickup = Interaction<PickupInteraction>("Pick Up");
             Const(pickup, "pickupIsInteractble", true, "putdownIsInteractble", true, "pickUpHandSocket", hand, "snapToHandSocketDelay", 0.1f, "snapToWorldDelay", 0.1f);
-            Share(pickup, "pickupInteractionTarget", Target);
-            Share(pickup, "pickupTargetObjectInteraction", TargetInteraction);
-            Share(pickup, "heldObject", Held);
-            Share(pickup, "putdownInteractionTarget", Held);
-            Share(pickup, "rayCastedGameObject", HitObject);
-            Share(pickup, "rayCastHitPosition", HitPoint);
-            Share(pickup, "rayCastHitNormal", HitNormal);
+            Link(pickup, "pickupInteractionTarget", Target);
+            Link(pickup, "pickupTargetObjectInteraction", TargetInteraction);
+            Link(pickup, "heldObject", Held);
+            Link(pickup, "putdownInteractionTarget", Held);
+            Link(pickup, "rayCastedGameObject", HitObject);
+            Link(pickup, "rayCastHitPosition", HitPoint);
+            Link(pickup, "rayCastHitNormal", HitNormal);
             return pickup;
         }
 
@@ -78,7 +78,7 @@ namespace Tests.Interaction
             usePosition.rotation = Quaternion.Euler(0, 90, 0);
             var use = Interaction<UseInteraction>("Use Tool");
             Const(use, "usePositionSocket", usePosition, "holdObjectHandSocket", hand, "snapToUsePositionDelay", 0.1f, "snapToUnusePositionDelay", 0.1f);
-            Share(use, "heldInteractionObject", Held);
+            Link(use, "heldInteractionObject", Held);
             var isUsing = Get<BoolReference>(use, "isUseing");
             Transform grip = null, tip = null;
             var drill = Thing<UseObjectInteraction>("Drill", new Vector3(1, 0, 0), use, d =>

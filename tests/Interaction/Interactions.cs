@@ -31,15 +31,6 @@ namespace Tests.Interaction
             Eye = new GameObject("Eye");
         }
 
-        /// <summary>Points a Reference field at a shared variable asset, as the inspector does.</summary>
-        protected static V Share<V>(object owner, string field, V variable)
-        {
-            var reference = EngineHost.GetField(owner, field);
-            reference.GetType().GetField("useConstant").SetValue(reference, false);
-            reference.GetType().GetField("variable").SetValue(reference, variable);
-            return variable;
-        }
-
         /// <summary>Types constants into Reference fields: field, value, field, value...</summary>
         protected static void Const(object owner, params object[] fieldsAndValues)
         {
@@ -67,11 +58,11 @@ namespace Tests.Interaction
         protected RayCastInteractionSystem RaySystem()
         {
             var system = Asset<RayCastInteractionSystem>();
-            Share(system, "rayStartPosition", Asset<GameObjectVariable>("Eye")).value = Eye;
+            Link(system, "rayStartPosition", Asset<GameObjectVariable>("Eye")).value = Eye;
             foreach (var (field, variable) in new (string, object)[] { ("rayCastedInteractionTarget", Target), ("rayCastedObjectInteraction", TargetInteraction),
                 ("rayCastedInteraction", Aimed), ("raycastedObjectDistance", Distance), ("canInteractRaycastedObjectInteraction", CanInteract),
                 ("rayHitGameObject", HitObject), ("rayHitPosition", HitPoint), ("rayHitNormal", HitNormal) })
-                Share(system, field, variable);
+                Link(system, field, variable);
             Const(system, "rayDistance", 10f);
             Set(system, "rayCastMask", (LayerMask)~0);
             return system;
@@ -83,12 +74,12 @@ namespace Tests.Interaction
             var interaction = Asset<T>(name);
             Const(interaction, "isInteractble", true, "interactionType", Kind, "neutralState", Neutral, "otherState", Other,
                 "toOtherStateDuration", 0.5f, "toNeutralStateDuration", 0.5f, "toCanInteractDuration", 0.5f);
-            Share(interaction, "interactionTarget", Target);
+            Link(interaction, "interactionTarget", Target);
             if (interaction is StandardInteraction)
-                Share(interaction, "interactionObjectDistance", Distance);
+                Link(interaction, "interactionObjectDistance", Distance);
             // Pickup and use set their own target object interaction; the others act on the aimed one.
             if (interaction is StandardInteraction && !(interaction is PickupInteraction || interaction is UseInteraction))
-                Share(interaction, "targetObjectInteraction", TargetInteraction);
+                Link(interaction, "targetObjectInteraction", TargetInteraction);
             return interaction;
         }
 

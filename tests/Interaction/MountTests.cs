@@ -12,8 +12,8 @@ namespace Tests.Interaction
         T MountInteraction<T>(string name) where T : MountInteraction
         {
             var mount = Interaction<T>(name);
-            Share(mount, "objectToMount", Held);
-            Share(mount, "objectInteractionTarget", TargetInteraction);
+            Link(mount, "objectToMount", Held);
+            Link(mount, "objectInteractionTarget", TargetInteraction);
             return mount;
         }
 

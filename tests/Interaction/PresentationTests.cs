@@ -32,7 +32,7 @@ namespace Tests.Interaction
             var global = Detector<global::IsInteractionObjectInTrigger>(zone, entering, exiting);
             var target = Add<IsTargetInTrigger>(zone.gameObject, d =>
             {
-                Share(d, "isTargetInTrigger", inside);
+                Link(d, "isTargetInTrigger", inside);
                 Set(d, "trigger", zone);
                 Const(d, "target", crate.transform, "checkOnAwake", true, "checkingDistance", 5f, "checkDelayForDistance", 0.1f, "checkDelayForIsInTrigger", 0.1f);
             });

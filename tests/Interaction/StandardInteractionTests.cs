@@ -12,8 +12,8 @@ namespace Tests.Interaction
         public void InteractOnTheAimedVariableTogglesTheDoorAndWaitsOutTheDuration()
         {
             var open = Interaction<StandardInteraction>("Open Door");
-            var state = Share(open, "currentInteractionState", Asset<InteractionStateVariable>());
-            var objectType = Share(open, "currentInteractionObjectType", Asset<InteractionObjectTypeVariable>());
+            var state = Link(open, "currentInteractionState", Asset<InteractionStateVariable>());
+            var objectType = Link(open, "currentInteractionObjectType", Asset<InteractionObjectTypeVariable>());
             var door = Door("Door", new Vector3(0, 0, 2), open);
             var opened = Count(open, "onOtherStateEvent");
             var ended = Count(open, "onEndOtherStateInteraction");
@@ -38,7 +38,7 @@ namespace Tests.Interaction
         public void OutOfRangeGivesCantInteractAndAnotherInteractionsTargetIsLeftAlone()
         {
             var open = Interaction<StandardInteraction>("Open Door");
-            var cant = Share(open, "currentIsCantInteraction", Asset<BoolVariable>());
+            var cant = Link(open, "currentIsCantInteraction", Asset<BoolVariable>());
             var door = Door("Door", new Vector3(0, 0, 5), open);
             var refused = Count(open, "onCantInteractEvent");
             var refusalEnded = Count(open, "onEndCantInteractEvent");
@@ -95,7 +95,7 @@ namespace Tests.Interaction
         public void ObjectWithTargetInteractionNeedsTheHeldObjectsTypeListed()
         {
             var unlock = Interaction<ObjectWithTargetInteraction>("Unlock");
-            Share(unlock, "otherObject", Held);
+            Link(unlock, "otherObject", Held);
             var types = new List<InteractionObjectType>();
             var padlock = Thing<ObjectWithTargetObjectInteraction>("Lock", new Vector3(0, 0, 2), unlock, l => Set(l, "targetInteractionObjectTypes", types));
             RaySystem().StartSystem();

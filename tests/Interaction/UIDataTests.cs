@@ -69,7 +69,7 @@ namespace Tests.Interaction
             {
                 Set(g, "interactionObjectsUIDatas", set);
                 Const(g, "targetInteractionObjectType", ObjectKind);
-                Share(g, "targetInteractionObjectUIData", found);
+                Link(g, "targetInteractionObjectUIData", found);
             });
             var (name, image) = (Asset<StringVariable>(), Asset<SpriteVariable>());
 

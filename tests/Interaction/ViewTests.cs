@@ -44,8 +44,8 @@ namespace Tests.Interaction
         {
             var (hovered, busy) = (Asset<GameObjectVariable>(), Asset<BoolVariable>());
             var system = AssetWith<UseableObjectSystem>("rayCastMask", (LayerMask)~0);
-            Share(system, "currentHoveredGameObject", hovered);
-            Share(system, "isCurrentlyInteractingWithObject", busy);
+            Link(system, "currentHoveredGameObject", hovered);
+            Link(system, "isCurrentlyInteractingWithObject", busy);
 
             var button = new GameObject("Button").AddComponent<BoxCollider>();
             button.transform.position = new Vector3(0, 0, 2);
@@ -58,8 +58,8 @@ namespace Tests.Interaction
             var panel = Add<UseableObjectInteraction>("Panel", p =>
             {
                 Set(p, "useInteractObjects", entries);
-                Share(p, "usingInteraction", busy);
-                Share(p, "useInteractObject", hovered);
+                Link(p, "usingInteraction", busy);
+                Link(p, "useInteractObject", hovered);
             });
             var panelVariable = AssetWith<UseableObjectInteractionVariable>("Value", panel);
             Get<UnityEvent>(system, "onHoverGameObject").AddListener(panelVariable.OnStartUseHover);
