@@ -21,8 +21,7 @@ namespace UnityEngine
         public static FieldInfo[] Of(Type type) => cache.GetOrAdd(type, t =>
         {
             var chain = new List<Type>();
-            for (var c = t; c != null && c != typeof(object) && c.Assembly != typeof(Object).Assembly; c = c.BaseType) chain.Insert(0, c);
-            if (t.Assembly == typeof(Object).Assembly && t.IsValueType) chain.Add(t);
+            for (var c = t; c != null && c != typeof(object) && c != typeof(Object) && c != typeof(Component) && c != typeof(ValueType); c = c.BaseType) chain.Insert(0, c);
             return chain.SelectMany(c => c.GetFields(Declared)).Where(IsSerialized).ToArray();
         });
 

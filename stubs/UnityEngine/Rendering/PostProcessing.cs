@@ -8,13 +8,8 @@ namespace UnityEngine.Rendering.PostProcessing
 {
     public enum KernelSize { Small, Medium, Large, VeryLarge }
 
-    public abstract class ParameterOverride
-    {
-        internal ParameterOverride Copy() => (ParameterOverride)MemberwiseClone();
-    }
-
     [Serializable]
-    public class ParameterOverride<T> : ParameterOverride
+    public class ParameterOverride<T>
     {
         public T value;
     }
@@ -78,20 +73,11 @@ namespace UnityEngine.Rendering.PostProcessing
                 if (instance == null && shared != null)
                 {
                     instance = Instantiate(shared);
-                    instance.settings = shared.settings.Select(Copy).ToList();
+                    instance.settings = shared.settings.Select(Instantiate).ToList();
                 }
                 return instance;
             }
             set => instance = value;
-        }
-
-        /// <summary>An effect with its own copy of each parameter, as Instantiate gives.</summary>
-        static PostProcessEffectSettings Copy(PostProcessEffectSettings effect)
-        {
-            var copy = Instantiate(effect);
-            foreach (var f in effect.GetType().GetFields())
-                f.SetValue(copy, f.GetValue(effect) is ParameterOverride p ? p.Copy() : f.GetValue(effect));
-            return copy;
         }
     }
 }
