@@ -7,7 +7,7 @@ namespace LANREVAN.ModularSetup
     /// assigned.
     /// </summary>
     [CreateAssetMenu(menuName = "ScriptableObjects/ModularSetup/Variable/ScriptableObject", order = -100)]
-    public class ScriptableObjectVariable : Variable<ScriptableObjectBase, ScriptableObjectVariable>
+    public class ScriptableObjectVariable : SOVariable<ScriptableObjectBase, ScriptableObjectVariable>
     {
     }
 }

@@ -36,14 +36,17 @@ namespace Tests.InputAndMisc
             var down = Action<KeyInputAction>(KeyCode.E);
             var button = Action<ButtonInputAction>("Jump");
             Enum(button, "buttonState", 1); // ButtonDown
+            var buttonUp = Action<ButtonInputAction>("Jump");
+            Enum(buttonUp, "buttonState", 2); // ButtonUp
             var any = Action<AnyInputAction>("");
             var axis = Action<AxisInputAction>("Vertical");
             var forward = Asset<FloatVariable>();
             Link(axis, "axisValue", forward);
-            var system = System(0f, held, down, button, any, axis);
+            var system = System(0f, held, down, button, buttonUp, any, axis);
             var (heldUsed, heldNotUsed) = Edges(held);
             var (downUsed, downNotUsed) = Edges(down);
             var (buttonUsed, _) = Edges(button);
+            var (buttonUpUsed, _) = Edges(buttonUp);
             var (anyUsed, anyNotUsed) = Edges(any);
             var (axisUsed, axisNotUsed) = Edges(axis);
             bool flagDuringEvent = true;
@@ -57,7 +60,7 @@ namespace Tests.InputAndMisc
 
             Assert.Equal((1, 0), (heldUsed(), heldNotUsed()));
             Assert.Equal((1, 1), (downUsed(), downNotUsed()));
-            Assert.Equal(1, buttonUsed());
+            Assert.Equal((1, 0), (buttonUsed(), buttonUpUsed()));
             Assert.Equal((1, 0), (anyUsed(), anyNotUsed()));
             Assert.Equal((1, 0), (axisUsed(), axisNotUsed()));
             Assert.Equal(-0.5f, forward.value);
@@ -65,11 +68,13 @@ namespace Tests.InputAndMisc
             Assert.False(flagDuringEvent);
 
             EngineHost.ReleaseKey(KeyCode.E);
+            EngineHost.ReleaseButton("Jump");
             EngineHost.SetAxis("Vertical", 0f);
             EngineHost.Frames(2);
             Assert.Equal((1, 1), (heldUsed(), heldNotUsed()));
             Assert.Equal((1, 1), (anyUsed(), anyNotUsed()));
             Assert.Equal((1, 1), (axisUsed(), axisNotUsed()));
+            Assert.Equal(1, buttonUpUsed());
             Assert.Equal(0f, forward.value);
 
             system.StopSystem();

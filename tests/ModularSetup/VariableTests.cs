@@ -51,6 +51,18 @@ namespace Tests.ModularSetup
         }
 
         [Fact]
+        public void ScriptableObjectVariableCopiesItsAssetsGuid()
+        {
+            var asset = Asset<ScriptableObjectBase>();
+            asset.GUID = "g-42";
+            var target = Asset<StringVariable>();
+
+            Var<ScriptableObjectVariable, ScriptableObjectBase>(asset).GetGUID(target);
+
+            Assert.Equal("g-42", target.value);
+        }
+
+        [Fact]
         public void BoolEventsFireOnlyOnARealChangeThroughSetValue()
         {
             var flag = Asset<BoolVariable>();

@@ -6,9 +6,6 @@ using Xunit;
 
 namespace Tests.ModularSetupHelpers
 {
-    /// <summary>RaycastGet closed for transforms, as a project subclass would close it.</summary>
-    public class TransformRaycastGet : RaycastGet<Transform, TransformVariable, TransformReference> { }
-
     public class CallbackTests : Scene
     {
         [Fact]

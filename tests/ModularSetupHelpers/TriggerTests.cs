@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LANREVAN.Interaction;
 using LANREVAN.ModularSetup;
 using LANREVAN.Utilities.Trigger;
 using UnityEngine;
@@ -6,12 +7,6 @@ using Xunit;
 
 namespace Tests.ModularSetupHelpers
 {
-    /// <summary>IsTypeInTriggers closed for transforms, as a project subclass would close it.</summary>
-    public class TransformsInTriggers : IsTypeInTriggers<Transform>
-    {
-        public override void SetVariableTarget(ScriptableObject targetVariable, Transform target) => ((TransformVariable)targetVariable).value = target;
-    }
-
     public class TriggerTests : Scene
     {
         static BoxCollider Body(string name, Vector3 position, int layer = 0)
@@ -70,12 +65,12 @@ namespace Tests.ModularSetupHelpers
         public void PollingFindsObjectsOnTheLayersEnteringAndLeaving()
         {
             var volume = Volume().GetComponent<BoxCollider>();
-            var visitor = Body("visitor", new Vector3(10, 0, 0), 8);
-            var second = Body("second", new Vector3(10, 0, 0), 8);
-            Body("bystander", Vector3.zero);
-            var entering = Asset<TransformVariable>();
-            var exiting = Asset<TransformVariable>();
-            var checker = Add<TransformsInTriggers>("checker", c =>
+            var visitor = Body("visitor", new Vector3(10, 0, 0), 8).gameObject.AddComponent<InteractionObject>();
+            var second = Body("second", new Vector3(10, 0, 0), 8).gameObject.AddComponent<InteractionObject>();
+            Body("bystander", Vector3.zero).gameObject.AddComponent<InteractionObject>();
+            var entering = Asset<InteractionObjectVariable>();
+            var exiting = Asset<InteractionObjectVariable>();
+            var checker = Add<IsInteractionObjectInTrigger>("checker", c =>
             {
                 Get<BoolReference>(c, "checkOnAwake").value = true;
                 Get<FloatReference>(c, "checkDelay").value = 0.5f;
@@ -94,13 +89,13 @@ namespace Tests.ModularSetupHelpers
             Assert.Equal(1, entered());
             EngineHost.Frame();
             Assert.Equal(2, entered());
-            Assert.Same(second.transform, entering.value);
+            Assert.Same(second, entering.value);
 
             visitor.transform.position = new Vector3(10, 0, 0);
             EngineHost.RunFor(0.6f);
             Assert.Equal(1, exited());
             Assert.Equal(2, entered());
-            Assert.Same(visitor.transform, exiting.value);
+            Assert.Same(visitor, exiting.value);
 
             checker.StopChecking();
             visitor.transform.position = Vector3.zero;

@@ -96,6 +96,19 @@ namespace Tests.ModularSetupHelpers
         }
 
         [Fact]
+        public void SecondsToTimeRoundsBeforeSplittingIntoMinutes()
+        {
+            var almostMinute = Make<ConvertSecondsToTime>("startValue", 59.6f);
+            var almostTwo = Make<ConvertSecondsToTime>("startValue", 119.7f);
+
+            almostMinute.Convert();
+            almostTwo.Convert();
+
+            Assert.Equal("01:00", Out(almostMinute, "endValue"));
+            Assert.Equal("02:00", Out(almostTwo, "endValue"));
+        }
+
+        [Fact]
         public void InstantiateSpawnsACloneUnderTheParent()
         {
             var original = new GameObject("crate");

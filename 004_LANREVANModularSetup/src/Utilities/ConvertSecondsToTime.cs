@@ -14,8 +14,8 @@ namespace LANREVAN.ModularSetup.Utilities
 
             // Example: 3725 gives 62 with remainder 5, then 1 and 2, producing "1:02:05". 125
             // gives "02:05" because the leading field is left out at zero.
-            float seconds = Mathf.Floor(startValue.value / 60);
-            float miliseconds = Mathf.Round(startValue.value - (seconds * 60));
+            float seconds = Mathf.Floor(Mathf.Round(startValue.value) / 60);
+            float miliseconds = Mathf.Round(startValue.value) - (seconds * 60);
             float minutes = Mathf.Floor(seconds / 60);
             seconds -= minutes * 60;
 
