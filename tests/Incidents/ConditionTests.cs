@@ -94,6 +94,15 @@ namespace Tests.Incidents
         }
 
         [Fact]
+        public void GoalSetNotCompleteConditionIsMetWhileEveryGoalIsOpen()
+        {
+            var condition = Asset<IncidentGoalRuntimeSetStateCondition>();
+            Set(condition, "variableRefrence", Goals(Goal("raise"), Goal("call")));
+            Get<List<IncidentGoalStateValue>>(condition, "checkStates").Add(IncidentGoalStateValue.IsNotComplete);
+            Assert.True(Met(condition));
+        }
+
+        [Fact]
         public void GoalChangedConditionIsMetWhileAnyGoalOfTheSetIsChanged()
         {
             var changing = Goal("changing");

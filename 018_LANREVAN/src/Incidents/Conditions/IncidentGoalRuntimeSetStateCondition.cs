@@ -52,7 +52,9 @@ namespace LANREVAN.Incidents.Conditions
                         case IncidentGoalStateValue.IsStopped:
                             if (!item.StopCheck) continue;
                             break;
-                        // IsNotComplete has no case here, so it never removes a goal.
+                        case IncidentGoalStateValue.IsNotComplete:
+                            if (item.StopCheck || item.IsCompleted || item.IsFailed) continue;
+                            break;
                         default: continue;
                     }
                     DebugMessage.Log(debug, this, item + " is " + state);
