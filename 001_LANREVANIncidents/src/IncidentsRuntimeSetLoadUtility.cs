@@ -63,6 +63,12 @@ namespace LANREVAN.Incidents
                     saveIncident = CreateInstance<SaveIncident>();
                     JsonUtility.FromJsonOverwrite(rawIncData, saveIncident);
 
+                    // The incident JSON points at text variables by instance ID, which holds only
+                    // within one run, so the texts come from the save incident as constants.
+                    virtualIncident.IncidentName.useConstant = virtualIncident.IncidentDescription.useConstant = true;
+                    virtualIncident.IncidentName.constantValue = saveIncident.IncidentName.constantValue;
+                    virtualIncident.IncidentDescription.constantValue = saveIncident.IncidentDescription.constantValue;
+
                     // Drops whatever goal list the incident JSON restored, so goals come only from
                     // the save incident's goal strings.
                     virtualIncident.Goals.Clear();

@@ -56,5 +56,19 @@ namespace Tests.Incidents
             Assert.True(Logged("incidents runtimeset object has changed"));
             Assert.Empty(other.GetItems());
         }
+
+        [Fact]
+        public void IncidentNamedFromAVariableKeepsItsNameOnTheNextRun()
+        {
+            var incident = Incident("leak");
+            Shared<string, StringVariable>(incident, "incidentName").value = "Gas leak";
+            Assert.True(Asset<IncidentsRuntimeSetSaveUtility>().StoreSaveDataInTarget(Incidents(incident), null, out var json));
+
+            EngineHost.Quit();
+            EngineHost.Play();
+            var scenario = Incidents();
+            Assert.True(Asset<IncidentsRuntimeSetLoadUtility>().StoreLoadDataInTarget(scenario, null, json));
+            Assert.Equal("Gas leak", scenario.GetItems()[0].IncidentName.value);
+        }
     }
 }
