@@ -226,6 +226,20 @@ namespace Tests.GameModes
         }
 
         [Fact]
+        public void VideoMissionVariableGivenAPlainMissionLogsAndKeepsItsValue()
+        {
+            var tower = Asset<CampaignVideoMission>("tower");
+            var video = Asset<CampaignVideoMissionVariable>();
+            video.value = tower;
+            var mission = Asset<CampaignMissionVariable>();
+            mission.value = Mission("harbour");
+
+            video.SetAsNormalMission(mission);
+            Assert.Same(tower, video.value);
+            Assert.True(Logged("Cant convert"));
+        }
+
+        [Fact]
         public void CampaignLoopsVisitEveryItemOfTheirSet()
         {
             var harbour = Mission("harbour");

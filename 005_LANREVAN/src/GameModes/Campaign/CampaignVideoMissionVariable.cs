@@ -16,7 +16,7 @@ namespace LANREVAN.GameModes.Campaign
             DebugMessage.Log(debug, this, $"Set As Normal Mission");
             try
             {
-                SetValue(target.value as CampaignVideoMission);
+                SetValue((CampaignVideoMission)target.value);
             }
             catch
             {
