@@ -9,7 +9,7 @@ namespace LANREVAN.GameModes
     /// the generic base.
     /// </summary>
     [CreateAssetMenu(menuName = "ScriptableObjects/GameModes/SaveLoad/LoadUtilities/GameModeTypeVariableValue")]
-    public class GameModeTypeVariableValueLoadUtility : VariableValueLoadUtility<GameModeType, GameModeTypeVariable>
+    public class GameModeTypeVariableValueLoadUtility : SOVariableValueLoadUtility<GameModeType, GameModeTypeVariable, GameModeTypeRuntimeSet, GameModeTypeRuntimeSetReference>
     {
     }
 }

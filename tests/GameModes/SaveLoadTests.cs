@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LANREVAN.GameModes;
 using LANREVAN.GameModes.Campaign;
 using LANREVAN.ModularSetup;
@@ -52,14 +53,21 @@ namespace Tests.GameModes
         }
 
         [Fact]
-        public void ChosenGameModeTypeComesBack()
+        public void ChosenGameModeTypeComesBackOnTheNextRun()
         {
             var campaign = Saved<GameModeType>("campaign");
             var chosen = Saved<GameModeTypeVariable>("chosen");
             chosen.value = campaign;
-            var system = System<SaveSystem>(File("mode", new[] { chosen }, new[] { Asset<GameModeTypeSOVariableValueSaveUtility>() }, new[] { Asset<GameModeTypeVariableValueLoadUtility>() }));
+            var loader = Asset<GameModeTypeVariableValueLoadUtility>();
+            var system = System<SaveSystem>(File("mode", new[] { chosen }, new[] { Asset<GameModeTypeSOVariableValueSaveUtility>() }, new[] { loader }));
 
-            SaveAndLoad(system, () => chosen.value = Saved<GameModeType>("quick play"));
+            // The next run makes the types anew, with new instance IDs.
+            SaveAndLoad(system, () =>
+            {
+                Object.DestroyImmediate(campaign);
+                campaign = Saved<GameModeType>("campaign");
+                Get<GameModeTypeRuntimeSetReference>(loader, "possibleSOs").value = new List<GameModeType> { Saved<GameModeType>("quick play"), campaign };
+            });
 
             Assert.Same(campaign, chosen.value);
             Assert.Equal("campaign", chosen.valueGUID);
