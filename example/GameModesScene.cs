@@ -6,6 +6,7 @@ using LANREVAN.GameModes.Campaign;
 using LANREVAN.GameModes.CustomPlay;
 using LANREVAN.Incidents;
 using LANREVAN.ModularSetup;
+using LANREVAN.ModularSetup.Conditions;
 using UnityEngine;
 using static Example.Program;
 
@@ -21,11 +22,15 @@ namespace Example
             var currentGameMode = Asset<GameModeVariable>("Current Game Mode");
             var currentMission = Asset<CampaignMissionVariable>("Current Campaign Mission");
 
-            // A campaign mission with two incidents of one goal each.
+            // A campaign mission with two incidents of one goal each, completed by its condition event once the player acts.
+            var alarmRaised = Asset<BoolVariable>("Alarm Raised");
             var raiseAlarm = Asset<IncidentGoal>("Raise The Alarm");
             raiseAlarm.Title.value = "Raise the alarm";
+            CompleteWhen(raiseAlarm, alarmRaised);
+            var valveClosed = Asset<BoolVariable>("Valve Closed");
             var closeValve = Asset<IncidentGoal>("Close The Valve");
             closeValve.Title.value = "Close the main valve";
+            CompleteWhen(closeValve, valveClosed);
             var missionIncidents = Asset<IncidentRuntimeSet>("Home Safety Incidents");
             foreach (var (name, goal) in new[] { ("Attic fire", raiseAlarm), ("Flooded cellar", closeValve) })
             {
@@ -62,9 +67,24 @@ namespace Example
             return IncidentsScene.RunScenario(scenario, () =>
             {
                 Console.WriteLine($"[{Time.time:0.00}s] The player raises the alarm and closes the main valve");
-                raiseAlarm.IsCompleted = true;
-                closeValve.IsCompleted = true;
+                alarmRaised.SetValue(true);
+                valveClosed.SetValue(true);
             }) && currentGameMode.value == campaign;
+        }
+
+        /// <summary>A condition event on the goal, met once the flag is true, whose met event completes the goal.</summary>
+        static void CompleteWhen(IncidentGoal goal, BoolVariable flag)
+        {
+            var isTrue = Asset<BoolCondition>(flag.name + " Is True");
+            EngineHost.SetField(isTrue, "variableRefrence", flag);
+            EngineHost.SetField(isTrue, "value", true);
+            var slot = EngineHost.Create<Condition>();
+            slot.conditionVariable = isTrue;
+            var conditionEvent = EngineHost.Create<ConditionEvent>();
+            conditionEvent.conditionName.value = flag.name;
+            ((List<Condition>)EngineHost.GetField(conditionEvent, "conditions")).Add(slot);
+            ((List<ConditionEvent>)EngineHost.GetField(goal, "conditions")).Add(conditionEvent);
+            Event(conditionEvent, "OnConditionsAreMet").AddListener(() => goal.IsCompleted = true);
         }
 
         static T Mode<T>(string name, GameModeType type, IncidentRuntimeSet scenario) where T : GameMode
