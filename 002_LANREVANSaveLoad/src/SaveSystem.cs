@@ -71,8 +71,12 @@ namespace LANREVAN.SaveLoad
                 }
 
                 // Save already returns Base64 text, so the outer JSON holds one Base64 string per
-                // file.
-                saveFileSaveList.list.Add(file.Save());
+                // file. A file whose Save returned null is left out.
+                string saveFileString = file.Save();
+                if (saveFileString != null)
+                {
+                    saveFileSaveList.list.Add(saveFileString);
+                }
             }
 
             // Json the data list

@@ -206,8 +206,8 @@ namespace LANREVAN.SpawnObjects
                         return;
                     }
 
-                    // The chosen entry stays in the list. With reuse off, the objectReplaced check
-                    // below is what prevents a repeat.
+                    // With reuse on, the chosen entry stays in the list. With reuse off, it is
+                    // removed once filled, so each location is drawn once.
                     SpawnLocation position =
                         currentSpawnObjectSpawnLocations[Random.Range(0,
                             currentSpawnObjectSpawnLocations.Count)];
@@ -216,6 +216,10 @@ namespace LANREVAN.SpawnObjects
                     {
                         position.SpawnObject(target.SpawnPrefab.value, replace);
                         spawned++;
+                        if (!allowReuseOfSpawnLocations.value)
+                        {
+                            currentSpawnObjectSpawnLocations.Remove(position);
+                        }
                     }
                     else
                     {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Limit the fps by setting target app fps and disabling vsync.
 /// </summary>
-public class limitfps : MonoBehaviour
+public class LimitFPS : MonoBehaviour
 {
     public int targetFrameRate = 30;
     

@@ -163,7 +163,7 @@ namespace Tests.InputAndMisc
             footsteps.PlayRandomFootStep();
             Assert.Equal(new[] { step }, EngineHost.PlayedClips(source));
 
-            go.AddComponent<limitfps>();
+            go.AddComponent<LimitFPS>();
             var toggled = new List<string>();
             var light = Add<Switch>(go, s =>
             {

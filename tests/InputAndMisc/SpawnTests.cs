@@ -115,6 +115,22 @@ namespace Tests.InputAndMisc
         }
 
         [Fact]
+        public void AddWithoutReuseFillsEachLocationOnce()
+        {
+            var spots = Level(room, new[] { floor }, new[] { floor }, new[] { floor });
+            var system = Asset<SpawnObjectsSystem>();
+            Set(system, "currentSpawnAreas", areas);
+            var crates = Spawnable(Fixed, 3);
+
+            // Add leaves the locations free, so each round lays one more object on every location.
+            for (int round = 1; round <= 5; round++)
+            {
+                system.SpawnObjectAdd(crates);
+                Assert.All(spots, s => Assert.Equal(round, Spawned(s)));
+            }
+        }
+
+        [Fact]
         public void OnlyTypedLocationsInMatchingAreasAreCandidates()
         {
             var wall = Asset<SpawnLocationType>("Wall");

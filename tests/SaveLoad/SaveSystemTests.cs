@@ -147,6 +147,21 @@ namespace Tests.SaveLoad
         }
 
         [Fact]
+        public void AFileLeftOutOfTheSaveDoesNotStopTheOthersLoading()
+        {
+            var volume = Saved<FloatVariable>("volume");
+            var system = System<SaveSystem>(File("settings", new[] { volume }, load: new[] { Asset<FloatVariableValueLoadUtility>() }),
+                File("journal", new[] { Asset<StringVariable>("note") }));
+            var loadedGame = Count(Get<UnityEvent>(system, "onLoadGame"));
+            volume.value = 0.75f;
+
+            SaveAndLoad(system, () => volume.value = 0f);
+
+            Assert.Equal(0.75f, volume.value);
+            Assert.Equal(1, loadedGame());
+        }
+
+        [Fact]
         public void ProfileVariablesAreSavedByGuidOrInstanceIdAndMatchedBack()
         {
             var high = Saved<QualityProfile>("high");
