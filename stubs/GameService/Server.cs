@@ -20,7 +20,6 @@ namespace GameService
     {
         public sealed class Session
         {
-            public string User;
             public bool LoggedOut;
             public string PlayerData = "";
             public int Heartbeats;
@@ -80,12 +79,12 @@ namespace GameService
         }
 
         /// <summary>Host side: a session as a licensed login would have opened it; returns its code.</summary>
-        public string OpenSession(string user)
+        public string OpenSession()
         {
             lock (sessions)
             {
                 var code = "S-" + ++sessionCount;
-                sessions[code] = new Session { User = user };
+                sessions[code] = new Session();
                 return code;
             }
         }

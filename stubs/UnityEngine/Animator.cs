@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): Animator parameters and a plain state per layer.
 // A state plays for its length (one second unless given) of game time; normalizedTime runs from 0 up.
+// The stand-in has no transitions: a state starts at once and IsInTransition is always false.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,8 +17,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        readonly Dictionary<int, (int hash, float length, double start, double transitionEnd)> states =
-            new Dictionary<int, (int, float, double, double)>();
+        readonly Dictionary<int, (int hash, float length, double start)> states =
+            new Dictionary<int, (int, float, double)>();
 
         public float speed { get; set; } = 1f;
 
@@ -37,7 +38,7 @@ namespace UnityEngine
 
         /// <summary>Starts a state of the given length in seconds on a layer.</summary>
         public void Play(string stateName, int layer, float normalizedTime, float length) =>
-            states[layer] = (StringToHash(stateName), length, Time.timeAsDouble - normalizedTime * length, 0);
+            states[layer] = (StringToHash(stateName), length, Time.timeAsDouble - normalizedTime * length);
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -45,6 +46,6 @@ namespace UnityEngine
             return new AnimatorStateInfo { hash = s.hash, len = s.length, normalized = (float)((Time.timeAsDouble - s.start) * speed / s.length) };
         }
 
-        public bool IsInTransition(int layerIndex) => states.TryGetValue(layerIndex, out var s) && Time.timeAsDouble < s.transitionEnd;
+        public bool IsInTransition(int layerIndex) => false;
     }
 }

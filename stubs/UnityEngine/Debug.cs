@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (not Unity itself): Debug writes to the console and to
-// Application.logMessageReceived; the host side keeps the lines it logged.
+// Stand-in for the Unity engine (not Unity itself): Debug writes to the console; the host side keeps the
+// lines it logged.
 using System;
 
 namespace UnityEngine
@@ -15,7 +15,6 @@ namespace UnityEngine
             string prefix = type == LogType.Log ? "" : type == LogType.Warning ? "Warning: " : type == LogType.Exception ? "Exception: " : "Error: ";
             Console.WriteLine(prefix + text);
             EngineHost.Logged(type, text);
-            Application.RaiseLog(text, type);
         }
 
         public static void Log(object message) => Write(LogType.Log, message);
@@ -30,8 +29,6 @@ namespace UnityEngine
         /// <summary>Pauses the editor; a player has no editor, so nothing happens.</summary>
         public static void Break() { }
 
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 }

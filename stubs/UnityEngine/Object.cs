@@ -69,13 +69,6 @@ namespace UnityEngine
             PlayerLoop.QueueDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (Alive(obj)) obj.DestroyNow();
-        }
-
         internal virtual void DestroyNow()
         {
             destroyed = true;
@@ -95,15 +88,8 @@ namespace UnityEngine
         static bool IsActiveForFind(Object o) =>
             !(o is Component c) || c.gameObject.activeInHierarchy;
 
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Live().OfType<T>().Where(IsActiveForFind).OrderBy(o => o.instanceId).ToArray();
-
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-
-        public static Object[] FindObjectsOfType(Type type) =>
-            Live().Where(o => type.IsInstanceOfType(o) && IsActiveForFind(o)).OrderBy(o => o.instanceId).ToArray();
 
         // ---- Instantiate ----
 

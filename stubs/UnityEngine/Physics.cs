@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself): plain physics. Colliders have world-space bounds;
-// Physics.Raycast and Physics.OverlapBox test those bounds with layer masks and trigger rules. There is
-// no rigid-body simulation; CharacterController moves its transform.
+// Physics.Raycast and Physics.OverlapBox test those bounds with layer masks and trigger rules; a ray cast
+// skips colliders that hold its start. There is no rigid-body simulation; CharacterController moves its
+// transform. The layer table holds "Default"; the host names the other layers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +25,7 @@ namespace UnityEngine
         internal static void ResetNames()
         {
             Array.Clear(names, 0, names.Length);
-            names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water"; names[5] = "UI";
+            names[0] = "Default";
         }
 
         static LayerMask() => ResetNames();
@@ -103,8 +104,6 @@ namespace UnityEngine
             distance = (float)Math.Max(0, tMin);
             return tMax >= Math.Max(0, tMin);
         }
-
-        public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
     }
 
     public class Collider : Component
@@ -130,15 +129,6 @@ namespace UnityEngine
                 return b;
             }
         }
-
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = default;
-            if (!bounds.IntersectRay(ray, out float d) || d > maxDistance) return false;
-            hitInfo = Physics.MakeHit(this, ray, d);
-            return true;
-        }
     }
 
     public class BoxCollider : Collider
@@ -150,8 +140,6 @@ namespace UnityEngine
 
     public class Rigidbody : Component { }
 
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
     /// <summary>Moves its transform; it does not collide with anything (no physics simulation).</summary>
     public class CharacterController : Collider
     {
@@ -159,20 +147,12 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public Vector3 center { get; set; }
         public bool isGrounded { get; private set; } = true;
-        public Vector3 velocity { get; private set; }
         internal override Bounds LocalBox => new Bounds(center, new Vector3(radius * 2f, height, radius * 2f));
-
-        public CollisionFlags Move(Vector3 motion)
-        {
-            transform.position += motion;
-            velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-            return CollisionFlags.None;
-        }
 
         /// <summary>Moves at a speed in units per second (gravity is left out: there is no ground to stand on).</summary>
         public bool SimpleMove(Vector3 speed)
         {
-            Move(new Vector3(speed.x, 0f, speed.z) * Time.deltaTime);
+            transform.position += new Vector3(speed.x, 0f, speed.z) * Time.deltaTime;
             return isGrounded;
         }
     }
@@ -181,12 +161,11 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
         public const int AllLayers = ~0;
-        public static bool queriesHitTriggers { get; set; } = true;
 
         static IEnumerable<Collider> Candidates(int layerMask, QueryTriggerInteraction triggers) =>
             Object.Live().OfType<Collider>().Where(c => c.gameObject != null && c.enabled && c.gameObject.activeInHierarchy
                 && (layerMask & (1 << c.gameObject.layer)) != 0
-                && (!c.isTrigger || triggers == QueryTriggerInteraction.Collide || triggers == QueryTriggerInteraction.UseGlobal && queriesHitTriggers));
+                && (!c.isTrigger || triggers != QueryTriggerInteraction.Ignore));
 
         internal static RaycastHit MakeHit(Collider c, Ray ray, float distance)
         {
@@ -208,7 +187,7 @@ namespace UnityEngine
         {
             var hits = new List<RaycastHit>();
             foreach (var c in Candidates(layerMask, queryTriggerInteraction))
-                if (c.bounds.IntersectRay(ray, out float d) && d <= maxDistance) hits.Add(MakeHit(c, ray, d));
+                if (!c.bounds.Contains(ray.origin) && c.bounds.IntersectRay(ray, out float d) && d <= maxDistance) hits.Add(MakeHit(c, ray, d));
             return hits.OrderBy(h => h.distance).ToArray();
         }
 
@@ -224,10 +203,6 @@ namespace UnityEngine
             int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
             Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
 
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers,
-            QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
-            Raycast(ray, out _, maxDistance, layerMask, queryTriggerInteraction);
-
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation, int layerMask = AllLayers,
             QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
@@ -236,8 +211,5 @@ namespace UnityEngine
                 box.Encapsulate(center + orientation * Vector3.Scale(halfExtents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1)));
             return Candidates(layerMask, queryTriggerInteraction).Where(c => c.bounds.Intersects(box)).ToArray();
         }
-
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents) => OverlapBox(center, halfExtents, Quaternion.identity);
-
     }
 }

@@ -22,7 +22,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
+        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
         public float fieldOfView { get; set; } = 60f;
         public float focalLength { get; set; } = 50f;
         public float depth { get; set; }
@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>A perspective ray from the camera through a screen point (pixels, origin bottom left).</summary>
         public Ray ScreenPointToRay(Vector3 pos)
         {
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float tan = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             float aspect = (float)Screen.width / Screen.height;
             float nx = (pos.x / Screen.width * 2f - 1f) * tan * aspect;
             float ny = (pos.y / Screen.height * 2f - 1f) * tan;

@@ -110,15 +110,12 @@ namespace UnityEngine
             return t;
         }
 
-        public void SetSiblingIndex(int index)
+        public void SetAsFirstSibling()
         {
             if (parentField == null) return;
-            var list = parentField.children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+            parentField.children.Remove(this);
+            parentField.children.Insert(0, this);
         }
-
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 

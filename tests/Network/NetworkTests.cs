@@ -41,7 +41,7 @@ namespace Tests.Network
         /// <summary>Behind the licence check: the system holds the session code a licensed login would have given it.</summary>
         string Behind(NetworkDataSystem s)
         {
-            var session = service.OpenSession("ada");
+            var session = service.OpenSession();
             Set(s, "sessionCode", session);
             return session;
         }

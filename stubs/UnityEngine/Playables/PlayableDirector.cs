@@ -4,11 +4,8 @@ using System;
 
 namespace UnityEngine.Playables
 {
-    public enum PlayState { Paused, Playing }
-
     public class PlayableDirector : Behaviour
     {
-        public PlayState state { get; private set; }
         public bool playOnAwake { get; set; } = true;
         public double time { get; set; }
 
@@ -18,21 +15,16 @@ namespace UnityEngine.Playables
 
         public void Play()
         {
-            state = PlayState.Playing;
             played?.Invoke(this);
         }
 
         public void Pause()
         {
-            state = PlayState.Paused;
             paused?.Invoke(this);
         }
 
-        public void Resume() => Play();
-
         public void Stop()
         {
-            state = PlayState.Paused;
             time = 0;
             stopped?.Invoke(this);
         }

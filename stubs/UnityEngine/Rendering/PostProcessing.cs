@@ -47,8 +47,6 @@ namespace UnityEngine.Rendering.PostProcessing
             return effect;
         }
 
-        public bool HasSettings<T>() where T : PostProcessEffectSettings => settings.OfType<T>().Any();
-
         public bool TryGetSettings<T>(out T outSetting) where T : PostProcessEffectSettings
         {
             outSetting = settings.OfType<T>().FirstOrDefault();

@@ -7,13 +7,10 @@ using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene : IEquatable<Scene>
     {
         internal int handle;
         public string name => SceneManager.NameOf(handle);
-        public string path => name == null ? "" : "Assets/Scenes/" + name + ".unity";
         public GameObject[] GetRootGameObjects()
         {
             int h = handle;
@@ -31,9 +28,6 @@ namespace UnityEngine.SceneManagement
         internal static List<string> buildScenes = new List<string> { "Main" };
         static int active = 1;
 
-        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityEngine.Events.UnityAction<Scene, Scene> activeSceneChanged;
-
         internal static string NameOf(int handle) => handle >= 1 && handle <= buildScenes.Count ? buildScenes[handle - 1] : null;
 
         internal static void Reset(IEnumerable<string> scenes)
@@ -44,47 +38,33 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => new Scene { handle = active };
 
-        public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
-        public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex);
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) =>
-            sceneBuildIndex >= 0 && sceneBuildIndex < buildScenes.Count ? LoadSceneAsync(buildScenes[sceneBuildIndex]) : Fail("#" + sceneBuildIndex);
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             int handle = buildScenes.IndexOf(sceneName) + 1;
-            if (handle == 0) return Fail(sceneName);
+            if (handle == 0)
+            {
+                Debug.LogError($"No scene named '{sceneName}' in the host's scene list.");
+                return null;
+            }
             var op = new AsyncOperation();
             int frames = 0;
             PlayerLoop.Run(op, () =>
             {
                 op.progressField = Math.Min(0.9f, 0.45f * ++frames);
                 if (op.progressField < 0.9f || !op.allowSceneActivation) return false;
-                Activate(handle, mode);
+                Activate(handle);
                 op.Complete();
                 return true;
             });
             return op;
         }
 
-        static AsyncOperation Fail(string scene)
+        static void Activate(int handle)
         {
-            Debug.LogError($"Scene '{scene}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-            return null;
-        }
-
-        static void Activate(int handle, LoadSceneMode mode)
-        {
-            var old = GetActiveScene();
-            if (mode == LoadSceneMode.Single)
-                foreach (var go in old.GetRootGameObjects())
-                    if (!go.dontDestroyOnLoad) go.DestroyNow();
+            foreach (var go in GetActiveScene().GetRootGameObjects())
+                if (!go.dontDestroyOnLoad) go.DestroyNow();
             active = handle;
             Time.LevelLoaded();
-            sceneLoaded?.Invoke(GetActiveScene(), mode);
-            activeSceneChanged?.Invoke(old, GetActiveScene());
         }
     }
 }

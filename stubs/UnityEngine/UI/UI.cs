@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): the uGUI components as data with their events.
 // Nothing is drawn. Toggle.isOn and Slider.value raise onValueChanged on a real change; Image.fillAmount
-// and Slider.value are clamped; Button.onClick is raised by the host side's click (Press).
+// and Slider.value are clamped.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -18,7 +18,6 @@ namespace UnityEngine.UI
     {
         string textField = "";
         public virtual string text { get => textField; set => textField = value ?? ""; }
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
@@ -32,14 +31,12 @@ namespace UnityEngine.UI
     {
         public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
         public Mode mode { get; set; }
-        public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
     }
 
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Navigation navigation { get; set; } = Navigation.defaultNavigation;
-        public bool IsInteractable() => interactable;
+        public Navigation navigation { get; set; } = new Navigation { mode = Navigation.Mode.Automatic };
 
         public virtual void Select()
         {
@@ -47,18 +44,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable
-    {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-        /// <summary>A click (the host side's press): raises onClick when active and interactable.</summary>
-        public void Press()
-        {
-            if (isActiveAndEnabled && interactable) onClick.Invoke();
-        }
-    }
+    public class Button : Selectable { }
 
     public class Toggle : Selectable
     {
@@ -66,7 +52,6 @@ namespace UnityEngine.UI
 
         bool on;
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public ToggleGroup group { get; set; }
 
         public bool isOn
         {
@@ -81,10 +66,6 @@ namespace UnityEngine.UI
 
     }
 
-    public class ToggleGroup : UIBehaviour
-    {
-    }
-
     public class Slider : Selectable
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
@@ -94,7 +75,6 @@ namespace UnityEngine.UI
         /// <summary>A new bound clamps the current value at once, raising onValueChanged when it moves.</summary>
         public float minValue { get => min; set { min = value; this.value = current; } }
         public float maxValue { get => max; set { max = value; this.value = current; } }
-        public bool wholeNumbers { get; set; }
 
         public float value
         {
@@ -102,7 +82,6 @@ namespace UnityEngine.UI
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
                 if (current == v) return;
                 current = v;
                 onValueChanged.Invoke(v);
@@ -121,7 +100,6 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public bool isFocused { get; private set; }
-        public int characterLimit { get; set; }
         public ContentType contentType { get; set; }
         public int caretPosition { get; set; }
 
@@ -131,7 +109,6 @@ namespace UnityEngine.UI
             set
             {
                 value = value ?? "";
-                if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
                 if (textField == value) return;
                 textField = value;
                 onValueChanged.Invoke(value);
