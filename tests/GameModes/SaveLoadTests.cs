@@ -64,7 +64,8 @@ namespace Tests.GameModes
             // The next run makes the types anew, with new instance IDs.
             SaveAndLoad(system, () =>
             {
-                Object.DestroyImmediate(campaign);
+                Object.Destroy(campaign);
+                EngineHost.Frame();
                 campaign = Saved<GameModeType>("campaign");
                 Get<GameModeTypeRuntimeSetReference>(loader, "possibleSOs").value = new List<GameModeType> { Saved<GameModeType>("quick play"), campaign };
             });
