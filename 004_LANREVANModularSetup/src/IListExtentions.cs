@@ -15,7 +15,7 @@ public static class IListExtentions
         var last = count - 1;
         for (var i = 0; i < last; ++i)
 		{
-            // The upper bound is exclusive, so r lies in i..count-1. Lists with fewer than two
+            // The upper bound is exclusive, so random lies in i..count-1. Lists with fewer than two
             // items stay as they are.
             var random = UnityEngine.Random.Range(i, count);
             var tmp = ts[i];

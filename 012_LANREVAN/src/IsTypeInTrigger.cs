@@ -102,7 +102,11 @@ public abstract class IsTypeInTrigger<T> : MonoBehaviourBase
                         if (inTriggerObjects.Contains(target))
                             continue;
                         // An object already inside at the previous pass stays listed without entering again.
-                        if (lastInTriggerObjects.Contains(target)) { inTriggerObjects.Add(target); continue; }
+                        if (lastInTriggerObjects.Contains(target))
+                        {
+                            inTriggerObjects.Add(target);
+                            continue;
+                        }
 
                         DebugMessage.Log(debug, this, "Object " + target + " enters trigger");
                         enteringTarget = target;

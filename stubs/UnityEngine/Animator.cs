@@ -7,22 +7,14 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        internal int hash;
-        internal float len;
         internal float normalized;
         public float normalizedTime => normalized;
-        public float length => len;
     }
 
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        readonly Dictionary<int, (int hash, float length, double start)> states =
-            new Dictionary<int, (int, float, double)>();
-
-        public float speed { get; set; } = 1f;
-
-        public static int StringToHash(string name) => name == null ? 0 : name.GetHashCode();
+        readonly Dictionary<int, (float length, double start)> states = new Dictionary<int, (float, double)>();
 
         T Get<T>(string name) => parameters.TryGetValue(name, out var v) && v is T t ? t : default;
 
@@ -34,16 +26,14 @@ namespace UnityEngine
         public bool GetBool(string name) => Get<bool>(name);
         public void SetTrigger(string name) => parameters[name] = true;
 
-        public void Play(string stateName, int layer = 0, float normalizedTime = 0f) => Play(stateName, layer, normalizedTime, 1f);
-
         /// <summary>Starts a state of the given length in seconds on a layer.</summary>
         public void Play(string stateName, int layer, float normalizedTime, float length) =>
-            states[layer] = (StringToHash(stateName), length, Time.timeAsDouble - normalizedTime * length);
+            states[layer] = (length, Time.timeAsDouble - normalizedTime * length);
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            if (!states.TryGetValue(layerIndex, out var s)) return new AnimatorStateInfo { len = 1f, normalized = 0f };
-            return new AnimatorStateInfo { hash = s.hash, len = s.length, normalized = (float)((Time.timeAsDouble - s.start) * speed / s.length) };
+            if (!states.TryGetValue(layerIndex, out var s)) return new AnimatorStateInfo { normalized = 0f };
+            return new AnimatorStateInfo { normalized = (float)((Time.timeAsDouble - s.start) / s.length) };
         }
 
         public bool IsInTransition(int layerIndex) => false;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): audio as data. There is no sound device: an
-// AudioSource records what it was asked to play and plays for its clip's length of game time.
+// AudioSource records what it was asked to play.
 using System;
 using System.Collections.Generic;
 
@@ -18,28 +18,15 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         internal readonly List<AudioClip> played = new List<AudioClip>();
-        double startedAt = double.NaN;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool playOnAwake { get; set; } = true;
-
-        public float time => double.IsNaN(startedAt) ? 0f : (float)(Time.timeAsDouble - startedAt);
-
-        public bool isPlaying =>
-            !double.IsNaN(startedAt) && clip != null && isActiveAndEnabled && (loop || Time.timeAsDouble - startedAt < clip.length);
 
         public void Play()
         {
-            if (clip == null) return;
-            startedAt = Time.timeAsDouble;
-            played.Add(clip);
+            if (clip != null) played.Add(clip);
         }
 
-        public void Stop() => startedAt = double.NaN;
-        public void Pause() => startedAt = double.NaN;
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
 

@@ -45,7 +45,7 @@ namespace UnityEngine
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
         double waitUntil = -1;
-        public float waitTime { get; set; }
+        readonly float waitTime;
         public WaitForSecondsRealtime(float time) { waitTime = time; }
 
         public override bool keepWaiting
@@ -76,15 +76,12 @@ namespace UnityEngine
         public bool isDone => isDoneField;
         public float progress => progressField;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
 
         internal void Complete()
         {
             if (isDoneField) return;
             progressField = 1f;
             isDoneField = true;
-            completed?.Invoke(this);
         }
     }
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public Scene scene => sceneField;
         public string tag { get; set; } = "Untagged";
 
@@ -97,9 +96,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) =>
             components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 
-        public Component GetComponent(string type) =>
-            components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
@@ -138,14 +134,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError($"SendMessage {methodName} has no receiver!");
         }
-
-        // ---- lookup ----
-
-        public static GameObject Find(string name) =>
-            Live().OfType<GameObject>().Where(g => g.activeInHierarchy)
-                .FirstOrDefault(g => name.Contains('/') ? PathOf(g) == name.TrimStart('/') || PathOf(g).EndsWith("/" + name) : g.name == name);
-
-        static string PathOf(GameObject g) => g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
 
         internal override void DestroyNow()
         {

@@ -65,8 +65,6 @@ namespace UnityEngine
             return clientRect;
         }
 
-        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) => Window(id, clientRect, func, new GUIContent(text), null);
-
         public static void DragWindow(Rect position) { }
     }
 
@@ -74,7 +72,6 @@ namespace UnityEngine
     {
         public static void Space(float pixels) { }
 
-        public static void Label(string text, params GUILayoutOption[] options) => GUI.labels.Add(text);
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.labels.Add(text);
         public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) => GUI.labels.Add(content.text);
 

@@ -58,13 +58,6 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 1920;
         public static int height { get; internal set; } = 1080;
-        public static bool fullScreen { get; set; } = true;
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
     }
 
     /// <summary>Quality levels by name (the host sets the list); the current level is an index into it.</summary>
@@ -88,9 +81,6 @@ namespace UnityEngine
 
         public static int GetQualityLevel() => current;
 
-        public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
-
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) =>
-            current = Mathf.Clamp(index, 0, levels.Length - 1);
+        public static void SetQualityLevel(int index) => current = Mathf.Clamp(index, 0, levels.Length - 1);
     }
 }

@@ -11,11 +11,6 @@ namespace UnityEngine
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public Vector2 position { get => new Vector2(x, y); set { x = value.x; y = value.y; } }
-        public Vector2 size { get => new Vector2(width, height); set { width = value.x; height = value.y; } }
-        public float xMax => x + width;
-        public float yMax => y + height;
-        public bool Contains(Vector2 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
     }
 
     public enum LightShadows { None, Hard, Soft }
@@ -25,7 +20,6 @@ namespace UnityEngine
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
         public float fieldOfView { get; set; } = 60f;
         public float focalLength { get; set; } = 50f;
-        public float depth { get; set; }
 
         /// <summary>A perspective ray from the camera through a screen point (pixels, origin bottom left).</summary>
         public Ray ScreenPointToRay(Vector3 pos)
@@ -43,15 +37,9 @@ namespace UnityEngine
     {
         public LightShadows shadows { get; set; }
         public float intensity { get; set; } = 1f;
-        public float range { get; set; } = 10f;
-        public Color color { get; set; } = Color.white;
     }
 
-    public class LensFlare : Behaviour
-    {
-        public float brightness { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
-    }
+    public class LensFlare : Behaviour { }
 
     public class Shader : Object
     {
@@ -63,17 +51,14 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
         public Material(Material source)
         {
-            shader = source.shader;
             foreach (var p in source.properties) properties[p.Key] = p.Value;
             name = source.name;
         }
 
-        public Shader shader { get; set; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public Texture mainTexture { get => Get<Texture>("_MainTex"); set => properties["_MainTex"] = value; }
 
         T Get<T>(string name) => properties.TryGetValue(name, out var v) && v is T t ? t : default;
 
@@ -81,27 +66,18 @@ namespace UnityEngine
         public float GetFloat(string name) => Get<float>(name);
         public void SetColor(string name, Color value) => properties[name] = value;
         public Color GetColor(string name) => Get<Color>(name);
-        public void SetTexture(string name, Texture value) => properties[name] = value;
-        public Texture GetTexture(string name) => Get<Texture>(name);
     }
 
-    public class Texture : Object
-    {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
     }
 
     public class Mesh : Object
@@ -112,7 +88,6 @@ namespace UnityEngine
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public Vector3[] normals { get; set; } = new Vector3[0];
         public int vertexCount => vertices.Length;
-        public Bounds bounds { get; set; }
 
         public int[] triangles
         {
@@ -126,7 +101,6 @@ namespace UnityEngine
             set { while (submeshes.Count < value) submeshes.Add(new int[0]); if (submeshes.Count > value) submeshes.RemoveRange(value, submeshes.Count - value); }
         }
 
-        public Vector2[] uv { get => uvs[0].ToArray(); set => uvs[0] = value.ToList(); }
         public Vector2[] uv4 { get => uvs[3].ToArray(); set => uvs[3] = value.ToList(); }
 
         public void SetUVs(int channel, List<Vector2> list) => uvs[channel] = list.ToList();
@@ -137,15 +111,12 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh sharedMesh { get; set; }
-        public Mesh mesh { get => sharedMesh; set => sharedMesh = value; }
     }
 
     public class Renderer : Component
     {
         Material[] sharedMats = new Material[0];
         bool instanced;
-
-        public bool enabled { get; set; } = true;
 
         public Material[] sharedMaterials { get => sharedMats.ToArray(); set => sharedMats = value?.ToArray() ?? new Material[0]; }
 
@@ -163,17 +134,6 @@ namespace UnityEngine
             }
             set { sharedMats = value?.ToArray() ?? new Material[0]; instanced = true; }
         }
-
-        public Material material { get => materials.FirstOrDefault(); set => materials = new[] { value }; }
-
-        public Bounds bounds
-        {
-            get
-            {
-                var mesh = GetComponent<MeshFilter>()?.sharedMesh;
-                return mesh == null ? new Bounds(transform.position, Vector3.zero) : new Bounds(transform.TransformPoint(mesh.bounds.center), Vector3.Scale(mesh.bounds.size, transform.lossyScale));
-            }
-        }
     }
 
     public class MeshRenderer : Renderer { }
@@ -188,29 +148,7 @@ namespace UnityEngine
         public Camera worldCamera { get; set; }
     }
 
-    public class ParticleSystem : Component
-    {
-        bool playing;
-
-        public bool isPlaying => playing;
-        public float time { get; set; }
-        public MainModule main => new MainModule(this);
-
-        public void Play() => playing = true;
-        public void Play(bool withChildren) => playing = true;
-        public void Stop() => playing = false;
-        public void Stop(bool withChildren) => playing = false;
-        public void Pause() => playing = false;
-        public void Clear() { }
-
-        public struct MainModule
-        {
-            readonly ParticleSystem system;
-            internal MainModule(ParticleSystem system) { this.system = system; }
-            public float duration => 5f;
-            public bool loop { get; set; }
-        }
-    }
+    public class ParticleSystem : Component { }
 }
 
 namespace UnityEngine.Rendering

@@ -184,7 +184,7 @@ namespace UnityEngine
                 if (c is Behaviour b) ((Behaviour)copy).enabledField = b.enabledField;
                 map[c] = copy;
             }
-            foreach (Transform child in st)
+            foreach (Transform child in st.children.ToList())
             {
                 var childClone = CloneStructure(child.gameObject, map);
                 childClone.transform.SetParentRaw(go.transform);

@@ -1,15 +1,12 @@
 // Stand-in for the Unity engine (not Unity itself): Transform, a hierarchy with local and world
 // position, rotation and scale. Setting the parent keeps the world pose; children follow their parent.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 localPos;
         Quaternion localRot = Quaternion.identity;
@@ -26,11 +23,9 @@ namespace UnityEngine
             localScl = scale;
         }
 
-        public bool hasChanged { get; set; }
-
-        public Vector3 localPosition { get => localPos; set { localPos = value; hasChanged = true; } }
-        public Quaternion localRotation { get => localRot; set { localRot = Quaternion.Normalize(value); hasChanged = true; } }
-        public Vector3 localScale { get => localScl; set { localScl = value; hasChanged = true; } }
+        public Vector3 localPosition { get => localPos; set => localPos = value; }
+        public Quaternion localRotation { get => localRot; set => localRot = Quaternion.Normalize(value); }
+        public Vector3 localScale { get => localScl; set => localScl = value; }
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public Vector3 position
@@ -50,7 +45,6 @@ namespace UnityEngine
         public Vector3 lossyScale => parentField == null ? localScl : Vector3.Scale(parentField.lossyScale, localScl);
 
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
         public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
@@ -95,19 +89,6 @@ namespace UnityEngine
             parentField?.children.Remove(this);
             parentField = p;
             p?.children.Add(this);
-            hasChanged = true;
-        }
-
-        public Transform Find(string n)
-        {
-            var parts = n.Split('/');
-            var t = this;
-            foreach (var part in parts)
-            {
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
         }
 
         public void SetAsFirstSibling()
@@ -116,8 +97,6 @@ namespace UnityEngine
             parentField.children.Remove(this);
             parentField.children.Insert(0, this);
         }
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         // ---- space conversions ----
 
@@ -129,8 +108,6 @@ namespace UnityEngine
             return parentField == null ? local : parentField.TransformPoint(local);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
-
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var inParent = parentField == null ? p : parentField.InverseTransformPoint(p);
@@ -139,48 +116,16 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
 
         // ---- movement ----
 
-        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
+        /// <summary>Rotates about the object's own axes.</summary>
+        public void Rotate(float xAngle, float yAngle, float zAngle) => localRotation = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
 
-        public void Translate(Vector3 translation, Space relativeTo) =>
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
+        public void LookAt(Transform target)
         {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRot * q;
-            else rotation = q * rotation;
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) => Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-
-        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) localRotation = localRot * Quaternion.AngleAxis(angle, axis);
-            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-
-        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-
-        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            var d = worldPosition - position;
-            if (d.sqrMagnitude > Vector3.kEpsilon) rotation = Quaternion.LookRotation(d, worldUp);
+            var d = target.position - position;
+            if (d.sqrMagnitude > Vector3.kEpsilon) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
     }
 }

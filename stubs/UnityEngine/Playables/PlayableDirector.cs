@@ -7,7 +7,6 @@ namespace UnityEngine.Playables
     public class PlayableDirector : Behaviour
     {
         public bool playOnAwake { get; set; } = true;
-        public double time { get; set; }
 
         public event Action<PlayableDirector> played;
         public event Action<PlayableDirector> paused;
@@ -25,7 +24,6 @@ namespace UnityEngine.Playables
 
         public void Stop()
         {
-            time = 0;
             stopped?.Invoke(this);
         }
     }

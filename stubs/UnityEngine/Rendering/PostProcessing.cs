@@ -17,10 +17,7 @@ namespace UnityEngine.Rendering.PostProcessing
     [Serializable] public sealed class FloatParameter : ParameterOverride<float> { }
     [Serializable] public sealed class KernelSizeParameter : ParameterOverride<KernelSize> { }
 
-    public class PostProcessEffectSettings : ScriptableObject
-    {
-        public bool active = true;
-    }
+    public class PostProcessEffectSettings : ScriptableObject { }
 
     public sealed class ColorGrading : PostProcessEffectSettings
     {
@@ -58,8 +55,6 @@ namespace UnityEngine.Rendering.PostProcessing
     {
         PostProcessProfile instance;
         PostProcessProfile shared;
-
-        public float priority;
 
         public PostProcessProfile sharedProfile { get => shared; set { shared = value; instance = null; } }
 

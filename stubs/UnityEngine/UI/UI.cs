@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): the uGUI components as data with their events.
-// Nothing is drawn. Toggle.isOn and Slider.value raise onValueChanged on a real change; Image.fillAmount
+// Nothing is drawn. Toggle.isOn raises onValueChanged on a real change; Image.fillAmount
 // and Slider.value are clamped.
 using System;
 using UnityEngine.Events;
@@ -12,15 +12,13 @@ namespace UnityEngine.UI
         public virtual Color color { get; set; } = Color.white;
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         string textField = "";
         public virtual string text { get => textField; set => textField = value ?? ""; }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         float fill = 1f;
         public Sprite sprite { get; set; }
@@ -68,36 +66,24 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        [Serializable] public class SliderEvent : UnityEvent<float> { }
-
         float current, min, max = 1f;
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        /// <summary>A new bound clamps the current value at once, raising onValueChanged when it moves.</summary>
+        /// <summary>A new bound clamps the current value at once.</summary>
         public float minValue { get => min; set { min = value; this.value = current; } }
         public float maxValue { get => max; set { max = value; this.value = current; } }
 
         public float value
         {
             get => current;
-            set
-            {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (current == v) return;
-                current = v;
-                onValueChanged.Invoke(v);
-            }
+            set => current = Mathf.Clamp(value, minValue, maxValue);
         }
-
     }
 
     public class InputField : Selectable
     {
-        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
 
         string textField = "";
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public bool isFocused { get; private set; }
         public ContentType contentType { get; set; }
@@ -106,13 +92,7 @@ namespace UnityEngine.UI
         public string text
         {
             get => textField;
-            set
-            {
-                value = value ?? "";
-                if (textField == value) return;
-                textField = value;
-                onValueChanged.Invoke(value);
-            }
+            set => textField = value ?? "";
         }
 
         public void ActivateInputField() => isFocused = true;

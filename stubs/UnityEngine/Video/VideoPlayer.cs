@@ -17,10 +17,6 @@ namespace UnityEngine.Video
         bool playing;
 
         public VideoClip clip { get; set; }
-        public bool isLooping { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public bool isPlaying => playing;
-        public double time => playing ? Time.timeAsDouble - startedAt : 0;
 
         public event EventHandler started;
         public event EventHandler loopPointReached;
@@ -36,13 +32,9 @@ namespace UnityEngine.Video
                 if (!playing || this == null) return true;
                 if (clip == null || Time.timeAsDouble - startedAt < clip.length) return false;
                 loopPointReached?.Invoke(this);
-                if (isLooping) { startedAt = Time.timeAsDouble; return false; }
                 playing = false;
                 return true;
             });
         }
-
-        public void Pause() => playing = false;
-        public void Stop() => playing = false;
     }
 }

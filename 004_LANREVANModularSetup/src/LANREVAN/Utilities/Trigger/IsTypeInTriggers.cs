@@ -102,7 +102,11 @@ namespace LANREVAN.Utilities.Trigger
                             if (!inTriggerObjects.Contains(target))
                             {
                                 // Found in the previous pass too: it stays inside, with no new enter event.
-                                if (lastInTriggerObjects.Contains(target)) { inTriggerObjects.Add(target); continue; }
+                                if (lastInTriggerObjects.Contains(target))
+                                {
+                                    inTriggerObjects.Add(target);
+                                    continue;
+                                }
                                 DebugMessage.Log(debug, this, "Object " + target + " enters trigger");
                                 enteringTarget = target;
                                 SetVariableTarget(enteringTargetVariable, target);
