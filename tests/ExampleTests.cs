@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -33,8 +35,12 @@ namespace Tests
             // 017: the login is refused by the game service stand-in.
             Assert.Contains("address setting 'Game Service Address': http://127.0.0.1:", text);
             Assert.Contains("Login refused: response code 424, login success False", text);
-            // 002: the state is saved at the end.
-            Assert.Contains("'Local Save System' saved", text);
+            // 002: the state is saved at the end, and the next session loads it.
+            var saved = Regex.Match(text, "picks quality '(\\w+)'.*'Local Save System' saved (\\d+) session", RegexOptions.Singleline);
+            Assert.True(saved.Success, text);
+            EngineHost.Play();
+            var next = Printed(() => Assert.True(Example.SaveLoadScene.Run()));
+            Assert.Matches($"'Local Save System' loaded: quality '{saved.Groups[1]}', .* in {saved.Groups[2]} earlier session", next);
         }
     }
 }

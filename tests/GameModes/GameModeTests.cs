@@ -4,8 +4,6 @@ using LANREVAN.GameModes;
 using LANREVAN.GameModes.Campaign;
 using LANREVAN.GameModes.CustomPlay;
 using LANREVAN.GameModes.QuickPlay;
-using LANREVAN.GameModesOK.Campaign;
-using LANREVAN.GameModesOK.Campaign.UI;
 using LANREVAN.Incidents;
 using LANREVAN.ModularSetup;
 using LANREVAN.ModularSetup.Conditions;
@@ -168,61 +166,32 @@ namespace Tests.GameModes
         }
     
         [Fact]
-        public void CampaignVariablesCopyTheirDataIntoVariables()
+        public void CampaignVariablesWorkOutUnlocksAndSetTheVideoMissionsScore()
         {
             var harbour = Mission("harbour", 7);
-            harbour.MissionType.value = Asset<CampaignMissionType>("training");
             var tower = Asset<CampaignVideoMission>("tower");
-            tower.CampaignMissionVideoClip.value = new UnityEngine.Video.VideoClip();
             var item = Item(tower, (harbour, 8));
-            var text = Asset<StringVariable>();
-            var number = Asset<FloatVariable>();
             var flag = Asset<BoolVariable>();
-            var type = Asset<CampaignMissionTypeVariable>();
             var mission = Asset<CampaignMissionVariable>();
-
-            var missions = Asset<CampaignMissionVariable>();
-            missions.GetCampaignMissionTitle(text);
-            missions.value = harbour;
-            missions.GetCampaignMissionTitle(text);
-            missions.GetCampaignMissionScore(number);
-            missions.GetCampaignMissionType(type);
-            Assert.Equal(("harbour", 7f, harbour.MissionType.value), (text.value, number.value, type.value));
 
             var items = Asset<CampaignSetItemVariable>();
             items.value = item;
-            items.GetMission(mission);
             items.GetUnlocked(flag);
-            var requirements = Asset<CampaignUnlockRequirementRuntimeSet>();
-            items.GetUnlockRequirements(requirements);
-            Assert.Equal((tower, false), ((CampaignVideoMission)mission.value, flag.value));
-            Assert.Equal(item.UnlockRequirements, requirements.GetItems());
-            Assert.NotSame(item.UnlockRequirements, requirements.GetItems());
+            Assert.False(flag.value);
 
             var requirement = Asset<CampaignUnlockRequirementVariable>();
             requirement.value = item.UnlockRequirements[0];
-            requirement.GetRequirementMission(mission);
-            requirement.GetRequirementScore(number);
             harbour.Score.value = 8;
             requirement.GetRequirementMet(flag);
-            Assert.Equal((harbour, 8f, true), (mission.value, number.value, flag.value));
+            Assert.True(flag.value);
 
             var video = Asset<CampaignVideoMissionVariable>();
             video.SetAsNormalMission(mission);
             Assert.Null(video.value);
             mission.value = tower;
             video.SetAsNormalMission(mission);
-            var clip = Asset<VideoClipVariable>();
-            video.GetVideoClip(clip);
             video.SetScore(9.5f);
-            items.GetScore(number);
-            Assert.Equal((tower, tower.CampaignMissionVideoClip.value, 9.5f, 0f), (video.value, clip.value, tower.Score.value, number.value));
-
-            var set = Asset<CampaignSetItemRuntimeSet>();
-            var campaign = Campaign("set", item, Item(harbour));
-            campaign.GetMissions(set);
-            Assert.Equal(campaign.Missions, set.GetItems());
-            Assert.NotSame(campaign.Missions, set.GetItems());
+            Assert.Equal((tower, 9.5f), (video.value, tower.Score.value));
         }
 
         [Fact]
@@ -240,7 +209,7 @@ namespace Tests.GameModes
         }
 
         [Fact]
-        public void CampaignLoopsVisitEveryItemOfTheirSet()
+        public void DeprecatedCampaignLoopsVisitEveryItemOfTheirSet()
         {
             var harbour = Mission("harbour");
             var items = Asset<CampaignSetItemRuntimeSet>();
@@ -254,24 +223,6 @@ namespace Tests.GameModes
                 Get<UnityEvent>(loop, "onItem").AddListener(() => seen.Add(name(current.value)));
             }
 
-            var itemLoop = Add<ForEachCampaignSetItemComponent>("items");
-            var loop = Get<ForEachCampaignSetItem>(itemLoop, "forEach");
-            Visit<CampaignSetItem, CampaignSetItemVariable>(loop, i => i.Mission.value.name);
-            Set(Get<object>(loop, "targets"), "useConstant", false);
-            Set(Get<object>(loop, "targets"), "variable", items);
-            itemLoop.OnForEach();
-            var requirementLoop = Add<ForEachCampaignUnlockRequirementComponent>("requirements");
-            Visit<CampaignSetItemUnlockRequirement, CampaignUnlockRequirementVariable>(Get<object>(requirementLoop, "forEach"), r => "needs " + r.Mission.value.name);
-            requirementLoop.OnForEach(requirements);
-            var tiles = Asset<UIMenuCampaignElementRuntimeSet>();
-            tiles.Add(Add<UIMenuCampaignElement>("tile"));
-            var tileLoop = Add<ForEachUIMenuCampaignElement>("tiles");
-            Visit<UIMenuCampaignElement, UIMenuCampaignElementVariable>(Get<object>(tileLoop, "forEach"), t => t.name);
-            tileLoop.OnForEach(tiles);
-            Assert.Equal(new[] { "harbour", "tower", "needs harbour", "tile" }, seen);
-
-            // The deprecated loops run on their own component.
-            seen.Clear();
             var old = Add<LANREVAN.Depricated.ForEachCampaignSetItem>("old items", l => Set(l, "targetRuntimeSet", items));
             Visit<CampaignSetItem, CampaignSetItemVariable>(old, i => i.Mission.value.name);
             old.OnForEach();

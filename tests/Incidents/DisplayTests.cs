@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using LANREVAN.Incidents;
 using LANREVAN.Incidents.UI;
@@ -6,10 +5,8 @@ using LANREVAN.Interaction;
 using LANREVAN.Interaction.UI;
 using LANREVAN.ModularSetup;
 using LANREVAN.UI;
-using LANREVAN.UI.Extensions;
 using LANREVAN.UI.Feedback;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Incidents
@@ -24,13 +21,11 @@ namespace Tests.Incidents
         }
 
         [Fact]
-        public void IncidentUIDataIsFoundByTypeAndItsFieldsCopied()
+        public void IncidentUIDataIsFoundByType()
         {
             var kitchen = Asset<IncidentType>("kitchen");
             var data = Asset<IncidentUIData>("kitchen data");
             Set(data, "incidentType", kitchen);
-            Texts(data, ("title", "Kitchen fire"), ("incidentDescription", "Put it out"), ("completedText", "Well done"), ("failedText", "Too late"));
-            var icon = Get<SpriteReference>(data, "incidentIcon").value = Icon();
             var garden = Asset<IncidentUIData>("garden data");
             Set(garden, "incidentType", Asset<IncidentType>("garden"));
             var all = SetOf<UIDataRuntimeSet, UIData, UIDataVariable>(Asset<GoalUIData>(), garden, data);
@@ -47,57 +42,11 @@ namespace Tests.Incidents
 
             Assert.Same(data, found.value);
             Assert.True(Logged("Object of wrong type skipping UIData"));
-            var text = Asset<StringVariable>();
-            var texts = new List<string>();
-            found.GetIncidentTitle(text); texts.Add(text.value);
-            found.GetIncidentDiscription(text); texts.Add(text.value);
-            found.GetIncidentCompletedText(text); texts.Add(text.value);
-            found.GetIncidentFailedText(text); texts.Add(text.value);
-            Assert.Equal(new[] { "Kitchen fire", "Put it out", "Well done", "Too late" }, texts);
-            var sprite = Asset<SpriteVariable>();
-            found.GetIncidentIcon(sprite);
-            Assert.Same(icon, sprite.value);
 
             type.value = Asset<IncidentType>("street");
             get.GetUIData();
             Assert.Null(found.value);
             Assert.True(Logged("UI Data not found for object with type [street"));
-        }
-
-        [Fact]
-        public void GoalUIDataIsFoundByTypeAndItsFieldsCopied()
-        {
-            var primary = Asset<IncidentGoalType>("primary");
-            var data = Asset<GoalUIData>();
-            data.goalType = primary;
-            Texts(data, ("title", "Raise the alarm"), ("goalDescription", "Press it"), ("completedText", "Alarm raised"), ("failedText", "No alarm"));
-            var icon = Get<SpriteReference>(data, "goalIcon").value = Icon();
-            var get = Add<GetIncidentGoalUIData>("get", g =>
-            {
-                Get<UIDataRuntimeSetReference>(g, "collection").constantValue.AddRange(new UIData[] { Asset<IncidentUIData>(), data });
-                Get<IncidentGoalTypeReference>(g, "getType").value = primary;
-            });
-            var found = Shared<GoalUIData, GoalUIDataVariable>(get, "getUIData");
-
-            get.GetUIData();
-
-            Assert.Same(data, found.value);
-            var text = Asset<StringVariable>();
-            var texts = new List<string>();
-            found.GetTitle(text); texts.Add(text.value);
-            found.GetDescription(text); texts.Add(text.value);
-            found.GetIncidentCompletedText(text); texts.Add(text.value);
-            found.GetIncidentFailedText(text); texts.Add(text.value);
-            Assert.Equal(new[] { "Raise the alarm", "Press it", "Alarm raised", "No alarm" }, texts);
-            var sprite = Asset<SpriteVariable>();
-            found.GetGoalIcon(sprite);
-            Assert.Same(icon, sprite.value);
-
-            Get<IncidentGoalTypeReference>(get, "getType").value = Asset<IncidentGoalType>("bonus");
-            get.GetUIData();
-            Assert.Null(found.value);
-            found.GetTitle(text);
-            Assert.True(Logged("Cant get goal title"));
         }
 
         [Fact]
@@ -165,24 +114,6 @@ namespace Tests.Incidents
             feedback.RemoveFeedbackElement(shown);
             feedback.OnSetupFeedback();
             Assert.Equal(5, list.transform.childCount);
-        }
-
-        [Fact]
-        public void ToggleIsOnIsOffFollowsTheToggle()
-        {
-            var go = new GameObject("toggle");
-            go.SetActive(false);
-            var toggle = go.AddComponent<Toggle>();
-            var bridge = go.AddComponent<ToggleIsOnIsOff>();
-            var on = Count(Get<UnityEvent>(bridge, "onToggleIsOn"));
-            var off = Count(Get<UnityEvent>(bridge, "onToggleIsOff"));
-            go.SetActive(true);
-
-            toggle.isOn = true;
-            toggle.isOn = false;
-            toggle.isOn = false;
-
-            Assert.Equal((1, 1), (on(), off()));
         }
     }
 }

@@ -58,17 +58,6 @@ namespace Tests.Incidents
             Get<List<ConditionEvent>>(goal, "conditions").Add(e);
         }
 
-        /// <summary>Wires a ForEach's targets and currentItem to assets and records the current item on each onItem.</summary>
-        protected static List<string> Loop<T, VarT>(LANREVAN.ModularSetup.ForEach.ForEach loop, ScriptableObject targets) where T : UnityEngine.Object where VarT : Variable<T, VarT>
-        {
-            Set(Get<object>(loop, "targets"), "useConstant", false);
-            Set(Get<object>(loop, "targets"), "variable", targets);
-            var current = Shared<T, VarT>(loop, "currentItem");
-            var seen = new List<string>();
-            Get<UnityEvent>(loop, "onItem").AddListener(() => seen.Add(current.value.name));
-            return seen;
-        }
-
         /// <summary>Runs a coroutine on the scriptable-object runner and steps frames until it has finished.</summary>
         protected static void Run(IEnumerator routine)
         {

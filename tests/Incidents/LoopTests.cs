@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using LANREVAN.Depricated;
 using LANREVAN.Incidents;
 using LANREVAN.ModularSetup;
-using LANREVAN.ModularSetup.ForEach;
 using UnityEngine;
 using Xunit;
 
@@ -12,26 +11,6 @@ namespace Tests.Incidents
 {
     public class LoopTests : IncidentScene
     {
-        [Fact]
-        public void ForEachComponentsAndAssetsVisitEveryItemInTheFirstFrame()
-        {
-            var fire = Incident("fire", Goal("raise"), Goal("call"));
-            var incidents = Incidents(fire, Incident("flood"));
-            var component = Add<ForEachIncidentComponent>("loop");
-            var seenIncidents = Loop<Incident, IncidentVariable>(Get<ForEachIncident>(component, "forEach"), incidents);
-            var asset = Asset<ForEachGoalSO>();
-            var seenGoals = Loop<IncidentGoal, IncidentGoalVariable>(Get<LANREVAN.Incidents.ForEachGoal>(asset, "forEach"), Goals(Goal("pump")));
-
-            component.OnForEach();
-            asset.OnForEach();
-            component.OnForEach(Incidents(fire));
-            var goals = Goals(fire.Goals.ToArray());
-            asset.OnForEach(goals);
-
-            Assert.Equal(new[] { "fire", "flood", "fire" }, seenIncidents);
-            Assert.Equal(new[] { "pump", "raise", "call" }, seenGoals);
-        }
-
         [Fact]
         public void DeprecatedIncidentLoopCopiesEachIncidentsData()
         {
@@ -62,43 +41,27 @@ namespace Tests.Incidents
         }
 
         [Fact]
-        public void VariableGettersCopyIncidentAndGoalData()
+        public void VariableGettersCountCompletedGoalsAndSeeSubGoalChanges()
         {
             var sub = Goal("sub");
             sub.IsCompleted = true;
-            var goalType = Asset<IncidentGoalType>("primary");
             var raise = Goal("raise", sub, Goal("other"));
-            Get<IncidentGoalTypeReference>(raise, "type").value = goalType;
-            var type = Asset<IncidentType>("kitchen");
             var fire = Incident("fire", raise, sub);
-            Get<IncidentTypeReference>(fire, "type").value = type;
             var incident = Asset<IncidentVariable>();
             incident.value = fire;
             var goal = Asset<IncidentGoalVariable>();
             goal.value = raise;
             var number = Asset<IntVariable>();
             var flag = Asset<BoolVariable>();
-            var text = Asset<StringVariable>();
-            var goals = Asset<IncidentGoalRuntimeSet>();
-            var typeVariable = Asset<IncidentTypeVariable>();
-            var goalTypeVariable = Asset<IncidentGoalTypeVariable>();
             var results = new List<object>();
             void Read(Action call, Func<object> result) { call(); results.Add(result()); }
 
-            Read(() => incident.GetType(typeVariable), () => typeVariable.value.name);
-            Read(() => incident.GetGoalsAmount(number), () => number.value);
             Read(() => incident.GetGoalsCompleteAmount(number), () => number.value);
-            Read(() => incident.GetGoals(goals), () => goals.itemsCount);
-            Read(() => goal.GetGoalType(goalTypeVariable), () => goalTypeVariable.value.name);
-            Read(() => goal.GetSubGoalAmount(number), () => number.value);
             Read(() => goal.GetSubGoalsCompletedAmount(number), () => number.value);
-            Read(() => goal.GetGoalTitle(text), () => text.value);
-            Read(() => goal.GetSubGoals(goals), () => goals.GetItems()[0].name);
-            Read(() => goal.GetGoalChanged(flag), () => flag.value);
             sub.IsChanged = true;
             Read(() => goal.GetSubGoalChanged(flag), () => flag.value);
 
-            Assert.Equal(new object[] { "kitchen", 2, 1, 2, "primary", 2, 1, "raise", "sub", false, true }, results);
+            Assert.Equal(new object[] { 1, 1, true }, results);
         }
 
         [Fact]

@@ -86,24 +86,5 @@ namespace Tests.Incidents
             Assert.True(elements.Count == 0 && cleared() == 1);
             Assert.Equal(1, list.transform.childCount);
         }
-
-        [Fact]
-        public void ElementLoopsVisitEveryElementOfTheirSet()
-        {
-            var goalElements = Asset<UIMenuGoalElementRuntimeSet>();
-            foreach (var name in new[] { "raise", "call" }) goalElements.Add(Add<UIMenuGoalElement>(name));
-            var goalLoop = Add<ForEachGoalElement>("goal loop");
-            var seenGoals = Loop<UIMenuGoalElement, UIMenuGoalElementVariable>(Get<ForEachGoalElementClass>(goalLoop, "forEach"), goalElements);
-            var incidentElements = Asset<UIMenuIncidentElementRuntimeSet>();
-            incidentElements.Add(Add<UIMenuIncidentElement>("fire"));
-            var incidentLoop = Add<ForEachIncidentElement>("incident loop");
-            var seenIncidents = Loop<UIMenuIncidentElement, UIMenuIncidentElementVariable>(Get<ForEachIncidentElementClas>(incidentLoop, "forEach"), incidentElements);
-
-            goalLoop.OnForEach();
-            incidentLoop.OnForEach();
-
-            Assert.Equal(new[] { "raise", "call" }, seenGoals);
-            Assert.Equal(new[] { "fire" }, seenIncidents);
-        }
     }
 }

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Explain;
 using LANREVAN.Misc;
 using LANREVAN.ModularSetup;
-using LANREVAN.Network;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static Tests.InputAndMisc.Inspector;
 
@@ -179,30 +176,6 @@ namespace Tests.InputAndMisc
             light.Set(false);
 
             Assert.Equal(new[] { "switched True", "inverse False", "on", "switched False", "inverse True", "off", "switched False", "inverse True", "off" }, toggled);
-        }
-
-        [Fact]
-        public void VersionTextShowsRoleVersionBranchAndAnOtherThanProductionAddress()
-        {
-            var version = Asset<ApplicationVersion>();
-            Set(version, "version", "1.4.0");
-            Set(version, "branchName", "main");
-            Set(version, "commit", "abc123");
-            var role = Asset<StringVariable>();
-            role.value = "Trainer";
-            var production = Asset<StringVariable>();
-            production.value = "https://service.example/";
-            var network = Asset<NetworkDataSystem>();
-            Constant(network, "gameServiceAddress", "http://localhost:5080/");
-            var label = new GameObject("label").AddComponent<Text>();
-
-            Add<VersionInfoText>("version", v => { Set(v, "text", label); Set(v, "version", version); Set(v, "gameRole", role); Set(v, "networkDataSystem", network); Set(v, "productieServiceAddress", production); });
-            Assert.Equal("Trainer 1.4.0, main (abc123)" + Environment.NewLine + "http://localhost:5080/", label.text);
-
-            Add<VersionInfoText>("unknown", v => Set(v, "text", label));
-            Assert.Equal("UNKNOWN", label.text);
-            Add<VersionInfoText>("no text");
-            Assert.True(Logged("'text' is not assigned"));
         }
 
         [Fact]

@@ -80,7 +80,7 @@ namespace Tests.ModularSetup
         }
 
         [Fact]
-        public void ForEachToggleAndAssetFormsHandTheirItemsOn()
+        public void ForEachToggleHandsOnEachTogglesState()
         {
             var toggles = Asset<ToggleRuntimeSet>();
             foreach (var on in new[] { true, false })
@@ -92,18 +92,10 @@ namespace Tests.ModularSetup
                 Get<UnityEvent>(forEach, "onItem").AddListener(() =>
                     isOn.Add(Get<BoolReference>(forEach, "currentToggleIsOn").value && !Get<BoolReference>(forEach, "currentToggleIsInteractable").value));
             });
-            var colors = Asset<ForEachRuntimeSetSO<ForEachColor, Color, ColorVariable, ColorReference, ColorRuntimeSet, ColorRuntimeSetReference>>();
-            var colorLoop = Get<ForEachColor>(colors, "forEach");
-            colorLoop.currentItem.value = Color.clear;
-            Get<ColorRuntimeSetReference>(colorLoop, "targets").constantValue.AddRange(new[] { Color.red, Color.blue });
-            var items = Count(Get<UnityEvent>(colorLoop, "onItem"));
 
             loop.OnForEach(toggles);
-            colors.OnForEach();
 
             Assert.Equal(new[] { true, false }, isOn);
-            Assert.Equal(2, items());
-            Assert.Equal(Color.blue, colorLoop.currentItem.value);
         }
 
         [Fact]

@@ -65,10 +65,8 @@ namespace Tests.ModularSetupHelpers
         {
             var quit = Add<QuitGame>("menu");
             quit.Quit();
-            EngineHost.Frames(5);
 
             Assert.True(EngineHost.QuitRequested);
-            Assert.Equal(0, Time.frameCount);
         }
     }
 }

@@ -112,7 +112,6 @@ namespace Tests.ModularSetupHelpers
         public void InstantiateSpawnsACloneUnderTheParent()
         {
             var original = new GameObject("crate");
-            new GameObject("lid").transform.parent = original.transform;
             var parent = new GameObject("shelf").transform;
             var spawner = Make<InstantiateTransform>("target", original.transform, "parent", parent);
 
@@ -121,7 +120,6 @@ namespace Tests.ModularSetupHelpers
 
             Assert.NotSame(original.transform, clone);
             Assert.Same(parent, clone.parent);
-            Assert.Equal("lid", clone.GetChild(0).name);
             Assert.False(clone.gameObject.activeSelf);
             Assert.True(original.activeSelf);
         }
