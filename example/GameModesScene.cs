@@ -6,7 +6,6 @@ using LANREVAN.GameModes.Campaign;
 using LANREVAN.GameModes.CustomPlay;
 using LANREVAN.Incidents;
 using LANREVAN.ModularSetup;
-using LANREVAN.ModularSetup.Conditions;
 using UnityEngine;
 using static Example.Program;
 
@@ -26,11 +25,11 @@ namespace Example
             var alarmRaised = Asset<BoolVariable>("Alarm Raised");
             var raiseAlarm = Asset<IncidentGoal>("Raise The Alarm");
             raiseAlarm.Title.value = "Raise the alarm";
-            CompleteWhen(raiseAlarm, alarmRaised);
+            IncidentsScene.CompleteWhen(raiseAlarm, alarmRaised);
             var valveClosed = Asset<BoolVariable>("Valve Closed");
             var closeValve = Asset<IncidentGoal>("Close The Valve");
             closeValve.Title.value = "Close the main valve";
-            CompleteWhen(closeValve, valveClosed);
+            IncidentsScene.CompleteWhen(closeValve, valveClosed);
             var missionIncidents = Asset<IncidentRuntimeSet>("Home Safety Incidents");
             foreach (var (name, goal) in new[] { ("Attic fire", raiseAlarm), ("Flooded cellar", closeValve) })
             {
@@ -70,21 +69,6 @@ namespace Example
                 alarmRaised.SetValue(true);
                 valveClosed.SetValue(true);
             }) && currentGameMode.value == campaign;
-        }
-
-        /// <summary>A condition event on the goal, met once the flag is true, whose met event completes the goal.</summary>
-        static void CompleteWhen(IncidentGoal goal, BoolVariable flag)
-        {
-            var isTrue = Asset<BoolCondition>(flag.name + " Is True");
-            EngineHost.SetField(isTrue, "variableRefrence", flag);
-            EngineHost.SetField(isTrue, "value", true);
-            var slot = EngineHost.Create<Condition>();
-            slot.conditionVariable = isTrue;
-            var conditionEvent = EngineHost.Create<ConditionEvent>();
-            conditionEvent.conditionName.value = flag.name;
-            ((List<Condition>)EngineHost.GetField(conditionEvent, "conditions")).Add(slot);
-            ((List<ConditionEvent>)EngineHost.GetField(goal, "conditions")).Add(conditionEvent);
-            Event(conditionEvent, "OnConditionsAreMet").AddListener(() => goal.IsCompleted = true);
         }
 
         static T Mode<T>(string name, GameModeType type, IncidentRuntimeSet scenario) where T : GameMode

@@ -31,16 +31,7 @@ namespace Example
             var alarmRaised = Asset<BoolVariable>("Alarm Raised");
             var raiseAlarm = Asset<IncidentGoal>("Raise The Alarm");
             raiseAlarm.Title.value = "Raise the alarm";
-            var isRaised = Asset<BoolCondition>("Alarm Is Raised");
-            EngineHost.SetField(isRaised, "variableRefrence", alarmRaised);
-            EngineHost.SetField(isRaised, "value", true);
-            var slot = EngineHost.Create<Condition>();
-            slot.conditionVariable = isRaised;
-            var alarmEvent = EngineHost.Create<ConditionEvent>();
-            alarmEvent.conditionName.value = "Alarm raised";
-            ((List<Condition>)EngineHost.GetField(alarmEvent, "conditions")).Add(slot);
-            ((List<ConditionEvent>)EngineHost.GetField(raiseAlarm, "conditions")).Add(alarmEvent);
-            Event(alarmEvent, "OnConditionsAreMet").AddListener(() => raiseAlarm.IsCompleted = true);
+            CompleteWhen(raiseAlarm, alarmRaised);
 
             var kitchenFire = Asset<Incident>("Kitchen Fire");
             kitchenFire.IncidentName.value = "Kitchen fire";
@@ -66,6 +57,21 @@ namespace Example
             scene.SetActive(true);
 
             return RunScenario(scenario, scenarioStarted.Raise);
+        }
+
+        /// <summary>A condition event on the goal, met once the flag is true, whose met event completes the goal.</summary>
+        public static void CompleteWhen(IncidentGoal goal, BoolVariable flag)
+        {
+            var isTrue = Asset<BoolCondition>(flag.name + " Is True");
+            EngineHost.SetField(isTrue, "variableRefrence", flag);
+            EngineHost.SetField(isTrue, "value", true);
+            var slot = EngineHost.Create<Condition>();
+            slot.conditionVariable = isTrue;
+            var conditionEvent = EngineHost.Create<ConditionEvent>();
+            conditionEvent.conditionName.value = flag.name;
+            ((List<Condition>)EngineHost.GetField(conditionEvent, "conditions")).Add(slot);
+            ((List<ConditionEvent>)EngineHost.GetField(goal, "conditions")).Add(conditionEvent);
+            Event(conditionEvent, "OnConditionsAreMet").AddListener(() => goal.IsCompleted = true);
         }
 
         /// <summary>
