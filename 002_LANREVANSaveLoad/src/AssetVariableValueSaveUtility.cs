@@ -21,7 +21,7 @@ namespace LANREVAN.SaveLoad
             DebugMessage.Log(debug, this, "Store Save Data In Target");
             saveTargetObject = target as VarT;
 
-            if (target != null)
+            if (saveTargetObject != null)
             {
                 // A null value is only logged here. GetInstanceID below then throws, and the
                 // method returns false with a null output.

@@ -35,7 +35,7 @@ namespace LANREVAN.SaveLoad
             }
             try
             {
-                FileStream file = File.Open(GetSaveFilePath(), FileMode.Open);
+                using FileStream file = File.Open(GetSaveFilePath(), FileMode.Open);
                 BinaryReader reader = new BinaryReader(file);
                 // ReadString expects the length-prefixed format that BinaryWriter.Write(string)
                 // produces in StoreSaveGame.

@@ -20,14 +20,15 @@ namespace LANREVAN.SaveLoad
             DebugMessage.Log(debug, this, "Store Save Data In Target");
             saveTargetObject = target as VarT;
 
-            if(target != null)
+            if(saveTargetObject != null)
             {
+                // A null value is only logged here. Reading its GUID below then throws, and the
+                // method returns false with a null output.
                 if (saveTargetObject.value == null)
                 {
                     DebugMessage.Log(debug, this, "null");
                 }
-
-                if (saveTargetObject.value.GUID == null)
+                else if (saveTargetObject.value.GUID == null)
                 {
                     DebugMessage.Log(debug, this, "nullGUID");
                 }

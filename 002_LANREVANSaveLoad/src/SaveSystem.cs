@@ -173,8 +173,9 @@ namespace LANREVAN.SaveLoad
                         file.Load(loadFile);
                         // remove loaded file from list
                         loadFileLoadEntryList.Remove(loadFile);
+                        break;
                     }
-                    else if(i == loadFileLoadEntryList.Count)
+                    else if(i == loadFileLoadEntryList.Count - 1)
                     {
                         DebugMessage.LogWarning(true, this, "No loadfile found for saveFile " + file.FileName.value);
                     }
@@ -278,14 +279,15 @@ namespace LANREVAN.SaveLoad
                     // leaves null and never the previous object's text.
                     string saveUtilitySaveStringOut = null;
 
-                    // Every save utility runs for every object, and the out value of the last call
-                    // is what gets used. Utilities that reject the object set it to null.
+                    // Every save utility runs for every object, and the output of the last one that
+                    // succeeds is what gets used. Utilities that reject the object leave it as it was.
                     foreach (SaveUtility saveUtility in saveUtilities)
                     {
                         try
                         {
-                            if (saveUtility.StoreSaveDataInTarget(objectToSave, this, out saveUtilitySaveStringOut))
+                            if (saveUtility.StoreSaveDataInTarget(objectToSave, this, out string saveUtilityOut))
                             {
+                                saveUtilitySaveStringOut = saveUtilityOut;
                                 DebugMessage.Log(debug, this, "Succesfully stored save data for " + objectToSave);
                             }
                         }

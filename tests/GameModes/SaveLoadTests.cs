@@ -53,6 +53,26 @@ namespace Tests.GameModes
         }
 
         [Fact]
+        public void ACampaignAndAVariableSavedInOneFileBothComeBack()
+        {
+            var harbour = Mission("harbour", 6);
+            var set = Campaign("set", Item(harbour));
+            var progress = Saved<CampaignSetVariable>("progress");
+            progress.value = set;
+            var name = Saved<StringVariable>("name");
+            name.value = "Ada";
+            // The campaign utility refuses the string, the game mode type utility refuses both.
+            var system = System<SaveSystem>(File("mixed", new ScriptableObjectBase[] { progress, name },
+                new SaveUtility[] { Asset<CampaignSetSaveDataSaveUtility>(), Asset<GameModeTypeSOVariableValueSaveUtility>() },
+                new LoadUtility[] { Asset<StringVariableValueLoadUtility>(), Asset<CampaignSetLoadDataLoadUtility>() }));
+
+            SaveAndLoad(system, () => { set.ResetCampaignSet(); name.value = "Bob"; });
+
+            Assert.Equal((6f, "Ada"), (harbour.Score.value, name.value));
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void ChosenGameModeTypeComesBackOnTheNextRun()
         {
             var campaign = Saved<GameModeType>("campaign");

@@ -202,7 +202,7 @@ namespace Tests.SaveLoad
             Get<QualityProfileRuntimeSetReference>(qualityLoad, "possibleSOs").value = new List<QualityProfile> { high, low };
             var lookLoad = Asset<PostProcessProfileAssetVariableValueLoadUtility>();
             Get<PostProcessProfileRuntimeSetReference>(lookLoad, "possibleAssets").value = new List<PostProcessProfile> { bright };
-            // Every save utility runs for every object; one that does not fit throws and leaves that object's output as it was.
+            // Every save utility runs for every object; one that does not fit refuses it and leaves that object's output as it was.
             var file = File("mixed", new ScriptableObjectBase[] { quality, look, name },
                 new SaveUtility[] { Asset<QualityProfileSOVariableValueSaveUtility>(), Asset<PostProcessProfileVariableValueSaveUtility>() },
                 new LoadUtility[] { Asset<StringVariableValueLoadUtility>(), qualityLoad, lookLoad });
@@ -216,6 +216,16 @@ namespace Tests.SaveLoad
             Assert.Same(low, quality.value);
             Assert.Same(bright, look.value);
             Assert.Equal("Ada", name.value);
+        }
+
+        [Fact]
+        public void SoSaveUtilityRefusesAnUnsetValueOrAnotherVariableType()
+        {
+            var utility = Asset<QualityProfileSOVariableValueSaveUtility>();
+
+            Assert.False(utility.StoreSaveDataInTarget(Saved<QualityProfileVariable>("quality"), null, out var unset));
+            Assert.False(utility.StoreSaveDataInTarget(Saved<StringVariable>("name"), null, out var other));
+            Assert.Equal((null, null), (unset, other));
         }
 
         class GuidOnly { public string GUID; }

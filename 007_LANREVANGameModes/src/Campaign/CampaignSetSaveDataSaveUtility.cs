@@ -33,6 +33,11 @@ namespace LANREVAN.GameModes.Campaign
                 {
                     targetCampaignSet.CopyCampaignSet(set);
                 }
+                else
+                {
+                    DebugMessage.LogWarning(debug, this, "Cant save data, type mismatch");
+                    return false;
+                }
                 
                 foreach (CampaignSetItem item in targetCampaignSet.Missions)
                 {
