@@ -53,22 +53,24 @@ namespace Tests.GameModes
         }
 
         [Fact]
-        public void ACampaignAndAVariableSavedInOneFileBothComeBack()
+        public void CampaignsAndAVariableSavedInOneFileAllComeBack()
         {
             var harbour = Mission("harbour", 6);
+            var tower = Mission("tower", 3);
             var set = Campaign("set", Item(harbour));
+            var side = Campaign("side", Item(tower));
             var progress = Saved<CampaignSetVariable>("progress");
             progress.value = set;
             var name = Saved<StringVariable>("name");
             name.value = "Ada";
-            // The campaign utility refuses the string, the game mode type utility refuses both.
-            var system = System<SaveSystem>(File("mixed", new ScriptableObjectBase[] { progress, name },
+            // The campaign utility refuses the string, the game mode type utility refuses all three.
+            var system = System<SaveSystem>(File("mixed", new ScriptableObjectBase[] { progress, side, name },
                 new SaveUtility[] { Asset<CampaignSetSaveDataSaveUtility>(), Asset<GameModeTypeSOVariableValueSaveUtility>() },
                 new LoadUtility[] { Asset<StringVariableValueLoadUtility>(), Asset<CampaignSetLoadDataLoadUtility>() }));
 
-            SaveAndLoad(system, () => { set.ResetCampaignSet(); name.value = "Bob"; });
+            SaveAndLoad(system, () => { set.ResetCampaignSet(); side.ResetCampaignSet(); name.value = "Bob"; });
 
-            Assert.Equal((6f, "Ada"), (harbour.Score.value, name.value));
+            Assert.Equal((6f, 3f, "Ada"), (harbour.Score.value, tower.Score.value, name.value));
             Assert.Empty(EngineHost.Errors);
         }
 

@@ -29,7 +29,7 @@ namespace LANREVAN.GameModes.Campaign
                     // the set's GUID, which the loader compares.
                     targetCampaignSet.GUID = vars.GUID;
                 }
-                else if (target is SaveCampaignSet set)
+                else if (target is CampaignSet set)
                 {
                     targetCampaignSet.CopyCampaignSet(set);
                 }
