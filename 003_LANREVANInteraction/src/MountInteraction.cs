@@ -63,6 +63,9 @@ namespace LANREVAN.Interaction
                 DebugMessage.Log(debug, this, "This interaction or the interactionTarget is not interactble");    //Check
                 return false;
             }
+            // Cleared first so that a mount resolved on an earlier call never survives a target
+            // of another interaction type.
+            targetMount = null;
             try                                                                         //Set localvariable
             {
                 // `as` gives null rather than throwing when the target is not a

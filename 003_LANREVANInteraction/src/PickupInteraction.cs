@@ -118,7 +118,9 @@ namespace LANREVAN.Interaction
                     return;
                 }
 
-                // Uses the first interaction on the putdown target whose type is this one.
+                // Uses the first interaction on the putdown target whose type is this one. Cleared
+                // first so that the interaction of an earlier putdown is not used again.
+                putdownTargetObjectInteraction.value = null;
                 foreach (ObjectInteraction oi in putdownInteractionTarget.value.Interactions)
                 {
                     if (oi.InteractionType == this) 

@@ -231,6 +231,7 @@ namespace LANREVAN.Interaction
                                     rayCastedInteraction.value = null;
                                     rayCastedObjectInteraction.value = null;
                                     rayCastedInteractionType.value = null;
+                                    canInteractRaycastedObjectInteraction.value = false;
                                     StopTargetingDetection();
                                 }
 
@@ -266,6 +267,9 @@ namespace LANREVAN.Interaction
             rayHitGameObject.value = null;
             rayCastedInteractionTarget.value = null;
             rayCastedObjectInteraction.value = null;
+            rayCastedInteraction.value = null;
+            rayCastedInteractionType.value = null;
+            canInteractRaycastedObjectInteraction.value = false;
             // Distance reported while nothing is hit, instead of the last hit's distance.
             raycastedObjectDistance.value = 999;
             rayHitCollider.value = new Collider();

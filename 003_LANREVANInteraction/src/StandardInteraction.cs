@@ -227,9 +227,14 @@ namespace LANREVAN.Interaction
         /// </summary>
         public void ForceSetToNeutralState()
         {
-            // Skips the range, isInteracting and state checks of Interact, and leaves CurrentState
-            // unchanged. Only the transition and its event run.
+            // Skips the range, isInteracting and state checks of Interact. As in Interact, the
+            // target's state is written before OnNeutralState so that the new state is recorded.
             DebugMessage.Log(debug, this, "Force Set To Neutral State");
+
+            if (targetObjectInteraction.value != null)
+            {
+                targetObjectInteraction.value.CurrentState = neutralState.value;
+            }
 
             OnNeutralState();
             onNeutralStateEvent.OnInvoke(this);
@@ -268,9 +273,14 @@ namespace LANREVAN.Interaction
         /// </summary>
         public void ForceSetToOtherState()
         {
-            // Like ForceSetToNeutralState, this bypasses all of Interact's checks and leaves
-            // CurrentState unchanged.
+            // Like ForceSetToNeutralState, this bypasses all of Interact's checks and writes the
+            // target's state first.
             DebugMessage.Log(debug, this, "Force Set To Other State");
+
+            if (targetObjectInteraction.value != null)
+            {
+                targetObjectInteraction.value.CurrentState = otherState.value;
+            }
 
             OnOtherState();
             onOtherStateEvent.OnInvoke(this);

@@ -105,14 +105,20 @@ namespace LANREVAN.Interaction
             
             // Any nonzero duration, negative included, sets the busy flag. With 2 seconds the flag
             // stays true until the delay ends. It is set before the events below, so their
-            // listeners already see it as true.
-            if (targetedUseInteractObject.InteractionDuration.value != 0)
+            // listeners already see it as true. No matching entry sets no flag.
+            if (targetedUseInteractObject != null && targetedUseInteractObject.InteractionDuration.value != 0)
             {
                 usingInteraction.value = true;
                 StartCoroutine(InteractionDelay(targetedUseInteractObject.InteractionDuration.value));
             }
 
+            // As with hover, the general event fires even when no entry matches.
             onUseInteraction.OnInvoke(this);
+            if (targetedUseInteractObject == null)
+            {
+                DebugMessage.LogWarning(debug, this, "No targeted use interact object, abort");
+                return;
+            }
             targetedUseInteractObject.OnInteract.OnInvoke(this);
         }
 

@@ -42,8 +42,6 @@ namespace LANREVAN.Interaction
             try
             {
                 DebugMessage.Log(debug, this, "On Use Interact");
-                // A hovered object with no matching entry throws inside this call and ends here as
-                // a warning.
                 value.OnUseObjectInteraction();
             }
             catch (Exception e)

@@ -68,6 +68,13 @@ namespace Tests.Interaction
             Near(Vector3.up, cup.transform.up);
             Assert.Equal((null, false), (Held.value, holding.value));
             Assert.Empty(EngineHost.Errors);
+
+            // A held object without this pickup interaction is not taken for the cup put down before.
+            Eye.transform.rotation = Quaternion.Euler(0, 180, 0);
+            EngineHost.RunFor(0.6f);
+            Held.value = Owner(Door("Box", new Vector3(5, 0, 0), Interaction<StandardInteraction>("Open Box")));
+            pickup.Interact();
+            Assert.Contains(EngineHost.Errors, e => e.Contains("No putdown object interaction found"));
         }
 
         [Fact]

@@ -115,6 +115,23 @@ namespace Tests.Interaction
         }
 
         [Fact]
+        public void AMountOfAnotherInteractionTypeIsNoMountForTheCheck()
+        {
+            var rails = Asset<MountType>();
+            var mount = MountInteraction<MountInteraction>("Mount");
+            var rail = Rail("Rail", new Vector3(0, 0, 2), mount, rails);
+            var hang = Interaction<MountInteraction>("Hang");
+            Const(hang, "interactionType", Asset<InteractionType>("Hang Type"));
+            var hook = Rail("Hook", new Vector3(0, 0, 2), hang, rails);
+            Held.value = Owner(Lamp("Lamp", mount, rails));
+            (Target.value, TargetInteraction.value, Distance.value) = (Owner(rail), rail, 2f);
+            Assert.True(mount.CheckCanInteract());
+
+            (Target.value, TargetInteraction.value) = (Owner(hook), hook);
+            Assert.False(mount.CheckCanInteract());
+        }
+
+        [Fact]
         public void ObjectOnObjectAppliesTheKeyForItsDurationThenReturnsIt()
         {
             var locks = Asset<MountType>();

@@ -29,6 +29,15 @@ namespace Tests.Interaction
 
             Assert.Equal((2, 1, 999f), (miss(), stop(), Distance.value));
             Assert.True(Target.value == null && TargetInteraction.value == null && HitObject.value == null);
+            Assert.True(Aimed.value == null && !CanInteract.value);
+
+            Eye.transform.rotation = Quaternion.identity;
+            EngineHost.Frame();
+            Assert.True(CanInteract.value);
+            var wall = new GameObject("Wall").AddComponent<BoxCollider>();
+            wall.transform.position = new Vector3(0, 0, 1);
+            EngineHost.Frame();
+            Assert.True(HitObject.value == wall.gameObject && Aimed.value == null && !CanInteract.value);
         }
 
         [Fact]

@@ -78,6 +78,10 @@ namespace Tests.Interaction
             Assert.Equal((1, Neutral), (forced(), door.CurrentState));
 
             TargetInteraction.value = door;
+            open.ForceSetToOtherState();
+            Assert.Equal((2, Other), (forced(), door.CurrentState));
+            open.ForceSetToNeutralState();
+            Assert.Equal(Neutral, door.CurrentState);
             TargetInteraction.SetState(Other);
             TargetInteraction.OnNeutralState();
             TargetInteraction.OnOtherState();

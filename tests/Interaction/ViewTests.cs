@@ -69,6 +69,7 @@ namespace Tests.Interaction
             var stopHover = Count(entry, "onStopHover");
             var clicked = Count(entry, "onInteract");
             var ended = Count(entry, "onEndInteract");
+            var used = Count(panel, "onUseInteraction");
 
             system.StartSystem();
             EngineHost.Frames(2);
@@ -89,6 +90,10 @@ namespace Tests.Interaction
             EngineHost.SetMousePosition(Vector3.zero);
             EngineHost.Frame();
             Assert.Equal((null, 2), (hovered.value, stopHover()));
+
+            hovered.value = new GameObject("Wall");
+            panel.OnUseObjectInteraction();
+            Assert.Equal((1, false, 2), (clicked(), busy.value, used()));
         }
     }
 }
