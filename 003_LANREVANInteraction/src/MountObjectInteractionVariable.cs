@@ -22,7 +22,7 @@ namespace LANREVAN.Interaction
             catch
             {
                 DebugMessage.LogError
-                    (debug, this, "" + target + " is not of mountable object interaction type");
+                    (true, this, "Cant set mounted object from " + target + ", the target or this variable holds no value");
             }
         }
         

@@ -100,13 +100,13 @@ namespace LANREVAN.Interaction
         private void UnMount()
         {
             // Requires mountedOnObject to be set while isMounted is true. The mount is freed first
-            // and raises its own neutral event, then this side is cleared and raises its event.
+            // and raises its own neutral event, then this side is cleared, its state set and its
+            // event raised.
             DebugMessage.Log(debug, this, "Unmount");
             mountedOnObject.UnMountObject();            //Unmount object that this was mounted on
             mountedOnObject = null;                     //And set variables to properly unmounted state
             isMounted.value = false;
 
-            RaiseOnNeutralState();                      //Set state
             // targetMountInteraction must hold a MountInteraction. Otherwise the null access is
             // caught, an error is logged, and currentState is unchanged.
             try
@@ -117,6 +117,7 @@ namespace LANREVAN.Interaction
             {
                 DebugMessage.LogError(true, this, "Cant set the state, targetMountInteraction is not of the MountInteraction type");
             }
+            RaiseOnNeutralState();
         }
 
         /// <summary>
