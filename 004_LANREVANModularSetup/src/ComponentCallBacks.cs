@@ -11,7 +11,7 @@ namespace LANREVAN.ModularSetup
     {
         [Header("Component Call Backs")]
         [SerializeField] protected T target;
-        [SerializeField, ReadOnly] private bool isSetup;
+        [NonSerialized] private bool isSetup;
 
         protected abstract void Setup();
 

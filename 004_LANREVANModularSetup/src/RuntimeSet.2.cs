@@ -410,7 +410,7 @@ namespace LANREVAN.ModularSetup
         {
             DebugMessage.Log(debug, this, "Enable items in");
 
-            List<ScriptableObjectBase> l = new List<ScriptableObjectBase>(items as List<ScriptableObjectBase>);
+            List<ScriptableObjectBase> l = new List<ScriptableObjectBase>(items as IEnumerable<ScriptableObjectBase>);
             foreach (var item in l)
             {
                 item.Enable();

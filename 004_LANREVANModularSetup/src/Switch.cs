@@ -36,9 +36,8 @@ namespace LANREVAN.ModularSetup
                 // Get the reference's T
                 T _option = (option.option as Reference<T, VarT>).value;
 
-                // With T constrained to class, == here is reference equality even for strings, so
-                // equal values that are separate instances don't match.
-                if (_option == input) // If the option is the same as the input
+                // Equals compares values, so equal strings that are separate instances match.
+                if (Equals(_option, input)) // If the option is the same as the input
                 {
                     DebugMessage.Log(debug, this, "Run switch option for " + _option);
                     option.onOption.OnInvoke(this); // Run the options onOption events

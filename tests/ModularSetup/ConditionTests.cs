@@ -89,6 +89,11 @@ namespace Tests.ModularSetup
             Assert.True(playing._isMet);
             EngineHost.RunFor(0.6f);
             Assert.False(playing._isMet);
+
+            var layered = Condition<GameObjectIsOfLayerCondition>(("refrence", off), ("targetLayers", (LayerMask)10));
+            Object.Destroy(off);
+            EngineHost.Frame();
+            Assert.False(layered._isMet);
         }
     }
 }

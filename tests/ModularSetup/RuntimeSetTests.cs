@@ -91,6 +91,10 @@ namespace Tests.ModularSetup
             Assert.False(a.activeSelf);
             Assert.False(b.activeSelf);
             Assert.Equal(3, lives.value);
+
+            lives.SetValue(1);
+            variables.EnableItems();
+            Assert.Equal(3, lives.value);
         }
 
         [Fact]

@@ -12,14 +12,19 @@ namespace Tests.ModularSetup
     public class SwitchAndLoopTests : Scene
     {
         /// <summary>Adds an option to a switch's list, as the inspector's + button does.</summary>
-        static UnityEvent Option(object owner, ProfileType value)
+        static UnityEvent Option(object owner, ProfileType value) => Option<ProfileTypeRefrence>(Get<object>(owner, "switch"), r => r.value = value);
+
+        static UnityEvent Option<R>(object @switch, System.Action<R> set)
         {
-            var options = Get<IList>(Get<object>(owner, "switch"), "switchOptions");
+            var options = Get<IList>(@switch, "switchOptions");
             var option = typeof(EngineHost).GetMethod("Create").MakeGenericMethod(options.GetType().GetGenericArguments()[0]).Invoke(null, null);
-            Get<ProfileTypeRefrence>(option, "option").value = value;
+            set(Get<R>(option, "option"));
             options.Add(option);
             return Get<UnityEvent>(option, "onOption");
         }
+
+        class TextSwitch : LANREVAN.ModularSetup.Switch.Switch<string, StringVariable, StringReference> { }
+        class TextSwitchAsset : Switch<string, StringVariable, StringReference> { }
 
         [Fact]
         public void SwitchFiresOnlyTheFirstMatchingOption()
@@ -43,6 +48,22 @@ namespace Tests.ModularSetup
             component.RunSwitch(Asset<ProfileType>("c"));
 
             Assert.Equal(new[] { "component b", "asset a" }, fired);
+        }
+
+        [Fact]
+        public void TextSwitchesMatchEqualTextHeldApart()
+        {
+            var inner = EngineHost.Create<TextSwitch>();
+            var asset = Asset<TextSwitchAsset>();
+            var innerFired = Count(Option<StringReference>(inner, r => r.value = "open"));
+            var assetFired = Count(Option<StringReference>(asset, r => r.value = "open"));
+            var input = new string("open".ToCharArray());
+
+            inner.RunSwitch(input);
+            asset.RunSwitch(input);
+
+            Assert.Equal(1, innerFired());
+            Assert.Equal(1, assetFired());
         }
 
         static void Use<T, V, R>(RuntimeSetReference<T, V, R> reference, R set) where V : Variable<T, V> where R : RuntimeSet<T, V, R>
@@ -121,6 +142,11 @@ namespace Tests.ModularSetup
 
             Assert.Equal(new[] { "a", "b" }, seen);
             Assert.Equal(4, perFrame());
+            frames.OnForEach();
+            frames.OnForEach();
+            frames.StopForEach();
+            EngineHost.Frames(3);
+            Assert.Equal(6, perFrame());
             Assert.Contains(EngineHost.Warnings, w => w.Contains("[DEPRICATED use component version]On For Each"));
         }
     }

@@ -27,6 +27,11 @@ namespace Tests.ModularSetupHelpers
             director.Play();
 
             Assert.Equal(new[] { "onStarted", "onPaused", "onStopped", "onStarted" }, events);
+
+            var clone = Object.Instantiate(go);
+            var cloneStarted = Count(Get<UnityEvent>(clone.GetComponent(callbacks.GetType()), "onStarted"));
+            clone.GetComponent<PlayableDirector>().Play();
+            Assert.Equal(1, cloneStarted());
         }
 
         [Fact]

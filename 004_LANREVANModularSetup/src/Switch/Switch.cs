@@ -26,10 +26,9 @@ namespace LANREVAN.ModularSetup.Switch
             {
                 var option = optionItem.option.value;
 
-                // For class types this compares references, not overloaded equality, so two equal
-                // strings held separately do not match. The first match wins and the rest are
-                // skipped.
-                if (option == input)
+                // Equals compares values, so two equal strings held separately match. The first
+                // match wins and the rest are skipped.
+                if (Equals(option, input))
                 {
                     DebugMessage.Log(debug, this, "Run switch option for " + option);
 

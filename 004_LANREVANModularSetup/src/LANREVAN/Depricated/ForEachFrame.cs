@@ -12,7 +12,7 @@ namespace LANREVAN.Depricated
         internal override IEnumerator ForEachRoutine()
         {
             // Fires once right away, then once at the end of every frame until stopped.
-            while (true)
+            while (!stopForEach)
             {
                 onFrame.OnInvoke(this);
                 yield return new WaitForEndOfFrame();
