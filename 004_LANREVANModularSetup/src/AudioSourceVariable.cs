@@ -40,12 +40,12 @@ namespace LANREVAN.ModularSetup
         {
 			try
 			{
-                // Any failure is logged as a warning only when debug is on.
+                // Any failure is logged as a warning, debug on or off.
                 value.clip = target;
                 value.Play();
             } catch
 			{
-                DebugMessage.LogWarning(debug, this, "Can't play audioclip");
+                DebugMessage.LogWarning(true, this, "Can't play audioclip");
             }
 
         }

@@ -19,7 +19,7 @@ namespace LANREVAN.ModularSetup
             {
                 target = GetComponent<T>();
 
-                DebugMessage.Log(debug, this, "Get target " + target.GetType().ToString());
+                DebugMessage.Log(debug, this, "Get target " + typeof(T));
             }
         }
 

@@ -303,7 +303,7 @@ namespace LANREVAN.ModularSetup
 
             try
             {
-                RemoveList(((targets as RuntimeSet<T, VarT, Self>).items));
+                RemoveList(new List<T>((targets as RuntimeSet<T, VarT, Self>).items));
             }
             catch
             {
@@ -380,7 +380,7 @@ namespace LANREVAN.ModularSetup
             // absent items are ignored silently.
             if (items.Contains(t)) // If the item is in the list
             {
-                DebugMessage.Log(debug, this, "Removed " + t.ToString());
+                DebugMessage.Log(debug, this, "Removed " + t);
                 items.Remove(t); // Remove it
             }
         }

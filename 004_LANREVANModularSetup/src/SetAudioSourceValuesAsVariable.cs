@@ -41,12 +41,13 @@ namespace LANREVAN.ModularSetup
         public void PlayAudioClips(AudioClipRuntimeSet targets)
         {
             DebugMessage.Log(debug, this, "Play Audio Clips from " + targets);
-            if (playingRuntimeSetAudioClips.value)
+            if (playingRuntimeSetAudioClips.value && playAudioClipsCoroutine != null)
             {
                 DebugMessage.Log(debug, this, "Allready playing audioclips, stopping old and starting the new");
-                // A stopped routine never reaches the line that clears the flag. The replacement
-                // routine sets it to true again.
+                // A stopped routine never reaches the line that clears the flag, so it is cleared
+                // here. The replacement routine sets it to true again.
                 StopCoroutine(playAudioClipsCoroutine);
+                playingRuntimeSetAudioClips.value = false;
             }
             // This check comes after the stop, so an old sequence ends even when the new one
             // cannot start.

@@ -45,11 +45,11 @@ namespace LANREVAN.ModularSetup
                 // If non of the cases is found
                 DebugMessage.LogError(true, this, "Non of the cases applies, no result for target: " + variableTarget.value);
             }
-            catch
+            catch (System.Exception e)
             {
-                // Any exception from Comparer or from reading the target ends the run here with a
-                // log instead of a throw.
-                DebugMessage.Log(true, this, "Error ABORT, probally wrong type assigned");
+                // Any exception from Comparer, from reading the target or from a case's listeners
+                // ends the run here with an error log instead of a throw.
+                DebugMessage.LogError(true, this, "Error ABORT, " + e);
             }
         }
     }

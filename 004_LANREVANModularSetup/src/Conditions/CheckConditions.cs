@@ -118,12 +118,13 @@ namespace LANREVAN.ModularSetup.Conditions
                 }
                 catch (System.NullReferenceException null_exception)
                 {
-                    // A slot without a condition variable is logged, then counted by its type like
-                    // the others.
+                    // A slot without a condition variable is logged, then counted as not met.
                     DebugMessage.LogError(true, condition, "No condition assigned to slot. " + null_exception);
+                    if (condition.type == ConditionType.AND)
+                        return false;
                 }
 
-                // Reached only by a met AND, an unmet OR, or a slot that threw.
+                // Reached only by a met AND, an unmet OR, or an OR slot that threw.
                 if (condition.type == ConditionType.OR)
                 {
                     anyORIsMet = true;

@@ -207,6 +207,9 @@ namespace LANREVAN.ModularSetup.Conditions
                 catch (System.NullReferenceException null_exception)
                 {
                     DebugMessage.LogError(true, this, "No condition assigned to slot. " + null_exception);
+                    // A slot that can't be checked is not met.
+                    if (condition.type == ConditionType.AND)
+                        return false;
                 }
 
                 if (condition.type == ConditionType.OR)

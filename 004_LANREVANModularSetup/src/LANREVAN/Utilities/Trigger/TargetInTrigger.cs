@@ -17,14 +17,14 @@ namespace LANREVAN.Utilities.Trigger
         {
             DebugMessage.Log(debug, this, "Check Is Entering Target");
             // Compares the collider's own transform, so a collider on a child of the target does
-            // not match.
-            return collider.transform == target.value.transform;
+            // not match. A missing or destroyed target matches nothing.
+            return target.value != null && collider.transform == target.value.transform;
         }
         // on trigger exit, raises event if collider is target
         internal override bool IsExitingTarget(Collider collider)
         {
             DebugMessage.Log(debug, this, "Check Is Exiting Target");
-            return collider.transform == target.value.transform;
+            return target.value != null && collider.transform == target.value.transform;
         }
     }
 }
