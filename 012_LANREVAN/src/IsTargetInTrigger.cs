@@ -139,7 +139,7 @@ public class IsTargetInTrigger : MonoBehaviourBase
 
                 // Re-evaluated on every pass, so a target that moves out of range sends the next
                 // pass back to distance polling.
-                isChecking = !(Vector3.Distance(transform.position, target.value.position) > checkingDistance.value);
+                isChecking = !(Vector3.Distance(trigger.bounds.center, target.value.position) > checkingDistance.value);
 
                 if (!isTargetInTrigger.value & wasTargetInTrigger)
                 {
@@ -154,5 +154,7 @@ public class IsTargetInTrigger : MonoBehaviourBase
             // Realtime waits are not affected by Time.timeScale.
             yield return new WaitForSecondsRealtime(checkDelayForIsInTrigger.value);
         }
+        // The loop has ended, so a later StartChecking may start a new one.
+        checkCoroutine = null;
     }
 }

@@ -89,8 +89,9 @@ public abstract class IsTypeInTrigger<T> : MonoBehaviourBase
             foreach (var trigger in targetTriggers)
             {
                 // Only colliders on targetLayers count, and the overlaps are queried afresh for
-                // each trigger.
-                Collider[] overlappingObjects = Physics.OverlapBox(trigger.bounds.center, trigger.bounds.extents, trigger.transform.rotation, targetLayers);
+                // each trigger. The world bounds are already axis aligned, so they are not turned
+                // again.
+                Collider[] overlappingObjects = Physics.OverlapBox(trigger.bounds.center, trigger.bounds.extents, Quaternion.identity, targetLayers);
 
                 foreach (Collider collider in overlappingObjects)
                 {
@@ -152,9 +153,9 @@ public abstract class IsTypeInTrigger<T> : MonoBehaviourBase
             DebugMessage.LogWarning(debug, this, "Was not checking");
             return;
         }
-        // The running loop ends only when it next tests isChecking, so a pass already under way
-        // can still raise events.
+        // The running loop is stopped here, so a later StartChecking runs the only checking loop.
         isChecking = false;
+        StopCoroutine(currentCheckCoroutine);
         currentCheckCoroutine = null;
 
         onStopChecking.OnInvoke(this);

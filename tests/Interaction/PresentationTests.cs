@@ -56,6 +56,37 @@ namespace Tests.Interaction
         }
 
         [Fact]
+        public void TriggerCheckersStartAgainWithOneLoopAfterAStopOrADisable()
+        {
+            var newcomer = Owner(Door("Newcomer", new Vector3(10, 0, 0), null));
+            var resident = Owner(Door("Resident", Vector3.zero, null));
+            var zone = new GameObject("Zone").AddComponent<BoxCollider>();
+            zone.size = Vector3.one * 4;
+            var checker = Detector<global::IsInteractionObjectInTrigger>(zone, Asset<InteractionObjectVariable>(), Asset<InteractionObjectVariable>());
+            Const(checker, "checkDelay", 0f);
+            var target = Add<IsTargetInTrigger>(zone.gameObject, d =>
+            {
+                Link(d, "isTargetInTrigger", Asset<BoolVariable>());
+                Set(d, "trigger", zone);
+                Const(d, "target", resident.transform, "checkOnAwake", true, "checkingDistance", 5f);
+            });
+            var (entered, exited, started) = (Count(checker, "onObjectEntersTrigger"), Count(checker, "onObjectExitsTrigger"), Count(target, "onStartChecking"));
+            EngineHost.Frames(5);
+
+            checker.StopChecking();
+            checker.StartChecking();
+            newcomer.transform.position = Vector3.zero;
+            target.enabled = false;
+            EngineHost.Frames(5);
+            target.enabled = true;
+            target.StartChecking();
+            EngineHost.Frame();
+
+            Assert.Equal((3, 0), (entered(), exited()));
+            Assert.Equal(2, started());
+        }
+
+        [Fact]
         public void OutlineAddsTwoColouredMaterialInstancesAndTakesThemOffAgain()
         {
             var mesh = new Mesh { vertices = new Vector3[3], normals = new[] { Vector3.right, Vector3.up, Vector3.forward }, triangles = new[] { 0, 1, 2 } };

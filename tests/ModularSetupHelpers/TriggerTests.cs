@@ -103,5 +103,39 @@ namespace Tests.ModularSetupHelpers
             Assert.Equal(2, entered());
             Assert.Equal(1, stopped());
         }
+
+        [Fact]
+        public void PollingTestsTheTurnedTriggersBoundsAndRestartsWithOneLoop()
+        {
+            var volume = Volume().GetComponent<BoxCollider>();
+            volume.size = Vector3.one * 2;
+            volume.transform.rotation = Quaternion.Euler(0, 45, 0);
+            var newcomer = Body("newcomer", new Vector3(2.2f, 0, 0), 8).gameObject.AddComponent<InteractionObject>();
+            var resident = Body("resident", Vector3.zero, 8).gameObject.AddComponent<InteractionObject>();
+            var entering = Asset<InteractionObjectVariable>();
+            var checker = Add<LANREVAN.Interaction.IsInteractionObjectInTrigger>("checker", c =>
+            {
+                Get<BoolReference>(c, "checkOnAwake").value = true;
+                Set(c, "targetLayers", (LayerMask)(1 << 8));
+                Set(c, "targetTriggers", new Collider[] { volume });
+                Set(c, "enteringTargetVariable", entering);
+                Set(c, "exitingTargetVariable", Asset<InteractionObjectVariable>());
+            });
+            var entered = Count(Get<UnityEvent>(checker, "onObjectEntersTrigger"));
+            var exited = Count(Get<UnityEvent>(checker, "onObjectExitsTrigger"));
+
+            // The newcomer lies beyond the turned trigger's bounds.
+            EngineHost.Frames(5);
+            Assert.Equal(1, entered());
+            Assert.Same(resident, entering.value);
+
+            // A restart reports the resident again, and only the new loop checks.
+            checker.StopChecking();
+            checker.StartChecking();
+            newcomer.transform.position = Vector3.zero;
+            EngineHost.Frames(5);
+            Assert.Equal((3, 0), (entered(), exited()));
+            Assert.Same(newcomer, entering.value);
+        }
     }
 }

@@ -87,9 +87,9 @@ namespace LANREVAN.Utilities.Trigger
                 // check for all targets in colliders
                 foreach (Collider collider in targetTriggers)
                 {
-                    // The box uses the collider's world bounds for centre and half size, oriented
-                    // by the collider's rotation, and only tests targetLayers.
-                    Collider[] overlaps = Physics.OverlapBox(collider.bounds.center, collider.bounds.extents, collider.transform.rotation, targetLayers);
+                    // The box is the collider's world bounds, already axis aligned, so it is not
+                    // turned again; only targetLayers are tested.
+                    Collider[] overlaps = Physics.OverlapBox(collider.bounds.center, collider.bounds.extents, Quaternion.identity, targetLayers);
                     // add all found targets with correct type
                     foreach (Collider overlap in overlaps)
                     {
@@ -149,9 +149,9 @@ namespace LANREVAN.Utilities.Trigger
                 DebugMessage.LogWarning(debug, this, "Was not checking");
                 return;
             }
-            // The loop only ends when it next tests this flag; the coroutine is not stopped here,
-            // so events still pending in the current pass are raised.
+            // The coroutine is stopped here, so a later StartChecking runs the only checking loop.
             isChecking = false;
+            StopCoroutine(currentCheckCoroutine);
             currentCheckCoroutine = null;
             onStopChecking.OnInvoke(this);
         }
