@@ -166,8 +166,10 @@ namespace Tests.Interaction
             pairing.AddToRuntimeSet();
             var layers = Add<SetMountedObjectsGameObjectsSetLayer>("Mounted Layers", s => Set(s, "targets", pairs));
 
+            layers.AddMountedObject(Door("Door", Vector3.one * 5, null));
             layers.AddMountedObject(lamp);
             layers.SetLayerByName("Mounted");
+            Assert.True(Logged("Target is not of mountable object interaction type"));
             Assert.Equal(9, bulb.layer);
             layers.RemoveMountedObject(lamp);
             layers.SetLayerByIndex(0);

@@ -45,7 +45,7 @@ namespace LANREVAN.Interaction
             DebugMessage.Log(debug, this, $"Add Mounted Object {target}");
             try
             {
-                mountedObjects.Add(target as MountableObjectInteraction);
+                mountedObjects.Add((MountableObjectInteraction)target);
             }
             catch
             {
@@ -71,7 +71,7 @@ namespace LANREVAN.Interaction
             DebugMessage.Log(debug, this, $"Remove Mounted Object {target}");
             try
             {
-                mountedObjects.Remove(target as MountableObjectInteraction);
+                mountedObjects.Remove((MountableObjectInteraction)target);
             }
             catch
             {

@@ -53,8 +53,9 @@ namespace LANREVAN.Misc
             onSetLayerByIndex.OnInvoke(this);
         }
         /// <summary>
-        /// An exception on one target ends the loop, so later targets keep their layer. The
-        /// exception is logged and not rethrown, so the caller's event still fires.
+        /// A null or destroyed target is skipped. Any other exception on one target ends the loop,
+        /// so later targets keep their layer. The exception is logged and not rethrown, so the
+        /// caller's event still fires.
         /// </summary>
         void SetLayer(int value)
         {
@@ -62,6 +63,7 @@ namespace LANREVAN.Misc
             {
                 foreach (var target in targets)
                 {
+                    if (target == null) continue;
                     target.layer = value;
                 }
             }
