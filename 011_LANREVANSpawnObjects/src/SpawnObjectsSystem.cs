@@ -88,7 +88,8 @@ namespace LANREVAN.SpawnObjects
             }
 
 
-            for (int i = 0; i < spawnAmount; i++)
+            // Stops when the positions run out, so a percentage above 100 fills each one once.
+            for (int i = 0; i < spawnAmount && positions.Count > 0; i++)
             {
                 // Unity's int Random.Range excludes the upper bound. Remove drops only the first
                 // equal Vector3, so each picked entry is used once.
@@ -116,21 +117,22 @@ namespace LANREVAN.SpawnObjects
             }
 
             currentSpawnObjectSpawnLocations.Clear();
-            _spawnAreas = new List<SpawnArea>(currentSpawnAreas.GetItems());
-            // Areas set on the spawn object replace the scene's runtime set entirely.
-            if (target.SpawnAreas.Count > 0)
-            {
-                _spawnAreas.Clear();
-                foreach (var spawnArea in target.SpawnAreas)
-                {
-                    _spawnAreas.Add(spawnArea.value);
-                }
-            }
-
             // Tracked so the catch can name the area that was being scanned.
             SpawnArea currentSpawnArea = null;
             try
             {
+                // Inside the try, so an unassigned runtime set reaches the catch's message.
+                _spawnAreas = new List<SpawnArea>(currentSpawnAreas.GetItems());
+                // Areas set on the spawn object replace the scene's runtime set entirely.
+                if (target.SpawnAreas.Count > 0)
+                {
+                    _spawnAreas.Clear();
+                    foreach (var spawnArea in target.SpawnAreas)
+                    {
+                        _spawnAreas.Add(spawnArea.value);
+                    }
+                }
+
                 foreach (SpawnArea spawnArea in _spawnAreas)
                 {
                     currentSpawnArea = spawnArea;

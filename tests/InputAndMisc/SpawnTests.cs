@@ -156,6 +156,9 @@ namespace Tests.InputAndMisc
             reference.constantValue = area;
             system.SpawnObject(picked);
             Assert.Equal(new[] { 0, 0, 1 }, spots.Select(Spawned));
+
+            Asset<SpawnObjectsSystem>().SpawnObject(picked);
+            Assert.True(Logged("No currentspawnareas runtime set assigned"));
         }
 
         [Fact]
