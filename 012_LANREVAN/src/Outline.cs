@@ -65,10 +65,10 @@ public class Outline : MonoBehaviourBase
     private static HashSet<Mesh> registeredMeshes;
 
     /// <summary>
-    /// Empties the set when play starts, so meshes registered in an earlier session are processed
-    /// again.
+    /// Empties the set when play starts, before the first scene's Awake calls, so meshes
+    /// registered in an earlier session are processed again.
     /// </summary>
-    [RuntimeInitializeOnLoadMethod]
+    [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.SubsystemRegistration)]
     static void OnRuntimeInitialize()
     {
         if (registeredMeshes == null)
@@ -238,8 +238,9 @@ public class Outline : MonoBehaviourBase
         {
             MeshFilter meshFilter = renderer.GetComponent<MeshFilter>();
 
-            // Add returns false for a mesh already seen, so a shared mesh is baked once.
-            if (registeredMeshes.Add(meshFilter.sharedMesh))
+            // A skinned mesh renderer has no MeshFilter; LoadSmoothNormals handles it. Add returns
+            // false for a mesh already seen, so a shared mesh is baked once.
+            if (meshFilter != null && registeredMeshes.Add(meshFilter.sharedMesh))
             {
                 List<Vector3> smoothNormals = SmoothNormals(meshFilter.sharedMesh);
                 bakeKeys.Add(meshFilter.sharedMesh);
@@ -259,10 +260,10 @@ public class Outline : MonoBehaviourBase
         {
             foreach (MeshFilter meshFilter in GetComponentsInChildren<MeshFilter>())
             {
-                if (registeredMeshes.Add(meshFilter.sharedMesh))
+                // A mesh missing from bakeKeys (a child outside renderers) is skipped and left
+                // unregistered, so an Outline that baked it still loads it.
+                if (bakeKeys.Contains(meshFilter.sharedMesh) && registeredMeshes.Add(meshFilter.sharedMesh))
                 {
-                    // A mesh missing from bakeKeys gives index -1 and the indexer throws. The
-                    // outer catch logs it and the remaining mesh filters are skipped.
                     int index = bakeKeys.IndexOf(meshFilter.sharedMesh);
                     List<Vector3> smoothNormals = bakeValues[index].data;
                     meshFilter.sharedMesh.SetUVs(3, smoothNormals);
@@ -375,12 +376,17 @@ public class Outline : MonoBehaviourBase
     }
 
     /// <summary>
-    /// Uses the instanced materials, so it depends on StartOutlining having created them; the
-    /// property setters call it as well.
+    /// Uses the instanced materials; before StartOutlining has created them it does nothing, and
+    /// StartOutlining applies the values. The property setters call it as well.
     /// </summary>
     void UpdateMaterialProperties()
     {
         DebugMessage.Log(debug, this, "Update Material Poperties");
+
+        if (outlineFillMaterial == null)
+        {
+            return;
+        }
 
         // Apply properties according to mode
         outlineFillMaterial.SetColor("_OutlineColor", outlineColor.value);

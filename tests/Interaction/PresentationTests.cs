@@ -87,6 +87,57 @@ namespace Tests.Interaction
             Assert.Equal(new[] { wood }, renderer.sharedMaterials);
         }
 
+        static Mesh Triangle() => new Mesh { vertices = new Vector3[3], normals = new[] { Vector3.right, Vector3.up, Vector3.forward }, triangles = new[] { 0, 1, 2 } };
+
+        static Renderer Shape(string name, Mesh mesh, Transform parent = null)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent);
+            go.AddComponent<MeshFilter>().sharedMesh = mesh;
+            return go.AddComponent<MeshRenderer>();
+        }
+
+        static Outline Outlined(GameObject go, bool startOnAwake, params Renderer[] renderers) => Add<Outline>(go, o =>
+        {
+            Set(o, "renderers", renderers.ToList());
+            Set(o, "defaultOutlineMaskMaterial", new Material((Shader)null) { name = "OutlineMask" });
+            Set(o, "defaultOutlineFillMaterial", new Material((Shader)null) { name = "OutlineFill" });
+            Const(o, "startOnAwake", startOnAwake);
+        });
+
+        [Fact]
+        public void OutlineBakesPastASkinnedRendererAndAChildMeshItDoesNotOutline()
+        {
+            var (body, lid) = (Triangle(), Triangle());
+            var crate = Shape("Crate", lid).gameObject;
+            var skin = new GameObject("Skin").AddComponent<SkinnedMeshRenderer>();
+            skin.sharedMesh = new Mesh { vertices = new Vector3[2] };
+            skin.transform.SetParent(crate.transform);
+            Outlined(crate, true, skin, Shape("Body", body, crate.transform));
+            var outlinedLid = Shape("Lid", lid);
+            Outlined(outlinedLid.gameObject, true, outlinedLid);
+
+            Assert.Empty(EngineHost.Errors);
+            Assert.All(body.uv4.Concat(lid.uv4), uv => Assert.Equal(0.577f, uv.x, 3));
+            Assert.Equal((3, 3, 2), (body.uv4.Length, lid.uv4.Length, skin.sharedMesh.uv4.Length));
+        }
+
+        [Fact]
+        public void OutlineSettingsMadeBeforeOutliningApplyWhenItStarts()
+        {
+            var crate = Shape("Crate", Triangle());
+            var outline = Outlined(crate.gameObject, false, crate);
+
+            outline.OutlineColor = Color.green;
+            outline.OutlineWidth = 2f;
+            outline.OutlineMode = Outline.Mode.OutlineHidden;
+            outline.StartOutlining();
+
+            var fill = crate.sharedMaterials.Last();
+            Assert.Equal((Color.green, 2f), (fill.GetColor("_OutlineColor"), fill.GetFloat("_OutlineWidth")));
+            Assert.Equal((float)UnityEngine.Rendering.CompareFunction.Greater, fill.GetFloat("_ZTest"));
+        }
+
         [Fact]
         public void MountsThatAcceptTheTargetedMountableAreSwitchedOn()
         {
