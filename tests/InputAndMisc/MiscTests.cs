@@ -152,7 +152,7 @@ namespace Tests.InputAndMisc
             date.GetCurrentDate(text);
             Assert.Equal(DateTime.Now.ToLongDateString(), text.value);
             date.GetFutureDate(text);
-            Assert.Equal(DateTime.Now.AddDays(2).AddMinutes(6).ToShortDateString(), text.value);
+            Assert.Equal(DateTime.Now.AddDays(2).ToShortDateString(), text.value);
 
             var source = go.AddComponent<AudioSource>();
             var step = AudioClip.Create("step", 4410, 1, 44100, false);

@@ -18,8 +18,8 @@ namespace LANREVAN.ModularSetup
         void GetDate()
         {
             DateTime dateTimeCurrent = DateTime.Now;
-            // Adds N days plus N × 3 minutes. For example, N = 2 gives 2 days and 6 minutes later.
-            DateTime dateTimeFuture = dateTimeCurrent.Add(TimeSpan.FromDays(daysForFutureDate)).AddMinutes(daysForFutureDate * 3);
+            // Adds N days. For example, N = 2 gives the date 2 days later.
+            DateTime dateTimeFuture = dateTimeCurrent.Add(TimeSpan.FromDays(daysForFutureDate));
             longDateCurrent = dateTimeCurrent.ToLongDateString();
             shortDateFuture = dateTimeFuture.ToShortDateString();
         }

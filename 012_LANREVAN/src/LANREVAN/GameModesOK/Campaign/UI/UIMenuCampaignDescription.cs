@@ -25,6 +25,7 @@ namespace LANREVAN.GameModesOK.Campaign.UI
         private CampaignSetItem currentCampaignSetItem;
 
         private bool currentRequirementsMet = true;
+        private Coroutine spawnElements;
 
         [SubHeaderAttribute("Events", order = 1)]
         [Space(order = 0), SerializeField]
@@ -50,8 +51,9 @@ namespace LANREVAN.GameModesOK.Campaign.UI
 
                 currentCampaignSetItem = item.value;
                 // Elements are created in a coroutine, so they do not exist yet when this method
-                // returns.
-                StartCoroutine(SpawnElements());
+                // returns. One still waiting for an earlier mission is stopped first.
+                if (spawnElements != null) StopCoroutine(spawnElements);
+                spawnElements = StartCoroutine(SpawnElements());
             }
             else
             {

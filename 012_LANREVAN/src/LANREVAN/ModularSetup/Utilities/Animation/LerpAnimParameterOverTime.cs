@@ -74,8 +74,7 @@ namespace LANREVAN.ModularSetup.Utilities.Animation
         }
         public IEnumerator Lerp()
         {
-            // Start and end values are captured when the lerp begins. The loop condition rereads
-            // the duration every frame.
+            // Start value, end value and duration are captured when the lerp begins.
             float elapsedTimeInSeconds = 0;
             var timeInSeconds = lerpTimeInSeconds.value;
             var _startValue = startValue.value;
@@ -83,9 +82,9 @@ namespace LANREVAN.ModularSetup.Utilities.Animation
             var deltaValue = endValue.value - startValue.value;
             // For example, going from 0 to 1 over 2 s gives 0.5 per second. If the duration is
             // zero or less, the loop never runs and the end value is applied at once.
-            var valuePerSecond = deltaValue / lerpTimeInSeconds.value;
+            var valuePerSecond = deltaValue / timeInSeconds;
 
-            while (elapsedTimeInSeconds < lerpTimeInSeconds.value)
+            while (elapsedTimeInSeconds < timeInSeconds)
             {
                 elapsedTimeInSeconds += Time.deltaTime;
 
