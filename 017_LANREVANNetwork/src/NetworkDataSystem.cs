@@ -429,8 +429,9 @@ namespace LANREVAN.Network
 				SessionCode = sessionCode
 			};
 			// The heartbeat payload is built once from the sessionCode current at login and reused
-			// for every beat.
+			// for every beat. It is kept apart from postData, which the other calls overwrite.
 			postData = JsonUtility.ToJson(account);
+			var heartbeatPostData = postData;
 			ModularSetup.DebugMessage.Log(debug, this, $"Heartbeat request : {postData}");
 
 			sessionActive.value = true;
@@ -440,7 +441,7 @@ namespace LANREVAN.Network
 			{
 				yield return new WaitForSecondsRealtime(heartBeatDelay.value);
 
-				yield return coroutineRunner.StartCoroutine(DoPostRequest(gameServiceAddress.value + "Heartbeat", postData));
+				yield return coroutineRunner.StartCoroutine(DoPostRequest(gameServiceAddress.value + "Heartbeat", heartbeatPostData));
 
 				var response = JsonUtility.FromJson<HeartbeatResponseData>(postResponse);
 				try
@@ -629,12 +630,13 @@ namespace LANREVAN.Network
 		/// <summary>
 		/// Every service call funnels through here. The response is left in the shared postResponse
 		/// field rather than returned, so callers read it right after this coroutine finishes. It
-		/// is cleared first so a failed call never leaves the previous call's body behind.
+		/// is set only at the end, from this call's own answer, so a failed call never leaves its
+		/// caller the body of another call that finished while this one waited.
 		/// </summary>
 		private IEnumerator DoPostRequest(string url, string jsonData)
 		{
 			ModularSetup.DebugMessage.Log(debug, this, "Post to " + url);
-			postResponse = string.Empty;
+			var response = string.Empty;
 
 			var attempts = 0;
 			bool tryAgain;
@@ -673,7 +675,7 @@ namespace LANREVAN.Network
 							// service still reach the caller's JSON parsing.
 							try
 							{
-								postResponse = request.downloadHandler.text;
+								response = request.downloadHandler.text;
 							}
 							catch
 							{
@@ -682,7 +684,7 @@ namespace LANREVAN.Network
 							break;
 					}
 
-					ModularSetup.DebugMessage.Log(debug, this, $"Response: {postResponse}");
+					ModularSetup.DebugMessage.Log(debug, this, $"Response: {response}");
 					tryAgain = false;
 				}
 				else
@@ -694,6 +696,8 @@ namespace LANREVAN.Network
 				}
 
 			} while (tryAgain && attempts < retryRequestAmount.value);
+
+			postResponse = response;
 		}
 
 		private static bool IsNetworkError(UnityWebRequest request)

@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using Explain;
 using GameService;
 using LANREVAN.ModularSetup;
@@ -138,6 +141,69 @@ namespace Tests.Network
             Assert.True(Get<BoolReference>(network, "logoutSuccess").value);
             Assert.True(service[session].LoggedOut);
             Assert.Equal(1, service[session].Heartbeats);
+        }
+
+        /// <summary>A service on the address that answers every call with success, keeping the bodies posted to Heartbeat.</summary>
+        static HttpListener Recorder(string address, List<string> heartbeats)
+        {
+            var listener = new HttpListener { Prefixes = { address } };
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    var context = await listener.GetContextAsync();
+                    var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    if (context.Request.Url.AbsolutePath == "/Heartbeat") lock (heartbeats) heartbeats.Add(body);
+                    context.Response.OutputStream.Write(Encoding.UTF8.GetBytes("{\"responseCode\":200,\"status\":\"ok\",\"instruction\":\"OK\"}"));
+                    context.Response.Close();
+                }
+            });
+            return listener;
+        }
+
+        [Fact]
+        public void HeartbeatPostsItsOwnRequestWhileOtherCallsAreMade()
+        {
+            var address = $"http://127.0.0.1:{Server.FreePort()}/";
+            var heartbeats = new List<string>();
+            using var recorder = Recorder(address, heartbeats);
+            var network = Network(address);
+            Set(network, "sessionCode", "S-1");
+            var saved = On(network, "onPlayerDataSaveSuccess");
+            StartHeartbeat(network);
+
+            network.SavePlayerData("mission 1");
+            Assert.True(EngineHost.RunUntil(() => saved() > 0));
+            EngineHost.RunFor(2.5f);
+
+            lock (heartbeats)
+            {
+                Assert.Equal(2, heartbeats.Count);
+                Assert.All(heartbeats, body => Assert.Equal("{\"Version\":\"\",\"SessionCode\":\"S-1\"}", body));
+            }
+        }
+
+        [Fact]
+        public void ACallLeftUnansweredFailsWhileAnotherCallIsAnswered()
+        {
+            var port = Server.FreePort();
+            var network = Network($"http://127.0.0.1:{port}/");
+            var saved = On(network, "onPlayerDataSaveSuccess");
+            var lost = On(network, "onInternetConnectionLost");
+            var started = On(network, "onStartPlaythroughSuccess");
+
+            network.SavePlayerData("mission 1"); // nothing answers yet: it sends again 0.5 s apart
+            EngineHost.Frames(2);
+            using (var late = new Server(port))
+            {
+                Set(network, "sessionCode", late.OpenSession());
+                network.StartPlaythrough();
+                Assert.True(EngineHost.RunUntil(() => started() > 0));
+            }
+            Assert.True(EngineHost.RunUntil(() => saved() + lost() > 0));
+
+            Assert.Equal((0, 1), (saved(), lost()));
         }
 
         [Fact]
