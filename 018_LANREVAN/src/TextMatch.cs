@@ -23,7 +23,7 @@ public class TextMatch : MonoBehaviour
             var match = word.word;
 
             //check for the main words
-            if (Regex.Match(b, @"\b" + match + @"\b", RegexOptions.IgnoreCase).Success)
+            if (Regex.Match(b, @"\b" + Regex.Escape(match) + @"\b", RegexOptions.IgnoreCase).Success)
             {
                 hit++;
                 continue;
@@ -33,7 +33,7 @@ public class TextMatch : MonoBehaviour
             foreach (var syn in word.synonims)
             {
                 // Break stops at the first matching synonym, so each entry adds at most one hit.
-                if (Regex.Match(b, @"\b" + syn + @"\b", RegexOptions.IgnoreCase).Success)
+                if (Regex.Match(b, @"\b" + Regex.Escape(syn) + @"\b", RegexOptions.IgnoreCase).Success)
                 {
                     hit++;
                     break;
@@ -78,13 +78,13 @@ public class TextMatch : MonoBehaviour
 
 
         /// <summary>
-        /// Copies the list but not the Words objects in it. The complete flag is not copied and
+        /// Copies the list and each Words object in it. The complete flag is not copied and
         /// starts false.
         /// </summary>
         public CheckText(CheckText input)
         {
             desiredText = input.desiredText;
-            words = new List<Words>(input.words);
+            words = input.words.ConvertAll(w => new Words(w.word) { synonims = new List<string>(w.synonims) });
         }
 
         public CheckText()

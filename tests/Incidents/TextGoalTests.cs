@@ -69,7 +69,7 @@ namespace Tests.Incidents
             source.AddWord(word);
             var copy = Goal<TextGoal>("copy");
             var fromDefault = Goal<TextGoal>("fromDefault");
-            foreach (var goal in new[] { copy, fromDefault }) Set(goal, "checkTexts", typed);
+            foreach (var goal in new[] { source, copy, fromDefault }) Set(goal, "checkTexts", typed);
             typed.Add("a hammer");
 
             copy.CopyTargetRuntimeTexts(source);
@@ -82,6 +82,16 @@ namespace Tests.Incidents
             Run(copy.Check());
             Run(fromDefault.Check());
             Assert.True(copy.IsCompleted && fromDefault.IsCompleted);
+
+            // Synonyms given to the copy's word stay out of the source's word.
+            var synonyms = Asset<StringRuntimeSet>();
+            synonyms.Add("steps");
+            copy.AddSynonimsToLastWord(synonyms);
+            typed.SetItems(new List<string> { "the steps" });
+            Run(copy.Check());
+            Run(source.Check());
+            Assert.True(copy.IsCompleted);
+            Assert.False(source.IsCompleted);
 
             word.value = "";
             source.AddWord(word);
@@ -137,6 +147,40 @@ namespace Tests.Incidents
                 g.GetTextAmount(amount);
                 Assert.Equal(g == goal ? 0 : 2, amount.value);
             }
+        }
+
+        [Fact]
+        public void MultiTextGoalRuntimeTextsLeaveTheTextsTheyCameFromUntouched()
+        {
+            var typed = Asset<StringRuntimeSet>();
+            var goal = Goal<MultiTextGoal>("answers");
+            var copy = Goal<MultiTextGoal>("copy");
+            foreach (var g in new[] { goal, copy }) Set(g, "checkTexts", typed);
+            Get<BoolReference>(goal, "copyDefaultToRuntimeTexts").value = true;
+            var door = new TextMatch.CheckText();
+            door.words.Add(new TextMatch.Words("door"));
+            Get<List<TextMatch.CheckText>>(goal, "defaultInputTexts").Add(door);
+            var word = Asset<StringVariable>();
+            word.value = "gas";
+            var synonyms = Asset<StringRuntimeSet>();
+            synonyms.Add("valve");
+
+            Run(goal.Setup());
+            goal.AddWordToLastRuntimeInputText(word);
+            copy.CopyTargetRuntimeTexts(goal);
+            copy.AddSynonimsToLastRuntimeInputTextWord(synonyms);
+            typed.Add("close the door and the valve");
+            Run(copy.Check());
+            Run(goal.Check());
+            Assert.True(copy.IsCompleted);
+            Assert.False(goal.IsCompleted);
+
+            // A new Setup starts again from the default text, which neither the word nor a check reached.
+            typed.SetItems(new List<string> { "close the door" });
+            Run(goal.Setup());
+            Run(goal.Check());
+            Assert.True(goal.IsCompleted);
+            Assert.False(door.complete);
         }
     }
 }

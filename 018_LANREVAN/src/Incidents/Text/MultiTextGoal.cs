@@ -54,9 +54,9 @@ namespace LANREVAN.Incidents.Text
         {
             if (copyDefaultToRuntimeTexts.value)
             {
-                // A new list, so adding to or clearing the runtime texts leaves the default list
-                // itself untouched.
-                runtimeInputTexts = new List<TextMatch.CheckText>(defaultInputTexts);
+                // New texts with their own words, so adding to, clearing or checking the runtime
+                // texts leaves the default texts themselves untouched.
+                runtimeInputTexts = DuplicateCheckText(defaultInputTexts);
             }
 
             // Runs after the copy so base setup sees the runtime texts already filled.
@@ -108,7 +108,7 @@ namespace LANREVAN.Incidents.Text
 
         /// <summary>
         /// Only desiredText and words are carried over into new CheckText objects, each with its
-        /// own list of words.
+        /// own list of words and its own copy of each word.
         /// </summary>
         private List<TextMatch.CheckText> DuplicateCheckText(List<TextMatch.CheckText> targets)
         {
@@ -117,7 +117,7 @@ namespace LANREVAN.Incidents.Text
             {
                 var temptext = new TextMatch.CheckText();
                 temptext.desiredText = item.desiredText;
-                temptext.words = new List<TextMatch.Words>(item.words);
+                temptext.words = item.words.ConvertAll(w => new TextMatch.Words(w.word) { synonims = new List<string>(w.synonims) });
                 temptexts.Add(temptext);
             }
             return temptexts;
