@@ -41,12 +41,34 @@ namespace LANREVAN.Utilities.Animation
         protected BoolReference resetOnStop;
 
         /// <summary>
+        /// Set when disabling cleared isTranslating, so enabling starts translating again.
+        /// </summary>
+        private bool translateOnEnable;
+
+        /// <summary>
         /// Runs in Unity's Start, despite the startOnAwake name.
         /// </summary>
         private void Start()
         {
             if(startOnAwake.value)
                 StartTranslating();
+        }
+
+        private void OnEnable()
+        {
+            if(translateOnEnable)
+                StartTranslating();
+        }
+
+        /// <summary>
+        /// The loop ends when the component is disabled or its object deactivated or destroyed,
+        /// so isTranslating is cleared with it; otherwise it would stay true and every later
+        /// StartTranslating would be refused.
+        /// </summary>
+        private void OnDisable()
+        {
+            translateOnEnable = isTranslating.value;
+            isTranslating.value = false;
         }
 
         public void StartTranslating()

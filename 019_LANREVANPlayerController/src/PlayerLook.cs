@@ -140,9 +140,9 @@ namespace LANREVAN.PlayerController {
         public void ResetLook()
         {
             DebugMessage.Log(debug, this, "Reset player camera look rotation");
-            // Sets world rotation, not local, so the camera ends up level in world space whatever
-            // the body's facing.
-            playerCamera.value.transform.rotation = new Quaternion(0 ,0, 0, 1);
+            // Sets local rotation, so the camera ends up level and facing the same way as the
+            // body, whatever the body's facing.
+            playerCamera.value.transform.localRotation = new Quaternion(0 ,0, 0, 1);
         }
 
     }

@@ -44,6 +44,15 @@ namespace Tests.InputAndMisc
             EngineHost.Frames(2);
             Assert.Equal(-1f, animator.GetFloat("Speed"));
             Assert.False(Get<BoolReference>(floats, "isTranslating").value);
+
+            // Deactivating the object ends the loop; active again, it translates again.
+            floats.StartTranslating();
+            go.SetActive(false);
+            go.SetActive(true);
+            floats.StartTranslating();
+            speed.value = 6f;
+            EngineHost.Frame();
+            Assert.Equal(6f, animator.GetFloat("Speed"));
         }
 
         [Fact]
@@ -162,7 +171,7 @@ namespace Tests.InputAndMisc
             Assert.Equal(50f, body.transform.eulerAngles.y, 2);
 
             look.ResetLook();
-            Assert.Equal(0f, Quaternion.Angle(Quaternion.identity, camera.transform.rotation), 2);
+            Assert.Equal(0f, Quaternion.Angle(body.transform.rotation, camera.transform.rotation), 2);
         }
 
         static float Angle(float degrees) => degrees > 180f ? degrees - 360f : degrees;
