@@ -20,6 +20,7 @@ namespace LANREVAN.ModularSetup.UI
         /// </summary>
         protected override void Awake()
         {
+            base.Awake();
             DebugMessage.Log(debug, this, "Add listener to Toggle's onValueChanged event");
             onValueChanged.AddListener((value) => CheckIsOn(value));
         }
