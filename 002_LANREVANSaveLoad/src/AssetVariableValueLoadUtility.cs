@@ -4,7 +4,7 @@ using UnityEngine;
 namespace LANREVAN.SaveLoad
 {
     /// <summary>
-    /// Restores an asset reference by matching the saved instance ID against the assets in
+    /// Restores an asset reference by matching the saved asset name against the assets in
     /// possibleAssets. If nothing matches, it returns false and the target keeps its current value.
     /// </summary>
     public class AssetVariableValueLoadUtility<T, VarT, RunT, RefRunT> : VariableValueLoadUtility<T, VarT>
@@ -21,13 +21,13 @@ namespace LANREVAN.SaveLoad
         {
             try
             {
-                // valueID is the instance ID that the save utility wrote. A null or wrongly typed
+                // valueGUID is the asset name that the save utility wrote. A null or wrongly typed
                 // copyData throws here, and the catch below logs it.
-                int guid = (copyData as VarT).valueID;
+                string guid = (copyData as VarT).valueGUID;
 
                 foreach (T obj in possibleAssets.value)
                 {
-                    if (obj.GetInstanceID() == guid)
+                    if (obj.name == guid)
                     {
                         (target as VarT).value = obj;
                         return true;

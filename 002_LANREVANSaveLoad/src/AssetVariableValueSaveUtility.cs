@@ -4,8 +4,9 @@ using UnityEngine;
 namespace LANREVAN.SaveLoad
 {
     /// <summary>
-    /// Saves an asset reference by storing the referenced asset's instance ID in valueID before
-    /// serializing. The asset load utility looks that ID up in its set.
+    /// Saves an asset reference by storing the referenced asset's name in valueGUID before
+    /// serializing. The asset load utility looks that name up in its set. Unlike the instance ID,
+    /// the name stays the same from one session to the next.
     /// </summary>
     public class AssetVariableValueSaveUtility<T, VarT> : SaveUtility 
         where VarT : Variable<T, VarT>
@@ -23,7 +24,7 @@ namespace LANREVAN.SaveLoad
 
             if (saveTargetObject != null)
             {
-                // A null value is only logged here. GetInstanceID below then throws, and the
+                // A null value is only logged here. Reading its name below then throws, and the
                 // method returns false with a null output.
                 if (saveTargetObject.value == null)
                 {
@@ -32,9 +33,9 @@ namespace LANREVAN.SaveLoad
 
                 try
                 {
-                    // valueID has to be set before ToJson so that the ID is part of the written
+                    // valueGUID has to be set before ToJson so that the name is part of the written
                     // JSON.
-                    saveTargetObject.valueID = saveTargetObject.value.GetInstanceID();
+                    saveTargetObject.valueGUID = saveTargetObject.value.name;
                     internalSOData = internalSODataJson = JsonUtility.ToJson(saveTargetObject);
 
                     return true;

@@ -95,18 +95,18 @@ namespace LANREVAN.Utilities.Animation
         {
             float elapsedTimeInSeconds = 0;
 
-            // Start and end are copied here, so Set calls made mid-lerp only apply to the next
-            // StartLerp.
+            // Start, end and duration are copied here, so Set calls made mid-lerp only apply to
+            // the next StartLerp.
             float _startValue = startValue.value;
             float _endValue = endValue.value;
+            float _lerpTimeInSeconds = lerpTimeInSeconds.value;
 
             // Rate is fixed at start, e.g. 0 to 10 over 2 seconds gives 5 per second.
             float value = endValue.value - startValue.value;
-            float valuePerSecond = value / lerpTimeInSeconds.value;
+            float valuePerSecond = value / _lerpTimeInSeconds;
 
-            // Duration is reread every frame, so SetTime during a lerp shifts when it ends but not
-            // its rate. With zero time the loop is skipped and the end value is set at once.
-            while(elapsedTimeInSeconds < lerpTimeInSeconds.value)
+            // With zero time the loop is skipped and the end value is set at once.
+            while(elapsedTimeInSeconds < _lerpTimeInSeconds)
             {
                 elapsedTimeInSeconds += Time.deltaTime;
                 parameterValue = _startValue + (valuePerSecond * elapsedTimeInSeconds);

@@ -162,7 +162,7 @@ namespace Tests.SaveLoad
         }
 
         [Fact]
-        public void ProfileVariablesAreSavedByGuidOrInstanceIdAndMatchedBack()
+        public void ProfileVariablesAreSavedByGuidOrNameAndMatchedBackOnTheNextRun()
         {
             var high = Saved<QualityProfile>("high");
             var low = Saved<QualityProfile>("low");
@@ -180,12 +180,21 @@ namespace Tests.SaveLoad
             quality.value = low;
             look.value = dark;
 
-            SaveAndLoad(system, () => { quality.value = high; look.value = bright; });
+            // The next run makes the profiles anew, with new instance IDs.
+            SaveAndLoad(system, () =>
+            {
+                quality.value = high;
+                look.value = bright;
+                Object.Destroy(dark);
+                EngineHost.Frame();
+                dark = Asset<PostProcessProfile>("dark");
+                Get<PostProcessProfileRuntimeSetReference>(lookLoad, "possibleAssets").value = new List<PostProcessProfile> { bright, dark };
+            });
 
             Assert.Same(low, quality.value);
             Assert.Same(dark, look.value);
             Assert.Equal("low", quality.valueGUID);
-            Assert.Equal(dark.GetInstanceID(), look.valueID);
+            Assert.Equal("dark", look.valueGUID);
             Assert.Empty(EngineHost.Errors);
         }
 
