@@ -107,18 +107,15 @@ namespace LANREVAN.Incidents.Text
         }
 
         /// <summary>
-        /// Only desiredText and words are carried over into new CheckText objects, each with its
-        /// own list of words and its own copy of each word.
+        /// Only desiredText and words are carried over into new CheckText objects, through
+        /// CheckText's copy constructor, each with its own copy of each word.
         /// </summary>
         private List<TextMatch.CheckText> DuplicateCheckText(List<TextMatch.CheckText> targets)
         {
             List<TextMatch.CheckText> temptexts = new List<TextMatch.CheckText>();
             foreach (var item in targets)
             {
-                var temptext = new TextMatch.CheckText();
-                temptext.desiredText = item.desiredText;
-                temptext.words = item.words.ConvertAll(w => new TextMatch.Words(w.word) { synonims = new List<string>(w.synonims) });
-                temptexts.Add(temptext);
+                temptexts.Add(new TextMatch.CheckText(item));
             }
             return temptexts;
         }
