@@ -13,11 +13,11 @@ namespace LANREVAN.ModularSetup
         public void SetGameObjectsActive(bool enable)
         {
             DebugMessage.Log(debug, this, "Set Active " + enable);
-            foreach (T transform in GetItems())
+            foreach (T component in GetItems())
             {
                 // SetActive switches the whole GameObject, including all its other components and
                 // its children.
-                transform.gameObject.SetActive(enable);
+                component.gameObject.SetActive(enable);
             }
         }
 
