@@ -14,7 +14,7 @@ namespace LANREVAN.ModularSetup
         /// Holds only the latest wait. Each Raise cancels the pending one, so rapid raises give one
         /// event, delay seconds after the last.
         /// </summary>
-        private Coroutine watForDelayCoroutine;
+        private Coroutine waitForDelayCoroutine;
 
         public override void Raise()
         {
@@ -29,15 +29,15 @@ namespace LANREVAN.ModularSetup
             //Stop previous coroutine
             try
             {
-                if (watForDelayCoroutine != null)
-                    coroutineRunner.StopCoroutine(watForDelayCoroutine);
+                if (waitForDelayCoroutine != null)
+                    coroutineRunner.StopCoroutine(waitForDelayCoroutine);
             }
             catch
             {
                 //Nothing
             }
            
-            watForDelayCoroutine = coroutineRunner.StartCoroutine(WaitForDelay(input));  
+            waitForDelayCoroutine = coroutineRunner.StartCoroutine(WaitForDelay(input));  
         }
 
         private IEnumerator WaitForDelay(float delay)
@@ -60,7 +60,7 @@ namespace LANREVAN.ModularSetup
 
             try
             {
-                coroutineRunner.StopCoroutine(watForDelayCoroutine);
+                coroutineRunner.StopCoroutine(waitForDelayCoroutine);
             }
             catch
             {
