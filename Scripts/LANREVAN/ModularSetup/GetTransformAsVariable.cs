@@ -71,11 +71,11 @@ namespace LANREVAN.ModularSetup
         /// <summary>
         /// World position includes parent position, rotation and scale.
         /// </summary>
-        public void GetGlobalPosition(Vector3Variable __target)
+        public void GetGlobalPosition(Vector3Variable _target)
         {
-            DebugMessage.Log(debug, this, "Get Global Position in " + __target);
+            DebugMessage.Log(debug, this, "Get Global Position in " + _target);
 
-            __target.value = target.position;
+            _target.value = target.position;
         }
         public void GetGlobalXPosition(FloatVariable _target)
         {
