@@ -12,10 +12,10 @@ namespace LANREVAN.ModularSetup
 		public void GetVolume(FloatVariable target)
 		{
             DebugMessage.Log(debug, this, "Get Volume in " + target);
-            float tempFloat = 0;
+            float volume = 0;
             // Reads the same exposed parameter SetVolume writes, the lowercased mixer name plus Volume.
-            value.audioMixer.GetFloat(audioMixerName.value.ToLower() + "Volume", out tempFloat);
-            target.value = tempFloat;
+            value.audioMixer.GetFloat(audioMixerName.value.ToLower() + "Volume", out volume);
+            target.value = volume;
 		}
 
 		public void SetVolume(FloatVariable target)
