@@ -31,23 +31,23 @@ namespace LANREVAN.ModularSetup
         public void SetLocalXRotation(float _target)
         {
             DebugMessage.Log(debug, this, "Set local X rotation to " + _target);
-            Vector3 newPos = target.localEulerAngles;
-            newPos.x = _target;
-            target.localEulerAngles = newPos;
+            Vector3 newRotation = target.localEulerAngles;
+            newRotation.x = _target;
+            target.localEulerAngles = newRotation;
         }
         public void SetLocalYRotation(float _target)
         {
             DebugMessage.Log(debug, this, "Get local Y rotation to " + _target);
-            Vector3 newPos = target.localEulerAngles;
-            newPos.y = _target;
-            target.localEulerAngles = newPos;
+            Vector3 newRotation = target.localEulerAngles;
+            newRotation.y = _target;
+            target.localEulerAngles = newRotation;
         }
         public void SetLocalZRotation(float _target)
         {
             DebugMessage.Log(debug, this, "Get local Z rotation to " + _target);
-            Vector3 newPos = target.localEulerAngles;
-            newPos.z = _target;
-            target.localEulerAngles = newPos;
+            Vector3 newRotation = target.localEulerAngles;
+            newRotation.z = _target;
+            target.localEulerAngles = newRotation;
         }
 
     #endregion
@@ -74,25 +74,25 @@ namespace LANREVAN.ModularSetup
         public void SetGlobalXRotation(float _target)
         {
             DebugMessage.Log(debug, this, "Set Global X rotation to " + _target);
-            Vector3 newPos = target.eulerAngles;
-            newPos.x = _target;
-            target.eulerAngles = newPos;
+            Vector3 newRotation = target.eulerAngles;
+            newRotation.x = _target;
+            target.eulerAngles = newRotation;
 
         }
         public void SetGlobalYRotation(float _target)
         {
             DebugMessage.Log(debug, this, "Set Global Y rotation to " + _target);
-            Vector3 newPos = target.eulerAngles;
-            newPos.y = _target;
-            target.eulerAngles = newPos;
+            Vector3 newRotation = target.eulerAngles;
+            newRotation.y = _target;
+            target.eulerAngles = newRotation;
 
         }
         public void SetGlobalZRotation(float _target)
         {
             DebugMessage.Log(debug, this, "Set Global Z rotation to " + _target);
-            Vector3 newPos = target.eulerAngles;
-            newPos.z = _target;
-            target.eulerAngles = newPos;
+            Vector3 newRotation = target.eulerAngles;
+            newRotation.z = _target;
+            target.eulerAngles = newRotation;
         }
 
     #endregion
@@ -102,10 +102,10 @@ namespace LANREVAN.ModularSetup
         /// Writes the whole world position at once, so the parent's transform decides the resulting
         /// local position.
         /// </summary>
-        public void GetGlobalPosition(Vector3Variable __target)
+        public void GetGlobalPosition(Vector3Variable _target)
         {
-            DebugMessage.Log(debug, this, "Get Global Position to " + __target);
-            target.position = __target.value;
+            DebugMessage.Log(debug, this, "Get Global Position to " + _target);
+            target.position = _target.value;
 
         }
 
@@ -207,23 +207,23 @@ namespace LANREVAN.ModularSetup
         public void SetLocalXScale(float _target)
         {
             DebugMessage.Log(debug, this, "Set Local X Scale to " + _target);
-            Vector3 newPos = target.localScale;
-            newPos.x = _target;
-            target.localScale = newPos;
+            Vector3 newScale = target.localScale;
+            newScale.x = _target;
+            target.localScale = newScale;
         }
         public void SetLocalYScale(float _target)
         {
             DebugMessage.Log(debug, this, "Set Local Y Scale to " + _target);
-            Vector3 newPos = target.localScale;
-            newPos.y = _target;
-            target.localScale = newPos;
+            Vector3 newScale = target.localScale;
+            newScale.y = _target;
+            target.localScale = newScale;
         }
         public void SetLocalZScale(float _target)
         {
             DebugMessage.Log(debug, this, "Set Local Z Scale to " + _target);
-            Vector3 newPos = target.localScale;
-            newPos.z = _target;
-            target.localScale = newPos;
+            Vector3 newScale = target.localScale;
+            newScale.z = _target;
+            target.localScale = newScale;
         }
 
     #endregion
