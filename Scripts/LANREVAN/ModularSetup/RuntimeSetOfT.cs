@@ -410,8 +410,8 @@ namespace LANREVAN.ModularSetup
         {
             DebugMessage.Log(debug, this, "Enable items in");
 
-            List<ScriptableObjectBase> l = new List<ScriptableObjectBase>(items as IEnumerable<ScriptableObjectBase>);
-            foreach (var item in l)
+            List<ScriptableObjectBase> itemsCopy = new List<ScriptableObjectBase>(items as IEnumerable<ScriptableObjectBase>);
+            foreach (var item in itemsCopy)
             {
                 item.Enable();
             }

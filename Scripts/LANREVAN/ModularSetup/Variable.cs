@@ -89,11 +89,11 @@ namespace LANREVAN.ModularSetup
 		{
             DebugMessage.Log(debug, this, "Set value as variable " + target);
             // A null target fails this check and logs Wrong type instead of throwing.
-            Variable<T, Self> temp = target as Variable<T, Self>;
-			if(temp != null)
+            Variable<T, Self> targetVariable = target as Variable<T, Self>;
+			if(targetVariable != null)
 			{
 				// Goes through SetValue so subclass overrides still run.
-				this.SetValue(temp.value);
+				this.SetValue(targetVariable.value);
 			} else
 			{
                 DebugMessage.LogError(true, this, "Wrong type");
