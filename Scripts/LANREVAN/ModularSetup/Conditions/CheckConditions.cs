@@ -82,7 +82,7 @@ namespace LANREVAN.ModularSetup.Conditions
         /// </summary>
         public static bool IsMet(List<Condition> targetConditions)
         {
-            var anyORIsMet = false;
+            var anyORIsNotMet = false;
             var allANDIsMet = false;
 
             foreach (Condition condition in targetConditions)
@@ -127,7 +127,7 @@ namespace LANREVAN.ModularSetup.Conditions
                 // Reached only by a met AND, an unmet OR, or an OR slot that threw.
                 if (condition.type == ConditionType.OR)
                 {
-                    anyORIsMet = true;
+                    anyORIsNotMet = true;
                 }
                 else
                 {
@@ -141,7 +141,7 @@ namespace LANREVAN.ModularSetup.Conditions
             }
             else
             {
-                if (anyORIsMet)
+                if (anyORIsNotMet)
                 {
                     return false;
                 }

@@ -170,7 +170,7 @@ namespace LANREVAN.ModularSetup.Conditions
         /// </summary>
         bool IsMet(List<Condition> targetConditions)
         {
-            var anyORIsMet = false;
+            var anyORIsNotMet = false;
             var allANDIsMet = false;
 
             foreach (Condition condition in targetConditions)
@@ -214,7 +214,7 @@ namespace LANREVAN.ModularSetup.Conditions
 
                 if (condition.type == ConditionType.OR)
                 {
-                    anyORIsMet = true;
+                    anyORIsNotMet = true;
                 }
                 else
                 {
@@ -229,7 +229,7 @@ namespace LANREVAN.ModularSetup.Conditions
             }
             else
             {
-                if (anyORIsMet)
+                if (anyORIsNotMet)
                 {
                     DebugMessage.Log(debug, this, $"{conditionName.value}: There were no AND conditions, all OR conditions were NOT met");
                     return false;
