@@ -17,9 +17,7 @@ namespace LANREVAN.ModularSetup.Utilities
 
             // Overflow wraps silently in an unchecked context, so int.MaxValue plus 1 gives
             // int.MinValue.
-            int targetValue = startValue.value + addValue.value;
-
-            endValue.value = targetValue;
+            endValue.value = startValue.value + addValue.value;
         }
     }
 }

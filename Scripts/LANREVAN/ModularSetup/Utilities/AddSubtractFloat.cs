@@ -15,9 +15,7 @@ namespace LANREVAN.ModularSetup.Utilities
         {
             DebugMessage.Log(debug, this, "Add float");
 
-            float targetValue = startValue.value + calculationValue.value;
-
-            endValue.value = targetValue;
+            endValue.value = startValue.value + calculationValue.value;
         }
         public void Subtract()
         {
@@ -25,9 +23,7 @@ namespace LANREVAN.ModularSetup.Utilities
 
             // Order matters: startValue minus calculationValue, so start 5 and calculation 2 give
             // 3, never -3.
-            float targetValue = startValue.value - calculationValue.value;
-
-            endValue.value = targetValue;
+            endValue.value = startValue.value - calculationValue.value;
         }
     }
 }

@@ -18,9 +18,7 @@ namespace LANREVAN.ModularSetup.Utilities
 
             // decimalAmount must be 0 to 15 or Math.Round throws. Halves round to even, and
             // ToString drops trailing zeros, so 2.50 shows "2.5".
-            double preRoundedValue = System.Math.Round(convertValue.value, decimalAmount.value);
-
-            convertedValue.value = preRoundedValue.ToString();
+            convertedValue.value = System.Math.Round(convertValue.value, decimalAmount.value).ToString();
         }
     }
 }

@@ -15,9 +15,7 @@ namespace LANREVAN.ModularSetup.Utilities
             DebugMessage.Log(debug, this, "Devide");
 
             // A zero divisor yields infinity, or NaN for 0 / 0, rather than throwing.
-            float targetValue = startValue.value / divisionValue.value;
-
-            endValue.value = targetValue;
+            endValue.value = startValue.value / divisionValue.value;
         }
     }
 }

@@ -16,9 +16,7 @@ namespace LANREVAN.ModularSetup.Utilities
 
             // Integer division truncates toward zero, so 7 / 2 gives 3 and -7 / 2 gives -3. A zero
             // divisor throws DivideByZeroException.
-            int targetValue = startValue.value / divisionValue.value;
-
-            endValue.value = targetValue;
+            endValue.value = startValue.value / divisionValue.value;
         }
     }
 }

@@ -15,9 +15,7 @@ namespace LANREVAN.ModularSetup.Utilities
             DebugMessage.Log(debug, this, "Multiply");
 
             // Large products overflow to infinity rather than throwing.
-            float targetValue = startValue.value * multiplyValue.value;
-
-            endValue.value = targetValue;
+            endValue.value = startValue.value * multiplyValue.value;
         }
     }
 }

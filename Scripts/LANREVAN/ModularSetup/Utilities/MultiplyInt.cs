@@ -15,9 +15,7 @@ namespace LANREVAN.ModularSetup.Utilities
             DebugMessage.Log(debug, this, "Multiply");
 
             // Overflow wraps in an unchecked context, so 65,536 * 65,536 gives 0.
-            int targetValue = startValue.value * multiplyValue.value;
-
-            endValue.value = targetValue;
+            endValue.value = startValue.value * multiplyValue.value;
         }
     }
 }

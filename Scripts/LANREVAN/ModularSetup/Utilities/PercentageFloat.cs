@@ -18,9 +18,7 @@ namespace LANREVAN.ModularSetup.Utilities
             float valueValue = value.value - startRange.value;
             // Example: start 10, end 20 and value 15 give 100 / 10 * 5 = 50. Values outside the
             // range give results below 0 or above 100.
-            float targetValue = 100f / valueRange * valueValue;
-
-            percentage.value = targetValue;
+            percentage.value = 100f / valueRange * valueValue;
         }
     }
 }

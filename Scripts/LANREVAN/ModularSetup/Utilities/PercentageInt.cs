@@ -16,9 +16,7 @@ namespace LANREVAN.ModularSetup.Utilities
             int valueValue = value.value - startRange.value;
             // Division happens in float before rounding, so range 3 with value 1 gives 33.33,
             // stored as 33, instead of integer truncation to 0.
-            int targetValue = Mathf.RoundToInt(100f / valueRange * valueValue);
-
-            percentage.value = targetValue;
+            percentage.value = Mathf.RoundToInt(100f / valueRange * valueValue);
 
             DebugMessage.Log(debug, this, "Set percentage to " + percentage.value);
         }

@@ -14,9 +14,7 @@ namespace LANREVAN.ModularSetup.Utilities
 
             // Uses current culture casing. A null convertValue throws here, before convertedValue
             // is touched.
-            string targetString = convertValue.value.ToLower();
-
-            convertedValue.value = targetString;
+            convertedValue.value = convertValue.value.ToLower();
         }
     }
 }

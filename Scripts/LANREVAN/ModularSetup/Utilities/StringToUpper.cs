@@ -14,9 +14,7 @@ namespace LANREVAN.ModularSetup.Utilities
         public void ToUpper()
         {
             // Culture-sensitive. A null source throws and leaves convertedValue unchanged.
-            string targetString = convertValue.value.ToUpper();
-
-            convertedValue.value = targetString;
+            convertedValue.value = convertValue.value.ToUpper();
         }
     }
 }
