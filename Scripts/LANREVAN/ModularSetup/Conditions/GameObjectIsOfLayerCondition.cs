@@ -21,9 +21,9 @@ namespace LANREVAN.ModularSetup.Conditions
             {
                 // Bit test, e.g. layer 3 gives 1<<3 = 8; a mask of 10 (layers 1 and 3) & 8 = 8 >
                 // 0, so met. A destroyed or unassigned object equals null and is not met.
-                var ret = conditionReference != null && (targetLayers.value & (1 << conditionReference.layer)) > 0;
-                DebugMessage.Log(debug, this, "Is Met = " + ret);
-                return ret;
+                var isOfLayer = conditionReference != null && (targetLayers.value & (1 << conditionReference.layer)) > 0;
+                DebugMessage.Log(debug, this, "Is Met = " + isOfLayer);
+                return isOfLayer;
             }
             catch (NullReferenceException exception)
             {

@@ -26,7 +26,7 @@ namespace LANREVAN.ModularSetup.Conditions
         {
             DebugMessage.Log(debug, this,
                 conditionReference != null
-                    ? "Check distance to " + (conditionReference)?.ToString()
+                    ? "Check distance to " + conditionReference
                     : "No player found return false");
 
             try
