@@ -5,9 +5,9 @@ using UnityEngine;
 namespace LANREVAN.GameModesOK.Campaign
 {
     /// <summary>
-    /// Binds the runtime-set loop component to the campaign element types and the loop type above.
+    /// Binds the runtime-set loop component to the campaign element types and its loop type.
     /// </summary>
-    public class ForEachUIMenuCampaignElement : ForEachRuntimeSetComponent <ForEachUIMenuCampaignElementt, UI.UIMenuCampaignElement, 
+    public class ForEachUIMenuCampaignElement : ForEachRuntimeSetComponent <ForEachUIMenuCampaignElementClass, UI.UIMenuCampaignElement, 
                             UI.UIMenuCampaignElementVariable, UI.UIMenuCampaignElementRefrence, UI.UIMenuCampaignElementRuntimeSet, UIMenuCampaignElementRuntimeSetReference>
     {
     }

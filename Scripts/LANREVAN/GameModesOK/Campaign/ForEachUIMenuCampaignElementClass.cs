@@ -8,7 +8,7 @@ namespace LANREVAN.GameModesOK.Campaign
     /// Unity can store it as a field.
     /// </summary>
     [Serializable]
-    public class ForEachUIMenuCampaignElementt : ForEachRuntimeSet < UI.UIMenuCampaignElement, 
+    public class ForEachUIMenuCampaignElementClass : ForEachRuntimeSet < UI.UIMenuCampaignElement, 
                     UI.UIMenuCampaignElementVariable, UI.UIMenuCampaignElementRefrence, UI.UIMenuCampaignElementRuntimeSet, UIMenuCampaignElementRuntimeSetReference>
     {
     }
