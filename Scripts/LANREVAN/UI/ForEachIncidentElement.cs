@@ -5,7 +5,7 @@ namespace LANREVAN.UI
 	/// <summary>
 	/// Concrete component closing the ForEach base over incident element types.
 	/// </summary>
-	public class ForEachIncidentElement : ForEachRuntimeSetComponent<ForEachIncidentElementClas, UIMenuIncidentElement, UIMenuIncidentElementVariable, UIMenuIncidentElementRefrence, UIMenuIncidentElementRuntimeSet, UIMenuIncidentElementRuntimeSetReference>
+	public class ForEachIncidentElement : ForEachRuntimeSetComponent<ForEachIncidentElementClass, UIMenuIncidentElement, UIMenuIncidentElementVariable, UIMenuIncidentElementRefrence, UIMenuIncidentElementRuntimeSet, UIMenuIncidentElementRuntimeSetReference>
 	{
 	}
 }
