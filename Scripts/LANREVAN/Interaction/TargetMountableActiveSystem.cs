@@ -45,8 +45,8 @@ namespace LANREVAN.Interaction
                 DeactivateMountObjectInteractions(activeMountableObjectInteraction);
             }
 
-            var list = new System.Collections.Generic.List<MountObjectInteraction>();
-            foreach (var match in collection.GetItems())
+            var matchedMountObjectInteractions = new System.Collections.Generic.List<MountObjectInteraction>();
+            foreach (var pair in collection.GetItems())
             {
                 // A pair whose check throws is skipped with a warning, and the remaining pairs are
                 // still checked.
@@ -54,12 +54,12 @@ namespace LANREVAN.Interaction
                 {
                     // A pair matches when the target's MountTypes contains the type of value1.
                     // Value2 is the flag that gets switched on.
-                    if (target.MountTypes.Contains(match.value1.Type))
+                    if (target.MountTypes.Contains(pair.value1.Type))
                     {
-                        DebugMessage.Log(debug, this, "Activate mount: " + match.value2);
-                        match.value2.TargetMountableIsActive = true;
-                        activeMountObjectInteractions.Add(match.value2);
-                        list.Add(match.value1);
+                        DebugMessage.Log(debug, this, "Activate mount: " + pair.value2);
+                        pair.value2.TargetMountableIsActive = true;
+                        activeMountObjectInteractions.Add(pair.value2);
+                        matchedMountObjectInteractions.Add(pair.value1);
                     }
                 }
                 catch (System.Exception e)
@@ -69,7 +69,7 @@ namespace LANREVAN.Interaction
             }
 
             // An empty match is only logged, and the target still becomes the active one.
-            if (list.Count == 0)
+            if (matchedMountObjectInteractions.Count == 0)
             {
                 DebugMessage.Log(debug, this, "No target mount object interactions found for " + target + " with type " + target.InteractionType);
             }
