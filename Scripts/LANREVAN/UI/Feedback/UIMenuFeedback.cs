@@ -59,12 +59,12 @@ namespace LANREVAN.UI.Feedback
 
             // Compares string content. A match retriggers and returns, so no second element is
             // created.
-            foreach (UIMenuFeedbackElement f in feedbackMessages)
+            foreach (UIMenuFeedbackElement feedbackElement in feedbackMessages)
             {
-                if(f.localFeedbackText == this.feedbackText.value)
+                if(feedbackElement.localFeedbackText == this.feedbackText.value)
                 {
                     DebugMessage.Log(debug, this, "Message allready displayed, retriggering");
-                    f.OnRetrigger();
+                    feedbackElement.OnRetrigger();
                     return;
                 }
             }
