@@ -231,8 +231,8 @@ public class Outline : MonoBehaviourBase
         bakeKeys.Clear();
         bakeValues.Clear();
 
-        // This local set shadows the static one; it only prevents duplicate keys within this bake.
-        HashSet<Mesh> registeredMeshes = new();
+        // This local set only prevents duplicate keys within this bake.
+        HashSet<Mesh> bakedMeshes = new();
 
         foreach (Renderer renderer in renderers)
         {
@@ -240,7 +240,7 @@ public class Outline : MonoBehaviourBase
 
             // A skinned mesh renderer has no MeshFilter; LoadSmoothNormals handles it. Add returns
             // false for a mesh already seen, so a shared mesh is baked once.
-            if (meshFilter != null && registeredMeshes.Add(meshFilter.sharedMesh))
+            if (meshFilter != null && bakedMeshes.Add(meshFilter.sharedMesh))
             {
                 List<Vector3> smoothNormals = SmoothNormals(meshFilter.sharedMesh);
                 bakeKeys.Add(meshFilter.sharedMesh);
@@ -280,9 +280,9 @@ public class Outline : MonoBehaviourBase
                 }
             }
         }
-        catch (System.Exception aa)
+        catch (System.Exception e)
         {
-            DebugMessage.LogError(debug, this, "DIKKE ERROR, but is it broken? i think not. " + aa);
+            DebugMessage.LogError(debug, this, "DIKKE ERROR, but is it broken? i think not. " + e);
         }
 
         // The cast throws for any renderer that is not a SkinnedMeshRenderer, and the empty catch
