@@ -13,7 +13,7 @@ namespace LANREVAN.Interaction
         {
             // For any other variable type the cast gives null and the assignment throws.
             DebugMessage.Log(debug, this, "Set Variable Target");
-            ((targetVariable as InteractionObjectVariable)).value = target;
+            (targetVariable as InteractionObjectVariable).value = target;
         }
     }
 }

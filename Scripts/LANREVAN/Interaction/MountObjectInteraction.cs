@@ -154,7 +154,7 @@ namespace LANREVAN.Interaction
         {
             // Writes null when nothing is mounted.
             DebugMessage.Log(debug, this, "Get Mounted Object Interaction");
-            variable.value = (ObjectInteraction) mountedObject;
+            variable.value = mountedObject;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace LANREVAN.Interaction
                 if (mountInteraction.MountedObject != null)
                 {
                     InteractionObjectType type = mountInteraction.MountedObject.GetComponent<InteractionObject>().ObjectType.value;
-                    if ((type != null))
+                    if (type != null)
                     {
                         if (type == checkObjectType.value)
                         {

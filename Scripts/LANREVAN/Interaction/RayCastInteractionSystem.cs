@@ -284,7 +284,7 @@ namespace LANREVAN.Interaction
         {
             if (_interaction.TargetColliders.Contains(rayCastHit.collider))
             {
-                rayCastedObjectInteraction.value = (ObjectInteraction)_interaction;
+                rayCastedObjectInteraction.value = _interaction;
                 rayCastedInteraction.value = _interaction.InteractionType;
                 rayCastedInteractionType.value = rayCastedInteraction.value.InteractionType.value;
                 // If CheckCanInteract throws, the flag keeps its previous value, and that value
