@@ -46,9 +46,7 @@ namespace LANREVAN.Interaction
                     // counts as out of range.
                     if (targetObjectInteraction.value is RayCastObjectInteraction)
                     {
-                        RayCastObjectInteraction roi = (RayCastObjectInteraction)targetObjectInteraction.value;
-
-                        interactionObjectInRange.value = roi.IsInRange(interactionObjectDistance.value);
+                        interactionObjectInRange.value = ((RayCastObjectInteraction)targetObjectInteraction.value).IsInRange(interactionObjectDistance.value);
                     }
                     else
                     {
