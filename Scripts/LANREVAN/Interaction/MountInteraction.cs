@@ -47,13 +47,13 @@ namespace LANREVAN.Interaction
         public override bool CheckCanInteract()
         {
             
-            bool dist = InInteractDistance();
+            bool inInteractDistance = InInteractDistance();
             if (!targetObjectInteraction.value.IsInteractable)
             {
                 DebugMessage.Log(debug, this, "Target object is not interactable returning false");         //Check
                 return false;
             }
-            if (!dist)
+            if (!inInteractDistance)
             {
                 DebugMessage.Log(debug, this, "Target object is not in range returning false");         //Check
                 return false;

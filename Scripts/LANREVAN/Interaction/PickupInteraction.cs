@@ -121,11 +121,11 @@ namespace LANREVAN.Interaction
                 // Uses the first interaction on the putdown target whose type is this one. Cleared
                 // first so that the interaction of an earlier putdown is not used again.
                 putdownTargetObjectInteraction.value = null;
-                foreach (ObjectInteraction oi in putdownInteractionTarget.value.Interactions)
+                foreach (ObjectInteraction objectInteraction in putdownInteractionTarget.value.Interactions)
                 {
-                    if (oi.InteractionType == this) 
+                    if (objectInteraction.InteractionType == this) 
                     {
-                        putdownTargetObjectInteraction.value = oi;
+                        putdownTargetObjectInteraction.value = objectInteraction;
                         break; 
                     }
                 }

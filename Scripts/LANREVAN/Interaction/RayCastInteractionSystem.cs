@@ -280,12 +280,12 @@ namespace LANREVAN.Interaction
         /// returns true. On a collider match the interaction outputs are written even when the
         /// result is false. A null argument throws, and the caller relies on that.
         /// </summary>
-        private bool CheckInteractionInteractable(RayCastObjectInteraction _interaction)
+        private bool CheckInteractionInteractable(RayCastObjectInteraction interaction)
         {
-            if (_interaction.TargetColliders.Contains(rayCastHit.collider))
+            if (interaction.TargetColliders.Contains(rayCastHit.collider))
             {
-                rayCastedObjectInteraction.value = _interaction;
-                rayCastedInteraction.value = _interaction.InteractionType;
+                rayCastedObjectInteraction.value = interaction;
+                rayCastedInteraction.value = interaction.InteractionType;
                 rayCastedInteractionType.value = rayCastedInteraction.value.InteractionType.value;
                 // If CheckCanInteract throws, the flag keeps its previous value, and that value
                 // then decides the result.
@@ -305,9 +305,9 @@ namespace LANREVAN.Interaction
             }
             // An interaction with no target colliders can never match a hit, so this warning
             // always logs.
-            if(_interaction.TargetColliders.Count == 0)
+            if(interaction.TargetColliders.Count == 0)
             {
-                DebugMessage.LogWarning(true, this, "No target colliders in " + _interaction);
+                DebugMessage.LogWarning(true, this, "No target colliders in " + interaction);
             }
 
             return false;
