@@ -28,25 +28,25 @@ namespace LANREVAN.Interaction
         protected override void OnNeutralState()
         {
             base.OnNeutralState();
-            ObjectUsableOnObjectObjectInteraction UseableInteraction = objectToMountInteraction as ObjectUsableOnObjectObjectInteraction;
+            ObjectUsableOnObjectObjectInteraction usableInteraction = objectToMountInteraction as ObjectUsableOnObjectObjectInteraction;
             // The socket starts as a child of the object. It is detached first so the object can
             // be parented under it without a cycle.
-            UseableInteraction.HoldSocket.value.parent = null;
-            objectToMount.value.transform.parent = UseableInteraction.HoldSocket.value;
+            usableInteraction.HoldSocket.value.parent = null;
+            objectToMount.value.transform.parent = usableInteraction.HoldSocket.value;
             // Moving the socket takes the object along, and the object keeps its offset from the
             // socket.
-            UseableInteraction.HoldSocket.value.position = ObjectUsableOnObjectStartPosition.value.position;
-            UseableInteraction.HoldSocket.value.rotation = ObjectUsableOnObjectStartPosition.value.rotation;
+            usableInteraction.HoldSocket.value.position = ObjectUsableOnObjectStartPosition.value.position;
+            usableInteraction.HoldSocket.value.rotation = ObjectUsableOnObjectStartPosition.value.rotation;
             // The parent setter keeps world pose, so the object stays where the socket put it.
             objectToMount.value.transform.parent = ObjectUsableOnObjectStartPosition.value;
             // Restores the socket as a child of the object, as it was before.
-            UseableInteraction.HoldSocket.value.parent = objectToMount.value.transform;
+            usableInteraction.HoldSocket.value.parent = objectToMount.value.transform;
             // Clears the mount link on both sides. Only the usable object raises its neutral
             // event, and targetMount just has its state set.
-            UseableInteraction.MountedOnObject = null;
-            UseableInteraction.IsMounted.value = false;
-            UseableInteraction.CurrentState = neutralState.value;
-            UseableInteraction.RaiseOnNeutralState();
+            usableInteraction.MountedOnObject = null;
+            usableInteraction.IsMounted.value = false;
+            usableInteraction.CurrentState = neutralState.value;
+            usableInteraction.RaiseOnNeutralState();
             targetMount.IsObjectMounted.value = false;
             targetMount.MountedObject = null;
             targetMount.CurrentState = neutralState.value;
