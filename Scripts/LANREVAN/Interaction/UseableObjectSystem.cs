@@ -92,12 +92,12 @@ namespace LANREVAN.Interaction
                         // Compared before assigning, so onHoverGameObject fires only when the
                         // hovered object changes. Moving straight from one object to another
                         // raises it with no onNoHover in between.
-                        bool new_Hit = currentHoveredGameObject.value != rayCastHit.collider.gameObject;
+                        bool newHit = currentHoveredGameObject.value != rayCastHit.collider.gameObject;
 
                         // Set before the event so its listeners read the new object.
                         currentHoveredGameObject.value = rayCastHit.collider.gameObject;
 
-                        if (new_Hit)
+                        if (newHit)
                         {
                             DebugMessage.Log(debug, this, "New hover detected, raising onHoverGameObject");
                             onHoverGameObject.OnInvoke(this);
@@ -108,11 +108,11 @@ namespace LANREVAN.Interaction
                         DebugMessage.Log(debug, this, "No Hit");
                         // onNoHover fires only on the change from hovering something to hovering
                         // nothing.
-                        bool new_unHit = currentHoveredGameObject.value != null;
+                        bool newUnhit = currentHoveredGameObject.value != null;
 
                         currentHoveredGameObject.value = null;
 
-                        if(new_unHit)
+                        if(newUnhit)
                         {
                             DebugMessage.Log(debug, this, "New unhover detected, raising onNoHoverGameObject");
                             onNoHover.OnInvoke(this);
