@@ -73,11 +73,11 @@ namespace LANREVAN.Incidents
                     // the save incident's goal strings.
                     virtualIncident.Goals.Clear();
 
-                    foreach (string ref_rawGoalData in saveIncident.saveGoalRefrenceDataStrings)
+                    foreach (string rawGoalData in saveIncident.saveGoalRefrenceDataStrings)
                     {
                         DebugMessage.Log(debug, this, $"Add save incident goal to save incident");
                         loadIncidentGoal = CreateInstance<IncidentGoal>();
-                        JsonUtility.FromJsonOverwrite(ref_rawGoalData, loadIncidentGoal);
+                        JsonUtility.FromJsonOverwrite(rawGoalData, loadIncidentGoal);
                         virtualIncident.Goals.Add(loadIncidentGoal);
                     }
 
