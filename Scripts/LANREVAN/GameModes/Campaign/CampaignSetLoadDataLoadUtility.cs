@@ -89,7 +89,7 @@ namespace LANREVAN.GameModes.Campaign
                         {
                             // Saved scores are read by index, which is why the check above must
                             // pass first.
-                            float score = saveCampaignSet.Missions[i].Score.constantValue; ;
+                            float score = saveCampaignSet.Missions[i].Score.constantValue;
                             targetCampaignSet.Missions[i].Mission.value.Score.value = score;
                             targetCampaignSet.Missions[i].Score.value = score;                    
                         }

@@ -22,12 +22,12 @@ namespace LANREVAN.GameModes.Campaign
 
                 targetCampaignSet = CreateInstance<SaveCampaignSet>();
 
-                if (target is CampaignSetVariable vars)
+                if (target is CampaignSetVariable variable)
                 {
-                    targetCampaignSet.CopyCampaignSet(vars.value);
+                    targetCampaignSet.CopyCampaignSet(variable.value);
                     // This overwrites GUID with the variable's GUID, while campaignSetGUID keeps
                     // the set's GUID, which the loader compares.
-                    targetCampaignSet.GUID = vars.GUID;
+                    targetCampaignSet.GUID = variable.GUID;
                 }
                 else if (target is CampaignSet set)
                 {
