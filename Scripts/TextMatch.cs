@@ -10,20 +10,20 @@ public class TextMatch : MonoBehaviour
 
 
     /// <summary>
-    /// True when every entry in a.words is found in b, either by its word or by one of its
+    /// True when every entry in checkText.words is found in input, either by its word or by one of its
     /// synonyms, as a whole word and ignoring case. An empty list always passes.
     /// </summary>
-    public static bool CheckTextMatch(CheckText a, string b)
+    public static bool CheckTextMatch(CheckText checkText, string input)
     {
-        var toHit = a.words.Count;
+        var toHit = checkText.words.Count;
         var hit = 0;
 
-        foreach (var word in a.words)
+        foreach (var word in checkText.words)
         {
             var match = word.word;
 
             //check for the main words
-            if (Regex.Match(b, @"\b" + Regex.Escape(match) + @"\b", RegexOptions.IgnoreCase).Success)
+            if (Regex.Match(input, @"\b" + Regex.Escape(match) + @"\b", RegexOptions.IgnoreCase).Success)
             {
                 hit++;
                 continue;
@@ -33,7 +33,7 @@ public class TextMatch : MonoBehaviour
             foreach (var syn in word.synonims)
             {
                 // Break stops at the first matching synonym, so each entry adds at most one hit.
-                if (Regex.Match(b, @"\b" + Regex.Escape(syn) + @"\b", RegexOptions.IgnoreCase).Success)
+                if (Regex.Match(input, @"\b" + Regex.Escape(syn) + @"\b", RegexOptions.IgnoreCase).Success)
                 {
                     hit++;
                     break;
