@@ -33,7 +33,7 @@ namespace LANREVAN.Incidents.Text
         /// <summary>
         /// Counts the complete flags as last set by Check, so it is stale until Check has run.
         /// </summary>
-        private int completedTextsAmount { get { int conditions = 0; foreach (var item in runtimeInputTexts) { if (item.complete) conditions++; } return conditions; } }
+        private int completedTextsAmount { get { int completed = 0; foreach (var item in runtimeInputTexts) { if (item.complete) completed++; } return completed; } }
 
         public void ClearRuntimeTexts()
         {
@@ -90,8 +90,8 @@ namespace LANREVAN.Incidents.Text
             DebugMessage.Log(debug, this, "AddSynonimsToLastRuntimeInputTextWord");
             // Needs at least one runtime text whose word list has at least one entry, otherwise
             // the index throws to the caller.
-            var temptext = runtimeInputTexts[runtimeInputTexts.Count - 1];
-            temptext.words[temptext.words.Count - 1].synonims = new List<string>(target.GetItems());
+            var lastText = runtimeInputTexts[runtimeInputTexts.Count - 1];
+            lastText.words[lastText.words.Count - 1].synonims = new List<string>(target.GetItems());
         }
         public void SetDefaultTextToTargetRuntimeText(MultiTextGoal target)
         {
@@ -110,14 +110,14 @@ namespace LANREVAN.Incidents.Text
         /// Only desiredText and words are carried over into new CheckText objects, through
         /// CheckText's copy constructor, each with its own copy of each word.
         /// </summary>
-        private List<TextMatch.CheckText> DuplicateCheckText(List<TextMatch.CheckText> targets)
+        private List<TextMatch.CheckText> DuplicateCheckText(List<TextMatch.CheckText> sources)
         {
-            List<TextMatch.CheckText> temptexts = new List<TextMatch.CheckText>();
-            foreach (var item in targets)
+            List<TextMatch.CheckText> duplicates = new List<TextMatch.CheckText>();
+            foreach (var item in sources)
             {
-                temptexts.Add(new TextMatch.CheckText(item));
+                duplicates.Add(new TextMatch.CheckText(item));
             }
-            return temptexts;
+            return duplicates;
         }
 
         public override IEnumerator Check()
