@@ -173,25 +173,25 @@ namespace LANREVAN.Incidents
 
             // Failed and stopped goals are not checked again. A stopped goal still counts toward
             // the total if it is completed.
-            foreach (IncidentGoal _goal in goals)
+            foreach (IncidentGoal goal in goals)
             {
-                if (!_goal.IsFailed && ! _goal.StopCheck)
+                if (!goal.IsFailed && ! goal.StopCheck)
                 {
-                    currentGoal = _goal;
+                    currentGoal = goal;
                     yield return goalcheckcoroutine = coroutineRunner.StartCoroutine(currentGoal.Check());
                     DebugMessage.Log(debug, this, "Check done : " + currentGoal);
 
                     currentGoalIsCompleted = currentGoal.IsCompleted;
                     if (currentGoalIsCompleted) completedActions++;
                 }
-                else if (_goal.StopCheck && _goal.IsCompleted)
+                else if (goal.StopCheck && goal.IsCompleted)
                 {
                     completedActions++;
                 }
 
                 // Any goal that is not stopped, completed or failed keeps the all-settled flag
                 // false for this round.
-                if (! _goal.StopCheck && !_goal.IsCompleted && !_goal.IsFailed)
+                if (! goal.StopCheck && !goal.IsCompleted && !goal.IsFailed)
                 {
                     checkAllGoalsCompletedFailedOrStopped = false;
                 }
