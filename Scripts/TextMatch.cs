@@ -20,10 +20,8 @@ public class TextMatch : MonoBehaviour
 
         foreach (var word in checkText.words)
         {
-            var match = word.word;
-
             //check for the main words
-            if (Regex.Match(input, @"\b" + Regex.Escape(match) + @"\b", RegexOptions.IgnoreCase).Success)
+            if (Regex.Match(input, @"\b" + Regex.Escape(word.word) + @"\b", RegexOptions.IgnoreCase).Success)
             {
                 hit++;
                 continue;
