@@ -76,7 +76,7 @@ namespace LANREVAN.SaveLoad
         }
         string GetSaveFolderPath()
         {
-            return Path.Combine(Application.persistentDataPath, saveFolderName.value); ;
+            return Path.Combine(Application.persistentDataPath, saveFolderName.value);
         }
         string GetSaveFilePath()
         {
