@@ -102,12 +102,11 @@ namespace LANREVAN.SaveLoad
         /// <summary>
         /// Casts the inserted string to a new base64encoded string
         /// </summary>
-        public static string ConvertToBase64(string covertData)
+        public static string ConvertToBase64(string convertData)
         {
             // UTF-8 is used on both sides; ConvertFromBase64 must decode with the same encoding to
             // round-trip the text.
-            string base64EncodedString = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(covertData));
-            return base64EncodedString;
+            return Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(convertData));
         }
 
         /// <summary>
@@ -117,8 +116,7 @@ namespace LANREVAN.SaveLoad
         {
             // Convert.FromBase64String throws FormatException on text that is not valid Base64.
             byte[] data = Convert.FromBase64String(convertData);
-            string base64DecodedString = System.Text.Encoding.UTF8.GetString(data);
-            return base64DecodedString;
+            return System.Text.Encoding.UTF8.GetString(data);
         }
 
         public virtual void StoreSaveGame()
@@ -339,9 +337,7 @@ namespace LANREVAN.SaveLoad
                 saveFileJson = JsonUtility.ToJson(saveFileStringList);
 
                 //base 64 string to save
-                string saveFileSaveString = SaveSystem.ConvertToBase64(saveFileJson);
-
-                return saveFileSaveString;
+                return SaveSystem.ConvertToBase64(saveFileJson);
             }
 
             /// <summary>
