@@ -25,11 +25,11 @@ namespace LANREVAN.SaveLoad
                 // copyData throws here, and the catch below logs it.
                 string guid = (copyData as VarT).valueGUID;
 
-                foreach (T obj in possibleAssets.value)
+                foreach (T asset in possibleAssets.value)
                 {
-                    if (obj.name == guid)
+                    if (asset.name == guid)
                     {
-                        (target as VarT).value = obj;
+                        (target as VarT).value = asset;
                         return true;
                     }
                 }
