@@ -6,7 +6,7 @@ namespace LANREVAN.SaveLoad
 {
     /// <summary>
     /// Add this to copyUtilities and fill its possibleAssets set. Only profiles present in that set
-    /// can be restored, because they are matched by instance ID.
+    /// can be restored, because they are matched by asset name.
     /// </summary>
     [CreateAssetMenu(menuName = "ScriptableObjects/SaveLoad/LoadUtilities/PostProcessProfileValue")]
     /// <summary>

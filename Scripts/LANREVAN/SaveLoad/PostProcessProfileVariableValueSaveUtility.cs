@@ -6,7 +6,7 @@ namespace LANREVAN.SaveLoad
 {
     /// <summary>
     /// Add this to a save file's saveUtilities list so that profile variables are written with the
-    /// instance ID the matching load utility looks up.
+    /// asset name the matching load utility looks up.
     /// </summary>
     [CreateAssetMenu(menuName = "ScriptableObjects/SaveLoad/SaveUtilities/PostProcessProfile")]
     /// <summary>
