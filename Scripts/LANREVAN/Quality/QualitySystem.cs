@@ -158,13 +158,13 @@ namespace LANREVAN.Quality
 
                 ///Get average FPS
                 //Get time
-                float counter = 0;
+                float totalDeltaTime = 0;
                 // For example, 30 frames summing to 0.5 s give an average of about 0.0167 s, which
                 // is 60 FPS.
                 foreach (float deltaTime in intervalDeltaTimes)
-                    counter += deltaTime;
+                    totalDeltaTime += deltaTime;
                 //Average
-                float averageDeltaTime = counter / intervalDeltaTimes.Count;
+                float averageDeltaTime = totalDeltaTime / intervalDeltaTimes.Count;
                 //Convert to frames per second
                 framesPerSecond.value = 1/averageDeltaTime;
 
