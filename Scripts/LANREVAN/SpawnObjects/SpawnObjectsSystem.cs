@@ -266,9 +266,9 @@ namespace LANREVAN.SpawnObjects
                 {
                     // Each drawn index is removed, so the same list entry is never drawn twice in
                     // one pass.
-                    int rest = Random.Range(0, spawnLocationPool.Count);
-                    spawnLocationPool[rest].SpawnObject(target.SpawnPrefab.value, replace);
-                    spawnLocationPool.RemoveAt(rest);
+                    int poolIndex = Random.Range(0, spawnLocationPool.Count);
+                    spawnLocationPool[poolIndex].SpawnObject(target.SpawnPrefab.value, replace);
+                    spawnLocationPool.RemoveAt(poolIndex);
                 }
             }
 
