@@ -272,7 +272,7 @@ namespace LANREVAN.Network
 
 		public void StopPlaythrough()
 		{
-			coroutineRunner.StartCoroutine(DoStopPlaytrough(playthroughData.value));
+			coroutineRunner.StartCoroutine(DoStopPlaythrough(playthroughData.value));
 			ModularSetup.DebugMessage.Log(debug, this, $"Stop playthrough");
 		}
 
@@ -552,7 +552,7 @@ namespace LANREVAN.Network
 			}
 		}
 
-		private IEnumerator DoStopPlaytrough(string targetPlaythroughData)
+		private IEnumerator DoStopPlaythrough(string targetPlaythroughData)
 		{
 			var account = new StopPlaythroughRequestData()
 			{
