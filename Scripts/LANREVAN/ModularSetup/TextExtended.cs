@@ -24,8 +24,7 @@ namespace LANREVAN.ModularSetup
             DebugMessage.Log(debug, this, "Set text to " + targetVariable.value);
             // Strings typed into a variable hold a backslash followed by n. Each such pair becomes
             // a real line break, so "Hi\nthere" renders on two lines.
-            string fixedText = targetVariable.value.Replace("\\n", "\n");
-            text = fixedText;
+            text = targetVariable.value.Replace("\\n", "\n");
         }
 
         public void ClearText()
