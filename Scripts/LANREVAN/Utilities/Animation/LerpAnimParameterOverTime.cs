@@ -102,8 +102,8 @@ namespace LANREVAN.Utilities.Animation
             float _lerpTimeInSeconds = lerpTimeInSeconds.value;
 
             // Rate is fixed at start, e.g. 0 to 10 over 2 seconds gives 5 per second.
-            float value = endValue.value - startValue.value;
-            float valuePerSecond = value / _lerpTimeInSeconds;
+            float totalChange = endValue.value - startValue.value;
+            float valuePerSecond = totalChange / _lerpTimeInSeconds;
 
             // With zero time the loop is skipped and the end value is set at once.
             while(elapsedTimeInSeconds < _lerpTimeInSeconds)
