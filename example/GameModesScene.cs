@@ -11,7 +11,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>Game modes (005): a game mode chosen by its type fills the scenario that the incident system then runs.</summary>
+    /// <summary>Game modes: a game mode chosen by its type fills the scenario that the incident system then runs.</summary>
     public static class GameModesScene
     {
         public static bool Run()

@@ -10,7 +10,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>Incidents (018): a scenario's incidents set up and checked by an IncidentSystem, then graded.</summary>
+    /// <summary>Incidents: a scenario's incidents set up and checked by an IncidentSystem, then graded.</summary>
     public static class IncidentsScene
     {
         public static bool Run()

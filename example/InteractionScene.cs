@@ -6,7 +6,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>A player's ray aimed at a door with a standard interaction, opened and closed with the input section's interact key (003, 010).</summary>
+    /// <summary>A player's ray aimed at a door with a standard interaction, opened and closed with the input section's interact key.</summary>
     public static class InteractionScene
     {
         public static bool Run()

@@ -7,7 +7,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>Assets, events, a listener and a condition-polling system (004).</summary>
+    /// <summary>Assets, events, a listener and a condition-polling system (LANREVAN.ModularSetup).</summary>
     public static class ModularSetupScene
     {
         public static bool Run()

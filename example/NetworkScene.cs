@@ -6,7 +6,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>The game service (017): its address setting and a login attempt at the start. The game service
+    /// <summary>The game service (LANREVAN.Network): its address setting and a login attempt at the start. The game service
     /// stand-in (stubs/GameService) runs in-process on a free loopback port; it refuses every login (no licence).</summary>
     public static class NetworkScene
     {

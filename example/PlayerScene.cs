@@ -8,7 +8,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>Player input (010) polled into shared variables that drive the player controller (019).</summary>
+    /// <summary>Player input (LANREVAN.Input) polled into shared variables that drive the player controller (LANREVAN.PlayerController).</summary>
     public static class PlayerScene
     {
         /// <summary>The player's input system and its interact key, which the interaction section uses too.</summary>

@@ -9,7 +9,7 @@ using static Example.Program;
 
 namespace Example
 {
-    /// <summary>The player's state kept in a local save file (002, 021) and the quality system set to a profile (009).
+    /// <summary>The player's state kept in a local save file (LANREVAN.SaveLoad) and the quality system set to a profile (LANREVAN.Quality).
     /// The save is loaded when the scene starts and written when the player quits.</summary>
     public static class SaveLoadScene
     {
